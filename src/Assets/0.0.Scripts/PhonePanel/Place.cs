@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Place : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,63 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CharacterPortrait : MonoBehaviour
+{
+    private Vector3 position;
+    private Button btn;
+    private Image Portrait;
+    [SerializeField]
+    private float topAccelaration;
+    private float currentAcceleartion;
+    private bool isToRight;
+
+    public void SetCharacterPortrait(string characterName, System.Action action)
+    {
+        btn = GetComponent<Button>();
+        btn.onClick.RemoveAllListeners();
+        btn.onClick.AddListener(() =>
+        {
+            action();
+        });
+
+        Portrait = GetComponent<Image>();
+        Portrait.sprite = Resources.Load<Sprite>("Feifei/ChracterPortrait/"+characterName);
+    }
+
+    void OnEnable()
+    {
+        position = transform.GetChild(0).position;
+        currentAcceleartion = topAccelaration;
+        isToRight = true;
+    }
+
+    private void Update()
+    {
+        Rotate();
+    }
+
+    private void Rotate()
+    {
+        if (!isToRight)
+        {
+            currentAcceleartion -= 3f * Time.deltaTime;
+        }
+        else
+        {
+            currentAcceleartion += 3f * Time.deltaTime;
+        }
+
+        if (currentAcceleartion >= topAccelaration)
+        {
+            isToRight = false;
+        }
+        else if (currentAcceleartion <= -topAccelaration)
+        {
+            isToRight = true;
+        }
+        
+        transform.Rotate(0, 0, currentAcceleartion);
+        transform.GetChild(0).position = position;
+        transform.GetChild(0).rotation = Quaternion.identity;
+    }
+}

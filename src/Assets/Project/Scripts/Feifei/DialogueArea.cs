@@ -1,0 +1,57 @@
+using UnityEngine;
+
+public class DialogueArea : MonoBehaviour
+{
+    public CharacterPortrait characterPortraitPrefabs;
+    private bool isAllreadyHaveWork = false;
+    public OfficeDialogueBox DialogueBox;
+
+    public void SetDialougeArea()
+    {
+        ClearArea();
+        isAllreadyHaveWork = false;
+        var displayDialogueInfos = GameManager.Instance.officeManager.studentInformation.TodayDialogueList;
+        foreach (DisplayDialogueInfo displayDialogueInfo in displayDialogueInfos)
+        {
+            if(displayDialogueInfo.type == OfficeDialogueType.紧急事件)
+            {
+                if (!isAllreadyHaveWork)
+                {
+                    isAllreadyHaveWork = true;
+                    var tem = Instantiate(characterPortraitPrefabs, transform);
+                    DisplayDialogueInfo temInfo = displayDialogueInfo;
+                    tem.SetCharacterPortrait(temInfo.charaterName, () =>
+                    {
+                        ClickCharacterPortrait(temInfo);
+                        Destroy(tem.gameObject);
+                    });
+                }
+            }
+            else
+            {
+                var tem = Instantiate(characterPortraitPrefabs, transform);
+                DisplayDialogueInfo temInfo = displayDialogueInfo;
+                tem.SetCharacterPortrait(temInfo.charaterName, () =>
+                {
+                    ClickCharacterPortrait(temInfo);
+                    Destroy(tem.gameObject);
+                });
+            }
+        }
+    }
+
+    private void ClearArea()
+    {
+        for(int i = transform.childCount - 1; i >= 0; i--)
+        {
+            Destroy(transform.GetChild(i).gameObject);
+        }
+    }
+
+    private void ClickCharacterPortrait(DisplayDialogueInfo info)
+    {
+        Debug.Log("Running1");
+        StartCoroutine(DialogueBox.DoDialogue(CharacterManager.Instance.GetCharacter(info.charaterName), info.node));
+        GameManager.Instance.officeManager.RemoveDialogue(info);
+    }
+}

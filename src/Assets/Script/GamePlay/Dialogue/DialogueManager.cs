@@ -1,0 +1,440 @@
+using UnityEngine;
+using System.Xml; 
+using System.Collections.Generic;
+using System.Collections;
+using MyTool;
+using System;
+
+public class DialogueManager : MonoBehaviour
+{
+    public static DialogueManager Instance;
+    [SerializeField]
+    private GameObject dialoguePanel;
+    public Character CurrentSpeakCharacter;
+    [SerializeField]
+    private DialogueBox dialogueBox;
+    private bool IsTalking = false;
+    [SerializeField]
+    private OptionBox optionbox;
+
+    [SerializeField]
+    private NewOptionBox newOptionBoxPrefabs;
+    [SerializeField]
+    private CharacterWord characterWordPrefabs;
+    [SerializeField]
+    private Transform MessagePanel;
+    [SerializeField]
+    private MyWord myWordPrefabs;
+
+    [SerializeField]
+    private IfFinishSubject iFSPrefabs;
+
+    XmlDocument doc = new XmlDocument();
+
+    private void Awake()
+    {
+        if (Instance == null)
+        {
+            Instance = this;
+        }
+    }
+    private void Start()
+    {
+        IsTalking = false;
+        LoadXml();
+    }
+
+    public void DoDialogue(Character character, string content)
+    {
+        StartCoroutine(dialogueBox.DoContent(character, content));
+    }
+
+    public void DoDialogueAndCloseWhenEnd(Character character, string content)
+    {
+        StartCoroutine(dialogueBox.DoContentAndCloseWhenEnd(character, content));
+    }
+
+    public void DoItemDialogueAndCloseWhenEnd(string content)
+    {
+        StartCoroutine(dialogueBox.DoItemContentAndCloseWhenEnd(content));
+    }
+
+    public void DoDialogueAndChangeOption(Character character, string content, List<OptionInfo> NewOptionInfoList)
+    {
+        StartCoroutine(dialogueBox.DoContentAndChangeOption(character, content, NewOptionInfoList));
+    }
+
+    public void DoItemDialogue(string content)
+    {
+        StartCoroutine(dialogueBox.DoItemContent(content));
+    }
+
+    public void DoItemDialogueAndChangeOption(string content, List<OptionInfo> NewOptionInfoList)
+    {
+        StartCoroutine(dialogueBox.DoItemContentAndChangeOption(content, NewOptionInfoList));
+    }
+
+    public void TalkWithCharacter(Character cha, List<OptionInfo> OptionInfoList)
+    {
+        CurrentSpeakCharacter = cha;
+        if (cha.GetPatience > 0)
+        {
+            string b = cha.myXmlhadle.FindGreetingText(cha.relationshipAndFavorite.GetRelationship.ToString());
+            StartCoroutine(DoTalkWithCharacter(b, OptionInfoList));
+        }
+        else
+        {
+            string c = cha.myXmlhadle.FindImBusyText();
+            StartCoroutine(CharacterSayCoroutine(c));
+        }
+    }
+
+    public string FindItemInteractiveText(string ItemName)
+    {
+        XmlDocument doc = new XmlDocument();
+        doc = InteractiveManager.Instance.LoadXml("ItemDialogue");
+        XmlNode ChildNode = doc.SelectSingleNode("//" + ItemName);
+        return ChildNode.InnerText;
+    }
+
+    public void InteratctiveWithItem(string ItemName, List<OptionInfo> OptionInfoList)
+    {
+        string b = FindItemInteractiveText(ItemName);
+        StartCoroutine(DoInteratctiveWithItem(b, OptionInfoList));
+    }
+
+    public void TalkToNobody(string NobodyName, List<OptionInfo> OptionInfoList)
+    {
+        string b = FindItemInteractiveText(NobodyName);
+        StartCoroutine(DoTalkToNobody(NobodyName, b, OptionInfoList));
+    }
+
+    private IEnumerator DoTalkToNobody(string NobodyName, string contents, List<OptionInfo> OptionInfoList)
+    {
+        yield return StartCoroutine(DoSayNobodyWord(NobodyName, contents));
+        if (OptionInfoList.Count > 0)
+        {
+            ShowOption(OptionInfoList);
+        }
+    }
+
+    private IEnumerator DoInteratctiveWithItem(string contents, List<OptionInfo> OptionInfoList)
+    {
+        yield return StartCoroutine(SayMyWordCoroutine(contents));
+        if (OptionInfoList.Count > 0)
+        {
+            ShowOption(OptionInfoList);
+        }
+    }
+
+    private IEnumerator DoTalkWithCharacter(string contents, List<OptionInfo> OptionInfoList)
+    {
+        yield return StartCoroutine(CharacterSayCoroutine(contents));
+        if (OptionInfoList.Count > 0)
+        {
+            ShowOption(OptionInfoList);
+        }
+    }
+
+    public void ShowOption(List<OptionInfo> OptionInfoList)
+    {
+        NewOptionBox newOptionBox = Instantiate(newOptionBoxPrefabs, MessagePanel);
+        newOptionBox.SetNewOptionBox(OptionInfoList);
+    }
+
+    public void CharacterSay(string contents)
+    {
+        StartCoroutine(CharacterSayCoroutine(contents));
+    }
+
+    public IEnumerator CharacterSayCoroutine(string contents)
+    {
+        CharacterWord cw = Instantiate(characterWordPrefabs, MessagePanel);
+        yield return StartCoroutine(cw.DoContent(CurrentSpeakCharacter, contents));
+        Destroy(cw.gameObject);
+    }
+
+    public void DoCharacterSayAndShowGain(string contents)
+    {
+        StartCoroutine(CharacterSayCoroutineAndShowGain(contents));
+    }
+
+    public void DoCharacterSayAndShowGainAndShowBecomeFriend(string contents)
+    {
+        StartCoroutine(CharacterSayAndShowGainAndShowBecomeFriend(contents));
+    }
+
+    public IEnumerator CharacterSayAndShowGainAndShowBecomeFriend(string contents)
+    {
+        CharacterWord cw = Instantiate(characterWordPrefabs, MessagePanel);
+        yield return StartCoroutine(cw.DoContentAndShowGain(CurrentSpeakCharacter, contents));
+        Destroy(cw.gameObject);
+        if (CharacterManager.Instance.BecomeFriendStack.Count != 0)
+        {
+            IfFinishSubject ifs = Instantiate(iFSPrefabs, MessagePanel);
+            yield return StartCoroutine(ifs.ShowMessage(CharacterManager.Instance.BecomeFriendStack.Pop(), CharacterManager.Instance.BecomeFriendStack.Pop(), CharacterManager.Instance.BecomeFriendStack.Pop()));
+            Destroy(ifs.gameObject);
+        }
+    }
+
+
+    public IEnumerator CharacterSayCoroutineAndShowGain(string contents)
+    {
+        CharacterWord cw = Instantiate(characterWordPrefabs, MessagePanel);
+        yield return StartCoroutine(cw.DoContentAndShowGain(CurrentSpeakCharacter, contents));
+        Destroy(cw.gameObject);
+    }
+
+    public void OpenDialoguePanel(Character Character, List<OptionInfo> OptionInfoList)
+    {
+        IsTalking = true;
+        CurrentSpeakCharacter = Character;
+        //窗口出现
+        StartCoroutine(dialoguePanel.GetComponent<UIAnimation>().ScaleHalfIn(0.3f));
+        //清空对话
+        dialogueBox.ClearDilagueBox();
+        //加载选项
+        optionbox.InitialOption(OptionInfoList);
+        //关闭选项
+        optionbox.HideImmediate();
+    }
+
+    public void OpenItemPanel(string ItemName, List<OptionInfo> OptionInfoList)
+    {
+        IsTalking = true;
+        //窗口出现
+        StartCoroutine(dialoguePanel.GetComponent<UIAnimation>().ScaleHalfIn(0.3f));
+        //清空对话
+        dialogueBox.ClearDilagueBox();
+        //人物名字的改动
+        dialogueBox.SetItem(ItemName);
+        //加载选项
+        optionbox.InitialOption(OptionInfoList);
+        //关闭选项
+        optionbox.HideImmediate(); ;
+    }
+
+    public void OpenItemPanelAndJustShowOnce(string ItemName, string content)
+    {
+        IsTalking = true;
+        //窗口出现
+        StartCoroutine(dialoguePanel.GetComponent<UIAnimation>().ScaleHalfIn(0.3f));
+        //关闭选项
+        optionbox.HideImmediate(); ;
+        //清空对话
+        dialogueBox.ClearDilagueBox();
+        //人物名字的改动
+        dialogueBox.SetItem(ItemName);
+        //出现对话
+        StartCoroutine(dialogueBox.DoItemContentJustOnce(content));
+    }
+
+    public void CloseDialogue()
+    {
+        StartCoroutine(DoCloseDialogue());
+    }
+
+    public IEnumerator DoCloseDialogue()
+    {
+        yield return StartCoroutine(dialoguePanel.GetComponent<UIAnimation>().ScaleHalfOut(0.3f));
+        IsTalking = false;
+        CurrentSpeakCharacter = null;
+    }
+
+    public void ReLoadOption(List<OptionInfo> NewOptionInfoList)
+    {
+        optionbox.InitialOption(NewOptionInfoList);
+    }
+
+    //可以外部-调用的
+    public void ShowOption()
+    {
+        optionbox.Show();
+    }
+
+    public void HideOption()
+    {
+        optionbox.Hide();
+    }
+
+    public bool GetIsTalking()
+    {
+        return IsTalking;
+    }
+
+    private void LoadXml()
+    {
+        doc = InteractiveManager.Instance.LoadXml("MyWordSetting");
+    }
+
+    //说话功能 旁白
+    public void SayMyWord(string contents)
+    {
+        StartCoroutine(SayMyWordCoroutine(contents));
+    }
+
+    public void SayMyWordAndShowGain(string contents)
+    {
+        StartCoroutine(DoSayMyWordAndShowGain(contents));
+    }
+
+    public void SayMyWordAndDoSomething(string contents, Action action)
+    {
+        StartCoroutine(DoSayMyWordAndDoSomething(contents, action));
+    }
+
+    public IEnumerator DoSayMyWordAndShowGain(string contents)
+    {
+        MyWord mw = Instantiate(myWordPrefabs, MessagePanel);
+        yield return StartCoroutine(mw.DoContentAndShowGain(contents));
+        Destroy(mw.gameObject);
+    }
+
+    public IEnumerator DoSayMyWordAndDoSomething(string contents, Action action)
+    {
+        MyWord mw = Instantiate(myWordPrefabs, MessagePanel);
+        yield return StartCoroutine(mw.DoContentAndShowGain(contents));
+        Destroy(mw.gameObject);
+        action();
+    }
+
+    public IEnumerator SayMyWordCoroutine(string contents)
+    {
+        MyWord mw = Instantiate(myWordPrefabs, MessagePanel);
+        yield return StartCoroutine(mw.DoContent(contents));
+        Destroy(mw.gameObject);
+    }
+
+
+    public void SayNobodyWord(string NodoyName, string WordContent)
+    {
+        StartCoroutine(DoSayNobodyWord(NodoyName, WordContent));
+    }
+
+    private IEnumerator DoSayNobodyWord(string NodoyName, string WordContent)
+    {
+        CharacterWord cw = Instantiate(characterWordPrefabs, MessagePanel);
+        yield return StartCoroutine(cw.DoNobodyContent(NodoyName, WordContent));
+        Destroy(cw.gameObject);
+    }
+
+    public void SayNobodyWordAndShowGain(string NodoyName, string WordContent)
+    {
+        StartCoroutine(DoSayNobodyWordAndShowGain(NodoyName, WordContent));
+    }
+
+    private IEnumerator DoSayNobodyWordAndShowGain(string NodoyName, string WordContent)
+    {
+        CharacterWord cw = Instantiate(characterWordPrefabs, MessagePanel);
+        yield return StartCoroutine(cw.DoNobodyContentAndShowGain(NodoyName, WordContent));
+        Destroy(cw.gameObject);
+    }
+
+    public void SayWordAndEventOccur(string NodoyName, string WordContent, string EventContent)
+    {
+        StartCoroutine(DoSayWordAndEventOccur(NodoyName, WordContent, EventContent));
+    }
+
+    IEnumerator DoSayWordAndEventOccur(string NodoyName, string WordContent, string EventContent)
+    {
+        CharacterWord cw = Instantiate(characterWordPrefabs, MessagePanel);
+        yield return StartCoroutine(cw.DoNobodyContent(NodoyName, WordContent));
+        Destroy(cw.gameObject);
+        yield return StartCoroutine(MessageManager.Instance.ShowEventPanelCoroutine(EventContent));
+        if (CharacterManager.Instance.BecomeFriendStack.Count != 0)
+        {
+            IfFinishSubject ifs = Instantiate(iFSPrefabs, MessagePanel);
+            yield return StartCoroutine(ifs.ShowMessage(CharacterManager.Instance.BecomeFriendStack.Pop(), CharacterManager.Instance.BecomeFriendStack.Pop(), CharacterManager.Instance.BecomeFriendStack.Pop()));
+            Destroy(ifs.gameObject);
+        }
+    }
+
+    public void SayWordAndEventOccur(Character character, string WordContent, string EventContent)
+    {
+        StartCoroutine(DoSayWordAndEventOccur(character, WordContent, EventContent));
+    }
+
+    IEnumerator DoSayWordAndEventOccur(Character character, string WordContent, string EventContent)
+    {
+        CharacterWord cw = Instantiate(characterWordPrefabs, MessagePanel);
+        yield return StartCoroutine(cw.DoContent(character, WordContent));
+        Destroy(cw.gameObject);
+        yield return StartCoroutine(MessageManager.Instance.ShowEventPanelCoroutine(EventContent));
+        if (CharacterManager.Instance.BecomeFriendStack.Count != 0)
+        {
+            IfFinishSubject ifs = Instantiate(iFSPrefabs, MessagePanel);
+            yield return StartCoroutine(ifs.ShowMessage(CharacterManager.Instance.BecomeFriendStack.Pop(), CharacterManager.Instance.BecomeFriendStack.Pop(), CharacterManager.Instance.BecomeFriendStack.Pop()));
+            Destroy(ifs.gameObject);
+        }
+    }
+
+    public void CheckBecomeFriend()
+    {
+       
+        StartCoroutine(DoCheckBecomeFriend());
+    }
+
+    IEnumerator DoCheckBecomeFriend()
+    {
+        if (CharacterManager.Instance.BecomeFriendStack.Count != 0)
+        {
+            IfFinishSubject ifs = Instantiate(iFSPrefabs, MessagePanel);
+            yield return StartCoroutine(ifs.ShowMessage(CharacterManager.Instance.BecomeFriendStack.Pop(), CharacterManager.Instance.BecomeFriendStack.Pop(), CharacterManager.Instance.BecomeFriendStack.Pop()));
+            Destroy(ifs.gameObject);
+        }
+        else
+        {
+            yield break;
+        }
+    }
+
+    public void SayWordAndEventOccur(string WordContent, string EventContent)
+    {
+        StartCoroutine(DoSayWordAndEventOccur(WordContent, EventContent));
+    }
+
+    IEnumerator DoSayWordAndEventOccur(string WordContent, string EventContent)
+    {
+        yield return StartCoroutine(SayMyWordCoroutine(WordContent));
+        yield return StartCoroutine(MessageManager.Instance.ShowEventPanelCoroutine(EventContent));
+        if (CharacterManager.Instance.BecomeFriendStack.Count != 0)
+        {
+            IfFinishSubject ifs = Instantiate(iFSPrefabs, MessagePanel);
+            yield return StartCoroutine(ifs.ShowMessage(CharacterManager.Instance.BecomeFriendStack.Pop(), CharacterManager.Instance.BecomeFriendStack.Pop(), CharacterManager.Instance.BecomeFriendStack.Pop()));
+            Destroy(ifs.gameObject);
+        }
+    }
+
+    public void SayFinishThesis(string burdenStat)
+    {
+        StartCoroutine(DoSayFinishThesie(burdenStat));
+    }
+
+    IEnumerator DoSayFinishThesie(string burdenStat)
+    {
+        string content = GlobalXmlHandle.GetContent(doc, "学习完成", burdenStat);
+        yield return StartCoroutine(SayMyWordCoroutine(content));
+        yield return StartCoroutine(MessageManager.Instance.ShowEventPanelCoroutine("你今天的写论文安排完成了，以下是今天的成果。"));
+    }
+
+    public void SayFinishStudy(string BurdenStat, List<Subject> FinishSubjectList)
+    {
+        StartCoroutine(DoSayFinishStudy(BurdenStat, FinishSubjectList));
+    }
+
+    private IEnumerator DoSayFinishStudy(string BurdenStat, List<Subject> FinishSubjectList)
+    {
+        string content = GlobalXmlHandle.GetContent(doc, "学习完成", BurdenStat);
+        yield return StartCoroutine(SayMyWordCoroutine(content));
+        yield return StartCoroutine(MessageManager.Instance.ShowEventPanelCoroutine("你今天的学习完成了，以下是学习成果"));
+        if (FinishSubjectList.Count>0)
+        {
+            foreach (Subject item in FinishSubjectList)
+            {
+                IfFinishSubject ifs = Instantiate(iFSPrefabs, MessagePanel);
+                yield return StartCoroutine(ifs.DoShowFinishSubject(item));
+                Destroy(ifs.gameObject);
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using System;
+
+
+[Serializable]
+public class CharacterSaver
+{
+
+    
+    public List<Character> characterList;
+    public bool IsSingle;
+    public string CurrentLoverName;
+}

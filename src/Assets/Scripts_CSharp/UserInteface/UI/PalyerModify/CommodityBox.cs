@@ -1,0 +1,67 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CommodityBox : MonoBehaviour
+{
+    public GameObject CatogeryTitlePrefabs;
+
+    public CommodityContent commodityContentPrefabs;
+
+    MyCourseTaskBar CommoditiseBar;
+
+    private void Awake()
+    {
+        CommoditiseBar = GetComponent<MyCourseTaskBar>();
+    }
+
+    private void Start()
+    {
+        SetCommodityBox();
+    }
+
+    public void SetCommodityBox()
+    {
+        int Num = 1; //表记catogery的个数，用来排序
+        Catogery catogery = Catogery.交通工具;
+
+        if (InteractiveManager.Instance.CommodityList.Count > 0)
+        {
+            catogery = InteractiveManager.Instance.CommodityList[0].catogery;
+        }
+        else
+        {
+            Debug.LogError("SomethingWrong");
+        }
+        CommodityContent commodityContent = Instantiate(commodityContentPrefabs);
+        foreach (Commodity each in InteractiveManager.Instance.CommodityList)
+        {
+            if (each.catogery != catogery)
+            {
+                GameObject Tittle = Instantiate(CatogeryTitlePrefabs);
+                Tittle.GetComponentInChildren<Text>().text = Num.ToString() + "、" + catogery.ToString();
+                CommoditiseBar.AddItem(Tittle.transform);
+                CommoditiseBar.AddItem(commodityContent.transform);
+
+                commodityContent = Instantiate(commodityContentPrefabs);
+                commodityContent.AddCommodity(each);
+                catogery = each.catogery;
+                Num++;
+            }
+            else
+            {
+                commodityContent.AddCommodity(each);
+            }
+        }
+        GameObject Tittle2 = Instantiate(CatogeryTitlePrefabs);
+        Tittle2.GetComponentInChildren<Text>().text = Num.ToString() + "、" + catogery.ToString();
+        CommoditiseBar.AddItem(Tittle2.transform);
+        CommoditiseBar.AddItem(commodityContent.transform);
+
+        AjustCOntentHeight();
+    }
+
+    void AjustCOntentHeight()
+    {
+        CommoditiseBar.AjustHeight();
+    }
+}

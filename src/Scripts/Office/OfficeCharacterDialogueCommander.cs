@@ -1,0 +1,195 @@
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+
+class 班主任:OfficeCharacterDialogueCommander {
+    protected List<OfficeDialogueContent> DialogueList = new List<OfficeDialogueContent>();
+
+    public 班主任(Character character, XmlNode xmlNode) : base(character, xmlNode) {
+        GenerateCharaacterWeChatMessageCommand(xmlNode);
+    }
+
+    public override void GenerateCharaacterWeChatMessageCommand(XmlNode xmlNode) {
+        XmlNodeList list = xmlNode.SelectNodes("./Dialogue");
+        foreach (XmlNode item in list) {
+            XmlElement element = (XmlElement)item;
+            string DialogueName = element.GetAttribute("DiaogueName");
+            OfficeDialogueType officeDialogueType = (OfficeDialogueType)System.Enum.Parse(typeof(OfficeDialogueType), element.GetAttribute("DiaogueType"));
+            bool tem = false;
+            bool.TryParse(element.GetAttribute("IsOnlySendOnce"), out tem);
+            OfficeDialogueContent officeDialogueContent = new OfficeDialogueContent(item, officeDialogueType, DialogueName, tem);
+            DialogueList.Add(officeDialogueContent);
+        }
+    }
+
+    public void SendMessage(string MessageName) {
+        foreach (var item in DialogueList) {
+            if (item.DialogueName == MessageName) {
+                WeChatMessage message = new WeChatMessage(item.Content);
+                InteractiveManager.Instance.MessagesToday.Add(message);
+                break;
+            }
+        }
+    }
+}
+
+class OfficeCharacterDialogueCommander
+{
+    public Character character;
+    protected List<OfficeDialogueContent> 打招呼DialogueList = new List<OfficeDialogueContent>();
+    protected List<OfficeDialogueContent> 日常DialogueList = new List<OfficeDialogueContent>();
+    protected List<OfficeDialogueContent> 紧急事件DialogueList = new List<OfficeDialogueContent>();
+    protected List<OfficeDialogueContent> 祝贺升职DialogueList = new List<OfficeDialogueContent>();
+
+    public OfficeCharacterDialogueCommander( Character character, XmlNode xmlNode)
+    {
+        this.character = character;
+        GenerateCharaacterWeChatMessageCommand(xmlNode);
+    }
+    //根据开始的XmlNode来读取信息
+    public virtual void GenerateCharaacterWeChatMessageCommand(XmlNode xmlNode)
+    {
+        XmlNodeList list = xmlNode.SelectNodes("./Dialogue");
+        foreach (XmlNode item in list)
+        {
+            XmlElement element = (XmlElement)item;
+            string DialogueName = element.GetAttribute("DiaogueName");
+            OfficeDialogueType officeDialogueType = (OfficeDialogueType)System.Enum.Parse(typeof(OfficeDialogueType), element.GetAttribute("DiaogueType"));
+            bool tem=false;
+            bool.TryParse(element.GetAttribute("IsOnlySendOnce"), out tem);
+            OfficeDialogueContent officeDialogueContent = new OfficeDialogueContent(item, officeDialogueType, DialogueName, tem);
+            switch (officeDialogueType)
+            {
+                case OfficeDialogueType.打招呼:
+                    打招呼DialogueList.Add(officeDialogueContent);
+                    break;
+                case OfficeDialogueType.日常:
+                    日常DialogueList.Add(officeDialogueContent);
+                    break;
+                case OfficeDialogueType.祝贺升职:
+                    祝贺升职DialogueList.Add(officeDialogueContent);
+                    break;
+                case OfficeDialogueType.紧急事件:
+                    紧急事件DialogueList.Add(officeDialogueContent);
+                    break;
+                default:
+                    break;
+            }
+        }
+    }
+
+    protected virtual bool DetermindWeatherSendMessage()
+    {
+        if (GameManager.Instance.CurrentSchoolYear == SchoolYear.第一学年 && Timer.Instance.GetDay == 1)
+        {
+            return true;
+        }
+        if (UnityEngine.Random.value <= character.SendMessageRate)
+        {
+            Debug.Log("HaveSendMessage");
+            return true;
+        }
+        Debug.Log("DontSendMessage");
+        return false;
+    }
+
+
+    public virtual DisplayDialogueInfo GetTodayDialogue()
+    {
+        if (DetermindWeatherSendMessage())
+        {
+            switch (ConditionJudgment())
+            {
+                case OfficeDialogueType.打招呼:
+                    XmlNode node1 = GetWeChatMessage(打招呼DialogueList);
+                    if (node1 != null)
+                    {
+                        DisplayDialogueInfo displayDialogueInfo1 = new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.打招呼, node1);
+                        return displayDialogueInfo1;
+                    }
+                    break;
+                case OfficeDialogueType.日常:
+                    XmlNode node2 = GetWeChatMessage(日常DialogueList);
+                    if (node2 != null)
+                    {
+                        DisplayDialogueInfo displayDialogueInfo2 = new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.日常, node2);
+                        return displayDialogueInfo2;
+                    }
+                    break;
+                case OfficeDialogueType.紧急事件:
+                    XmlNode node3 = GetWeChatMessage(紧急事件DialogueList);
+                    if (node3 != null)
+                    {
+                        DisplayDialogueInfo displayDialogueInfo3 = new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.紧急事件, node3);
+                        return displayDialogueInfo3;
+                    }
+                    break;
+                case OfficeDialogueType.祝贺升职:
+                    XmlNode node4 = GetWeChatMessage(祝贺升职DialogueList);
+                    if (node4 != null)
+                    {
+                        DisplayDialogueInfo displayDialogueInfo4 = new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.祝贺升职, node4);
+                        return displayDialogueInfo4;
+                    }
+                    break;
+                default:
+                    Debug.LogError("SomethingWrong");
+                    break;
+            }
+          
+        }
+        return null;
+    }
+
+    protected virtual bool TryGetWeChatMEssage(List<OfficeDialogueContent> MessageList)
+    {
+        if (MessageList.Count > 0)
+        {
+            return true;
+        }
+        return false;
+    }
+    protected virtual XmlNode GetWeChatMessage(List<OfficeDialogueContent> MessageList)
+    {
+        List<int> AblesNum = new List<int>();
+        int i = 0;
+        foreach (OfficeDialogueContent item in MessageList)
+        {
+            if (!GameManager.Instance.officeManager.studentInformation.UnrepeatDialogueList.Contains(item.DialogueName))
+            {
+                AblesNum.Add(i);
+            }
+            i++;
+        }
+        if (AblesNum.Count == 0)
+        {
+            return null;
+        }
+        int RN = AblesNum[Random.Range(0, AblesNum.Count)];
+        OfficeDialogueContent content = MessageList[RN];
+        if (content.IsOnlySendOnce)
+        {
+            GameManager.Instance.officeManager.studentInformation.UnrepeatDialogueList.Add(content.DialogueName);
+        }
+        return content.Content;
+    }
+
+    protected virtual OfficeDialogueType ConditionJudgment()
+    {
+        int Day = Timer.Instance.GetDay;
+        if (GameManager.Instance.officeManager.studentInformation.AfterPromoted)
+        {
+            return OfficeDialogueType.祝贺升职;
+        }
+        if(Day == 1 && GameManager.Instance.CurrentSchoolYear.Equals(SchoolYear.第一学年))
+        {
+            return OfficeDialogueType.打招呼;
+        }
+        return OfficeDialogueType.紧急事件;
+    }
+
+    public virtual XmlNode GetCongradutionDialogue()
+    {
+        return GetWeChatMessage(祝贺升职DialogueList);
+    }
+}

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+public class WorkRewardArea : MonoBehaviour
+{
+    public Transform Content;
+    public SingleReward SingleRewardPrefabs;
+    public void SetWorkRewardArea(List<string> RewardList)
+    {
+        ClearWorkRewardArea();
+        foreach (var item in RewardList)
+        {
+            int i;
+            string str = OfficeManager.CheckEffect(item,out i);
+            SingleReward GameObj = Instantiate(SingleRewardPrefabs, Content);
+            GameObj.SetSingleReward(str, i);
+        }
+    }
+
+    private void ClearWorkRewardArea()
+    {
+        for (int i= Content.childCount-1;i>=0;i--)
+        {
+            DestroyImmediate(Content.GetChild(i).gameObject);
+        }
+    }
+}
