@@ -42,6 +42,7 @@ public static class GlobalMemery
         ClearPlaceRandomValue();
         ClearOnedayIntDate();
         OneDayCount.Clear();
+        ThesisDenfenseRightTimes = 0;
     }
 
     public static bool OneDayMemeryContains(string str)

@@ -63,7 +63,7 @@ public class EnddingSystem : MonoBehaviour
 
         {
             //Button 颜色变换和Character Text变换
-            TaldariaBtn.GetComponent<Image>().color = ClickColor;
+            PipiBtn.GetComponent<Image>().color = ClickColor;
             CurrentDisplayCharacter.text = "当前展示角色：皮皮";
         }
 
@@ -166,7 +166,6 @@ public class EnddingSystem : MonoBehaviour
         AchivementPanel.ClearContent();
         {
             //Button 颜色变换
-            TaldariaBtn.GetComponent<Image>().color = ClickColor;
             CurrentDisplayCharacter.text = "当前展示角色：菲菲";
         }
         foreach (var Ending in EndingList)

@@ -44,7 +44,7 @@ public class Activity
         Timer.Instance.ActionPointComsumeLong(new Action(() =>
         {
             bool result = false;
-            InteractiveManager.Instance.WinPiontGain(60, out result);
+            InteractiveManager.Instance.WinPiontGain(60, ref result);
             character.relationshipAndFavorite.FavoriteDegreeIncrease(10);
             Player.Instance.playerPropertise.HealthLose(3);
             if (result == true)
@@ -64,7 +64,7 @@ public class Activity
     {
         Character character = DialogueManager.Instance.CurrentSpeakCharacter;
 
-        if (InteractiveManager.Instance.lolRank >= Rank.钻石)
+        if (InteractiveManager.Instance.lolRank >= LOLRank.钻石)
         {
             character.relationshipAndFavorite.FavoriteDegreeIncrease(15);
             Player.Instance.playerPropertise.HappinessRecover(4);

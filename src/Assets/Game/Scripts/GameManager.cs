@@ -481,14 +481,14 @@ public class GameManager : MonoBehaviour
     public void GameEnd()
     {
         gameCover.gameObject.SetActive(true);
-        PlayerPrefs.SetInt("有存档2.0", 0);
+        PlayerPrefs.SetInt("有存档3.0", 0);
         AchivementSystem.Instance.AchivementCheck();
         StartCoroutine(gameCover.GameOver());
     }
     public void GameLose()
     {
         gameCover.gameObject.SetActive(true);
-        PlayerPrefs.SetInt("有存档2.0", 0);
+        PlayerPrefs.SetInt("有存档3.0", 0);
         StartCoroutine(gameCover.GameOver());
     }
     AndroidJavaObject currentActivity = null;

@@ -259,7 +259,7 @@ public class CurrentArrangeSubjects : MonoBehaviour
                     if (item.GetMasteryLevel < 100f)
                     {
                         bool temp = false;
-                        item.Study(out temp);
+                        item.Study(ref temp);
                         if (temp == true)
                         {
                             item.GetSubjectReward();

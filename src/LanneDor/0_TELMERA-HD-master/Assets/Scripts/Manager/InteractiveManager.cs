@@ -779,7 +779,7 @@ public class InteractiveManager : MonoBehaviour
         {
             MailList.Add(CharacterManager.Instance.GetCharacter("妈妈"));
 
-            MailList.Add(CharacterManager.Instance.GetCharacter("闺蜜"));
+            MailListAdd(CharacterManager.Instance.GetCharacter("闺蜜"));
             LoadMamaWeChatMessageCommand();
 
 
@@ -1596,6 +1596,7 @@ public class InteractiveManager : MonoBehaviour
     {
         LoadOriginMailList();
         SetAllLolData(0, 30);
+        SetAllLibraryData(FindGoodBookRate, new BorrowHistory());
         LoadVideoInfo();
         LoadCommodity();
         WeChatMessageDayPass();
@@ -1668,6 +1669,7 @@ public class InteractiveManager : MonoBehaviour
             MyCosmetics = interactiveManagerDateSaver.MyCosmetics;
 
             SetAllLolData(WinPoint, WinRate);
+            SetAllLibraryData(FindGoodBookRate, new BorrowHistory());
 
             WeChatMessageDayPass();
             SentProjectIncomeMessageByLoad();

@@ -1,0 +1,135 @@
+// The host example's command reader: turns typed commands into the player's clicks (see README.md).
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+public class Commands
+{
+    readonly TextWriter output;
+
+    public Commands(TextWriter output)
+    {
+        this.output = output;
+    }
+
+    public void Run(string line)
+    {
+        line = line.Trim();
+        if (line.Length == 0 || line.StartsWith("#"))
+        {
+            return;
+        }
+        output.WriteLine("> " + line);
+        try
+        {
+            Execute(line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries));
+        }
+        catch (TargetInvocationException e)
+        {
+            Console.Error.WriteLine(e.InnerException);
+        }
+    }
+
+    void Execute(string[] parts)
+    {
+        switch (parts[0])
+        {
+            case "click":
+                Click(parts[1], parts.Length > 2 ? parts[2] : null);
+                EngineHost.Step();
+                break;
+            case "type":
+                Type(parts[1], parts.Length > 2 ? parts[2] : "");
+                EngineHost.Step();
+                break;
+            case "tap":
+                string[] xy = parts.Skip(1).SelectMany(p => p.Split(' ')).ToArray();
+                Input.Click(xy.Length == 2 ? new Vector3(float.Parse(xy[0]), float.Parse(xy[1]), 0) : Vector3.zero);
+                EngineHost.Step();
+                break;
+            case "wait":
+                EngineHost.RunSeconds(float.Parse(parts[1]));
+                break;
+            case "show":
+                Show();
+                break;
+            default:
+                output.WriteLine("unknown command: " + parts[0]);
+                break;
+        }
+    }
+
+    static System.Type GameType(string name)
+    {
+        return typeof(GameManager).Assembly.GetType(name);
+    }
+
+    Component Find(string typeName)
+    {
+        System.Type type = GameType(typeName);
+        Component found = type == null ? null : Object.FindObjectOfType(type) as Component;
+        if (found == null)
+        {
+            output.WriteLine("no active " + typeName);
+        }
+        return found;
+    }
+
+    void Click(string target, string arg)
+    {
+        int dot = target.LastIndexOf('.');
+        Component c = Find(target.Substring(0, dot));
+        if (c == null)
+        {
+            return;
+        }
+        string name = target.Substring(dot + 1);
+        MethodInfo method = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+            .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == (arg == null ? 0 : 1));
+        if (method == null)
+        {
+            output.WriteLine("no handler " + target);
+            return;
+        }
+        object[] args = arg == null ? new object[0] : new[] { Convert(arg, method.GetParameters()[0].ParameterType) };
+        method.Invoke(c, args);
+    }
+
+    static object Convert(string text, System.Type type)
+    {
+        if (type.IsEnum)
+        {
+            return Enum.Parse(type, text);
+        }
+        return System.Convert.ChangeType(text, type);
+    }
+
+    void Type(string target, string text)
+    {
+        int dot = target.LastIndexOf('.');
+        Component c = Find(target.Substring(0, dot));
+        if (c == null)
+        {
+            return;
+        }
+        FieldInfo field = c.GetType().GetField(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+        ((InputField)field.GetValue(c)).text = text;
+    }
+
+    void Show()
+    {
+        foreach (Text text in Object.FindObjectsOfType<Text>())
+        {
+            if (!string.IsNullOrEmpty(text.text))
+            {
+                output.WriteLine(Path(text.transform) + ": " + text.text);
+            }
+        }
+    }
+
+    static string Path(Transform t)
+    {
+        return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+    }
+}

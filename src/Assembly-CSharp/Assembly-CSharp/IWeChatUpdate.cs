@@ -1,0 +1,4 @@
+public interface IWeChatUpdate
+{
+    void UpdateChild();
+}

@@ -1,0 +1,5 @@
+public enum ProgramAction
+{
+    设计,
+    编程
+}

@@ -1,0 +1,4 @@
+public enum SkillType
+{
+    编程
+}

@@ -1,0 +1,5 @@
+public enum AdsFor
+{
+    Goods,
+    ActionPoint
+}

@@ -1,0 +1,6 @@
+public enum MainCharacterName
+{
+    Pipi,
+    Taldaria,
+    Feifei
+}

@@ -1,0 +1,5 @@
+public enum ExchangeStuation
+{
+    InGame,
+    InMenu
+}

@@ -1,0 +1,5 @@
+public enum BlackBroadType
+{
+    Academy,
+    TeachingBuilding
+}

@@ -1,0 +1,6 @@
+public enum BurdenStat
+{
+    轻松,
+    中等,
+    很重
+}

@@ -1,0 +1,5 @@
+public enum DialogueType
+{
+    日常,
+    表白
+}

@@ -1,0 +1,6 @@
+public enum NpcLabelType
+{
+    Character,
+    Item,
+    Nobody
+}

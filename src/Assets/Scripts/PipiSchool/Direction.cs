@@ -1,0 +1,5 @@
+public enum Direction
+{
+    ToLeft,
+    ToRight
+}

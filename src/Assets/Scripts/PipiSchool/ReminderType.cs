@@ -1,0 +1,7 @@
+public enum ReminderType
+{
+    Book,
+    Computer,
+    Phone,
+    GraduationThesis
+}

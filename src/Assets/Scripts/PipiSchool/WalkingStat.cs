@@ -1,0 +1,6 @@
+public enum WalkingStat
+{
+    Normal,
+    ToLeftEnd,
+    ToRightEnd
+}

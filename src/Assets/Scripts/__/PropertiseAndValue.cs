@@ -1,0 +1,7 @@
+[System.Serializable]
+public class PropertiseAndValue
+{
+    public 角色属性名 propertyName;
+    public RewardType rewardType;
+    public int value;
+}

@@ -1,0 +1,5 @@
+public enum SubjectType
+{
+    必修课,
+    选修课
+}

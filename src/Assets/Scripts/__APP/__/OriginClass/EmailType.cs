@@ -1,0 +1,4 @@
+public enum EmailType
+{
+    DeleteByDay
+}

@@ -1,0 +1,5 @@
+public enum ZCodeProjectStat
+{
+    Unpulishment,
+    Pulishment
+}

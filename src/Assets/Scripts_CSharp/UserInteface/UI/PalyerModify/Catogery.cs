@@ -1,0 +1,4 @@
+public enum Catogery
+{
+    交通工具
+}

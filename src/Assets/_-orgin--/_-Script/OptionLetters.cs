@@ -1,0 +1,7 @@
+public enum OptionLetters
+{
+    A,
+    B,
+    C,
+    D
+}

@@ -1,0 +1,6 @@
+public enum ThesisAction
+{
+    归纳总结,
+    收集资料,
+    整理分析
+}

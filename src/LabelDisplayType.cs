@@ -1,0 +1,8 @@
+public enum LabelDisplayType
+{
+    Always,
+    Random,
+    Event,
+    Character,
+    Year
+}

@@ -1,0 +1,6 @@
+public enum AdsBoxType
+{
+    行动力,
+    心情,
+    健康
+}

@@ -1,0 +1,6 @@
+public enum BookLevel
+{
+    很好,
+    好,
+    一般
+}

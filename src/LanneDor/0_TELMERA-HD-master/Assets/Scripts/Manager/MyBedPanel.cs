@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MyBedPanel : MonoBehaviour
+{
+    public void Close()
+    {
+        gameObject.SetActive(false);
+    }
+}

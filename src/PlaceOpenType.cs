@@ -1,0 +1,4 @@
+public enum PlaceOpenType
+{
+    Always
+}

@@ -1,0 +1,7 @@
+public class AchivementAndEndingPanel : MyCourseTaskBar
+{
+    public void ClearContent()
+    {
+        ClearItem();
+    }
+}

@@ -1,0 +1,5 @@
+public enum CharacterSex
+{
+    男,
+    女
+}

@@ -1,0 +1,5 @@
+public enum CharacterType
+{
+    家人,
+    同学
+}

@@ -1,0 +1,9 @@
+public enum Relationship
+{
+    Stranger,
+    Friend,
+    GoodFriend,
+    BestFriend,
+    Lover,
+    BlackList
+}

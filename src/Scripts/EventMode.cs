@@ -1,0 +1,5 @@
+public enum EventMode
+{
+    Random,
+    Day
+}
