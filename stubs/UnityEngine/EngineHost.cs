@@ -31,6 +31,15 @@ namespace UnityEngine
             return go;
         }
 
+        // Host side: what the scene's and prefabs' objects carrying a component of that type also carry
+        // (in place of the prefab files); AddComponent adds them first.
+        internal static Dictionary<System.Type, System.Type[]> carried = new Dictionary<System.Type, System.Type[]>();
+
+        public static void Carries(System.Type type, params System.Type[] with)
+        {
+            carried[type] = with;
+        }
+
         // Host side: one frame of 1/30 s. Order: time, input, scene activation, 2D triggers, Start, Update,
         // Invoke timers, coroutines, end-of-frame coroutines, queued Destroy.
         public static void Step()

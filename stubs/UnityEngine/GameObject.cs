@@ -68,6 +68,13 @@ namespace UnityEngine
 
         public Component AddComponent(Type componentType)
         {
+            foreach (KeyValuePair<Type, Type[]> carried in EngineHost.carried)
+            {
+                if (carried.Key.IsAssignableFrom(componentType))
+                {
+                    Array.ForEach(carried.Value, t => { if (GetComponent(t) == null) AddComponent(t); });
+                }
+            }
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.owner = this;
             components.Add(c);

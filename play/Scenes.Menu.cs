@@ -1,0 +1,34 @@
+// The host example's builder of the menu scene 00-Menu.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    static void Menu()
+    {
+        Common();
+        LoadGame loadGame = Root<LoadGame>("Canvas");
+        Set(loadGame, "blakCover", Part<Image>(loadGame.transform, "blakCover", typeof(UIAnimation)));
+        EnddingSystem gallery = Part<EnddingSystem>(loadGame.transform, "AchivementPanel", typeof(UIAnimation));
+        gallery.gameObject.SetActive(false);
+        loadGame.enddingSystem = gallery;
+        Set(loadGame, "AchivementPanel", gallery.GetComponent<UIAnimation>());
+        EndingDisplay ending = Prefab<EndingDisplay>("EndingDisplay");
+        Part<Text>(ending.transform, "EndingRequirement");
+        ending.EndingRequirement = ending.transform.GetChild(0).gameObject;
+        gallery.endingDisplayPrefabs = ending;
+        gallery.achivementDisplayPrefabs = Prefab<AchivementDisplay>("AchivementDisplay");
+        UIAnimation keyPanel = Part<UIAnimation>(loadGame.transform, "TaldariaCheckKey");
+        Part<CheckTaldariaKey>(keyPanel.transform, "CheckTaldariaKey");
+        keyPanel.gameObject.SetActive(false);
+        Set(loadGame, "TaldariaCheckKey", keyPanel);
+        ExchangeKeySystem exchange = Part<ExchangeKeySystem>(loadGame.transform, "EnterKeyPanel", typeof(UIAnimation));
+        exchange.gameObject.SetActive(false);
+        Set(loadGame, "EnterKeyPanel", exchange.GetComponent<UIAnimation>());
+        GameObject select = Part<SelectCharacterPanel>(loadGame.transform, "SelectCharacterPanel").gameObject;
+        select.SetActive(false);
+        Set(loadGame, "SelectCharacterPanel", select);
+        Part<UnlockCharacterPanel>(select.transform, "UnlockCharacterPanel");
+        Root<AdManager>("AdManager");
+    }
+}
