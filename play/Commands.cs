@@ -39,6 +39,10 @@ public class Commands
                 Click(parts[1], parts.Length > 2 ? parts[2] : null);
                 EngineHost.Step();
                 break;
+            case "press":
+                Press(parts[1]);
+                EngineHost.Step();
+                break;
             case "type":
                 Type(parts[1], parts.Length > 2 ? parts[2] : "");
                 EngineHost.Step();
@@ -65,10 +69,13 @@ public class Commands
         return typeof(GameManager).Assembly.GetType(name);
     }
 
+    // "Type" is the first active object of that type, "Type[i]" the i-th (from 0) of them
     Component Find(string typeName)
     {
-        System.Type type = GameType(typeName);
-        Component found = type == null ? null : Object.FindObjectOfType(type) as Component;
+        int bracket = typeName.IndexOf('[');
+        int index = bracket < 0 ? 0 : int.Parse(typeName.Substring(bracket + 1).TrimEnd(']'));
+        System.Type type = GameType(bracket < 0 ? typeName : typeName.Substring(0, bracket));
+        Component found = type == null ? null : Object.FindObjectsOfType<Component>().Where(type.IsInstanceOfType).ElementAtOrDefault(index);
         if (found == null)
         {
             output.WriteLine("no active " + typeName);
@@ -85,14 +92,15 @@ public class Commands
             return;
         }
         string name = target.Substring(dot + 1);
+        // a handler that takes pointer data (OnPointerClick) is clicked with none, as no handler here reads it
         MethodInfo method = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-            .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == (arg == null ? 0 : 1));
+            .Where(m => m.Name == name && m.GetParameters().Length <= 1).OrderBy(m => m.GetParameters().Length == (arg == null ? 0 : 1) ? 0 : 1).FirstOrDefault();
         if (method == null)
         {
             output.WriteLine("no handler " + target);
             return;
         }
-        object[] args = arg == null ? new object[0] : new[] { Convert(arg, method.GetParameters()[0].ParameterType) };
+        object[] args = method.GetParameters().Length == 0 ? new object[0] : new[] { arg == null ? null : Convert(arg, method.GetParameters()[0].ParameterType) };
         method.Invoke(c, args);
     }
 
@@ -107,14 +115,29 @@ public class Commands
 
     void Type(string target, string text)
     {
+        InputField input = Field(target) as InputField;
+        if (input != null)
+        {
+            input.text = text;
+        }
+    }
+
+    // presses a button that the code wired itself; the press lands on the topmost active button over it (its last child)
+    void Press(string target)
+    {
+        Button button = target.Contains('.') ? Field(target) as Button : Find(target)?.GetComponentInChildren<Button>();
+        if (button != null && button.gameObject.activeInHierarchy)
+        {
+            button.GetComponentsInChildren<Button>().Last().onClick.Invoke();
+        }
+    }
+
+    object Field(string target)
+    {
         int dot = target.LastIndexOf('.');
         Component c = Find(target.Substring(0, dot));
-        if (c == null)
-        {
-            return;
-        }
-        FieldInfo field = c.GetType().GetField(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-        ((InputField)field.GetValue(c)).text = text;
+        FieldInfo field = c == null ? null : c.GetType().GetField(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+        return field == null ? null : field.GetValue(c);
     }
 
     void Show()

@@ -91,7 +91,7 @@ public static partial class Scenes
         NewOptionBox options = Prefab<NewOptionBox>("NewOptionBox");
         for (int i = 0; i < 4; i++)
         {
-            options.OptionList.Add(Part<Option>(options.transform, "Option" + (i + 1), typeof(Button)));
+            options.OptionList.Add(Part<Option>(options.transform, "Option" + (i + 1)));
         }
         Set(dialogue, "newOptionBoxPrefabs", options);
         Set(dialogue, "iFSPrefabs", Prefab<IfFinishSubject>("IfFinishSubject"));

@@ -10,7 +10,9 @@ public static class Game
 {
     public static string DataDir;
 
-    // Starts the program from the menu with empty save data (or the data a test left in DataDir when keep is set).
+    // Starts the program from the menu with empty save data (or the data a test left in DataDir when keep is set),
+    // and for a world scene goes in as the player does: a new game as that hero (unlocked the way the game allows),
+    // or with keep, Continue.
     public static void Start(string scene = "00-Menu", bool keep = false)
     {
         if (!keep)
@@ -21,7 +23,46 @@ public static class Game
         EngineHost.Reset();
         GlobalMemery.GameBeggin();
         Scenes.Register();
-        SceneManager.LoadScene(scene);
+        SceneManager.LoadScene("00-Menu");
+        EngineHost.Step();
+        if (scene == "00-Menu")
+        {
+            return;
+        }
+        LoadGame menu = Find<LoadGame>();
+        if (keep)
+        {
+            menu.Continue();
+        }
+        else
+        {
+            MainCharacterName hero = scene == "02-TaldariaWorld" ? MainCharacterName.Taldaria : scene == "03-FeifeiWorld" ? MainCharacterName.Feifei : MainCharacterName.Pipi;
+            menu.OpenSelectCharacterPanel();
+            Wait(1.5f);
+            if (hero != MainCharacterName.Pipi)
+            {
+                UnlockByAds(hero);
+            }
+            (hero == MainCharacterName.Taldaria ? menu.SelectTaldaRiaButton : hero == MainCharacterName.Feifei ? menu.SelectFeifeiButton : menu.SelectPipiButton).onClick.Invoke();
+            menu.NewGame();
+        }
+        for (int i = 0; i < 300 && Find<GameManager>() == null; i++)
+        {
+            EngineHost.Step();
+        }
+        Wait(1);
+    }
+
+    // The hero's unlock through the game's own ad path: five rewarded videos, each completed by the test's own call.
+    public static void UnlockByAds(MainCharacterName hero)
+    {
+        UnlockCharacterPanel unlock = Find<UnlockCharacterPanel>();
+        unlock.ShowUnlockPanel(hero);
+        for (int i = 0; i < 5; i++)
+        {
+            AdUnion.AdUnionVideo.TestCompleteNext = true;
+            unlock.ShowGainCharacterAd();
+        }
         EngineHost.Step();
     }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 //电脑：选课（第四学年为选论文）未完成时，其它行动被禁止
@@ -7,6 +8,14 @@ public class MyComputerPanel : MonoBehaviour
 
     public SelcectCourseSystem selcectCourseSystem;
     public XuanLunWenPanel XuanLunWenPanelPrefabs;
+    public List<GameObject> AppPrefabs = new List<GameObject>();
+
+    //桌面图标：打开应用（应用关闭时销毁自己）
+    public void OpenApp(string appName)
+    {
+        SoundManager.Instance.PlayGameClickSound();
+        Instantiate(AppPrefabs.Find(a => a.name == appName), transform);
+    }
 
     public void SelectCourseSystemSetActive()
     {
@@ -27,7 +36,7 @@ public class MyComputerPanel : MonoBehaviour
 
     private void Update()
     {
-        if (IsSelectCourSystemActive && SubjectManager.Instance.selectedThesis != null)
+        if (IsSelectCourSystemActive && SubjectManager.Instance.selectedThesis.GetThesis != null)
         {
             SelectCourseSystemSetFalse();
         }

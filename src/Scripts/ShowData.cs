@@ -12,9 +12,5 @@ public class ShowData : MonoBehaviour
         Portrait.sprite = Resources.Load<Sprite>("Enviroment/MyTalble/UI/Portrait/Taldaria/数据助手");
         TotalDownload.text = "下载：" + InteractiveManager.Instance.GetTodayTotalDownload;
         TotalIncome.text = "收入：" + InteractiveManager.Instance.GetTodayTotalIncome;
-        if (InteractiveManager.Instance.GetTodayTotalIncome>0)
-        {
-            Player.Instance.GainMoney(InteractiveManager.Instance.GetTodayTotalIncome);
-        }
     }
 }

@@ -41,7 +41,11 @@ namespace UnityEngine
             foreach (FieldInfo f in Serializer.Fields(type))
             {
                 object v = f.GetValue(target);
-                if (v == null)
+                if (v == null && typeof(Object).IsAssignableFrom(f.FieldType) && f.IsDefined(typeof(HideInInspector), false))
+                {
+                    // a reference hidden from the inspector can't have been set in the scene file: it stays empty
+                }
+                else if (v == null)
                 {
                     v = Fill(owner, f.FieldType, f.Name, depth, work);
                     if (v != null)

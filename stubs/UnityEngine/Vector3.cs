@@ -41,6 +41,8 @@ namespace UnityEngine
             return current + d / m * maxDistanceDelta;
         }
 
+        public bool Equals(Vector3 other) { return x == other.x && y == other.y && z == other.z; }
+
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }

@@ -677,7 +677,7 @@ public class Activity
             Player.Instance.playerPropertise.HealthRecover(1);
             string[] text = { "同学，这绿豆沙是阿姨亲自做的，保证好吃。来试试！", "夏天到了，喝点绿豆沙解热哈。", "别看这杯绿豆沙长得不起眼，这可是阿姨在比赛里拿过奖的。" };
             string topic = text[UnityEngine.Random.Range(0, text.Length)];
-            DialogueManager.Instance.DoCharacterSayAndShowGain(topic);
+            DialogueManager.Instance.SayNobodyWordAndShowGain(info.CharacterOrItemName, topic);
             GlobalMemery.OneDayMemeryStr.Add("喝过了");
         }
         else

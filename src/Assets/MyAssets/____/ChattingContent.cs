@@ -90,6 +90,7 @@ public class ChattingContent : MonoBehaviour
                         break;
                     case "小胡":
                         yield return StartCoroutine(DoShowData());//自测数据发送
+                        Player.Instance.GainMoney(InteractiveManager.Instance.GetTodayTotalIncome);
                         CheckContentHeight();
                         break;
                     case "表白提醒":

@@ -121,7 +121,7 @@ public class Option : MonoBehaviour
             if (info.MoneySpend>0)
             {
                 MoneySpend.gameObject.SetActive(true);
-                MoneySpend.GetComponent<Text>().text = info.MoneySpend.ToString();
+                MoneySpend.GetComponentInChildren<Text>().text = info.MoneySpend.ToString();
             }
             else
             {

@@ -5,7 +5,7 @@ public class MamaWeChatMessageCommand : CharacterWeChatMessageCommand
     {
         if (Timer.Instance.GetDay == 1)
         {
-            InteractiveManager.Instance.SendWeChatMessage(GetWeChatMessage(DialogueType.日常));
+            InteractiveManager.Instance.SendWeChatMessage(MessageList.Find(m => m.FirstSentece.Contains("$转账")).message);
             return;
         }
         base.DayPass();
