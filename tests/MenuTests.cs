@@ -29,8 +29,8 @@ public class MenuTests
     public void NewGameLoadsTheSelectedHerosWorld()
     {
         Game.Start();
-        PlayerPrefs.SetInt("菲菲已解锁", 1);
         LoadGame menu = OpenSelection();
+        Game.UnlockByAds(MainCharacterName.Feifei);
         menu.SelectFeifeiButton.onClick.Invoke();
         menu.NewGame();
         Game.Wait(3);
@@ -43,8 +43,9 @@ public class MenuTests
     public void ContinueResumesTheSavedRunAndNewGameStartsAfresh()
     {
         Game.Start();
-        PlayerPrefs.SetInt("小胡已解锁", 1);
-        OpenSelection().SelectTaldaRiaButton.onClick.Invoke();
+        OpenSelection();
+        Game.UnlockByAds(MainCharacterName.Taldaria);
+        Game.Find<LoadGame>().SelectTaldaRiaButton.onClick.Invoke();
         Game.Find<LoadGame>().NewGame();
         Game.Wait(3);
         Timer.Instance.DayPass();
@@ -71,8 +72,8 @@ public class MenuTests
     public void HeroSelectionMarksTheChoiceAndCoversLockedHeroes()
     {
         Game.Start();
-        PlayerPrefs.SetInt("菲菲已解锁", 1);
         LoadGame menu = OpenSelection();
+        Game.UnlockByAds(MainCharacterName.Feifei);
         Assert.True(((GameObject)Get(menu, "cover")).activeSelf);
         Assert.False(((GameObject)Get(menu, "FeifeiCover")).activeSelf);
         menu.SelectFeifeiButton.onClick.Invoke();
@@ -139,25 +140,13 @@ public class MenuTests
         Assert.Equal("兑换失败！失败原因为:找不到网络", key.Message.text);
         Assert.Equal(0, PlayerPrefs.GetInt("菲菲已解锁"));
 
-        PlayerPrefs.SetInt("小胡已解锁", 1);
+        OpenSelection();
+        Game.UnlockByAds(MainCharacterName.Taldaria);
         menu.OpendCheckTaldariaKeyPanel();
         Assert.Equal("", key.Message.text);
         key.TryExchange();
         Assert.Equal("您已成功兑换，请勿重复兑换！", key.Message.text);
         Assert.True(key.ComfirmButton.interactable);
-
-        PlayerPrefs.SetInt("已兑换物品", 1);
-        menu.OpendCheckKeyPanel();
-        Game.Wait(1);
-        ExchangeKeySystem gift = Game.Find<ExchangeKeySystem>();
-        Assert.False(gift.Title.gameObject.activeSelf);
-        Assert.True(gift.toggle.gameObject.activeSelf);
-        gift.TryExchange();
-        Assert.Equal("您已成功兑换，请勿重复兑换！", gift.Message.text);
-        gift.SetExchange();
-        Assert.Equal(1, PlayerPrefs.GetInt("开启兑换功能"));
-        gift.SetExchange();
-        Assert.Equal(0, PlayerPrefs.GetInt("开启兑换功能"));
     }
 
     [Fact]
