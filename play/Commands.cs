@@ -132,12 +132,16 @@ public class Commands
         }
     }
 
+    // "Type.field", or "Type.field[i]" for the i-th item of a list field
     object Field(string target)
     {
         int dot = target.LastIndexOf('.');
         Component c = Find(target.Substring(0, dot));
-        FieldInfo field = c == null ? null : c.GetType().GetField(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-        return field == null ? null : field.GetValue(c);
+        string name = target.Substring(dot + 1);
+        int bracket = name.IndexOf('[');
+        FieldInfo field = c == null ? null : c.GetType().GetField(bracket < 0 ? name : name.Substring(0, bracket), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+        object value = field == null ? null : field.GetValue(c);
+        return bracket < 0 || value == null ? value : ((System.Collections.IList)value)[int.Parse(name.Substring(bracket + 1).TrimEnd(']'))];
     }
 
     void Show()

@@ -26,7 +26,9 @@ public static partial class Scenes
         exam.ExamResultPanel = results.AddComponent<ExamResultPanel>();
         exam.ExamResultPanel.ExamResultDisplayPrefabs = Prefab<ExamResultDisplay>("ExamResultDisplay");
         exam.NextYearButton = Part<Button>(exam.transform, "NextYearButton", typeof(UIAnimation));
+        exam.NextYearButton.onClick.AddListener(game.NextSchoolYear);
         exam.GameOverPanel = Part<UIAnimation>(exam.transform, "GameOverPanel");
+        Part<Button>(exam.GameOverPanel.transform, "ReturnButton").onClick.AddListener(game.GameLose);
 
         // thesis defence (year 4): a prefab opened under MessageManager, with the certificate and the ending inside
         ThesisDefense defense = Prefab<ThesisDefense>("ThesisDefensePanel");

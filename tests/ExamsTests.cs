@@ -28,7 +28,7 @@ public class ExamsTests
         Assert.True(exam.NextYearButton.gameObject.activeSelf);
         Assert.False(exam.GameOverPanel.gameObject.activeSelf);
 
-        GameManager.Instance.NextSchoolYear();
+        exam.NextYearButton.onClick.Invoke();
         Game.Wait(1);
         Tap();
         Assert.Equal(SchoolYear.第二学年, GameManager.Instance.CurrentSchoolYear);
@@ -54,7 +54,7 @@ public class ExamsTests
         SitExam();
         Assert.True(exam.GameOverPanel.gameObject.activeSelf);
         Assert.False(exam.NextYearButton.gameObject.activeSelf);
-        GameManager.Instance.GameLose();
+        exam.GameOverPanel.GetComponentInChildren<Button>().onClick.Invoke();
         Game.Wait(3);
         Assert.NotNull(Game.Find<LoadGame>());
         Assert.Equal(0, PlayerPrefs.GetInt("有存档3.0"));
@@ -68,7 +68,7 @@ public class ExamsTests
         Assert.Contains("“恭喜你毕业了。”", Game.Screen());
         Assert.True(defense.GraduateButton.gameObject.activeSelf);
         int thesis = SubjectManager.Instance.selectedThesis.GetThesisPoint;
-        GraduateCertificate certificate = Certificate(defense);
+        Certificate(defense);
         Assert.Contains("+" + (int)(thesis * 1.3f) + "Pt", Game.Screen());
         Assert.Contains("姓名：皮皮 专业：土木工程", Game.Screen());
     }

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -321,7 +319,10 @@ public class WorldTests
         Game.Wait(0.1f);
         Assert.Contains("今日已经获得过体力辣", Game.Screen());
         Assert.True(AdUnion.AdUnionVideo.TestCompleteNext);
-        AdUnion.AdUnionVideo.TestCompleteNext = false;
+        Timer.Instance.DayPass();
+        GameManager.Instance.ShowVideo();
+        Assert.False(AdUnion.AdUnionVideo.TestCompleteNext);
+        Assert.Equal(1, GameManager.Instance.AdsHasShow);
         ui.CloseAdsPanel();
         Game.Wait(1);
         Assert.False(ui.AdsPanel.activeSelf);
