@@ -41,6 +41,7 @@ public static partial class Scenes
         ui.EndDayCoverPrefabs = endDayCover;
         ui.UICanvas = ui.transform;
         ui.Mbp = Part<MyBedPanel>(ui.transform, "MyBedPanel");
+        Part<Text>(ui.Mbp.transform, "Text").text = "睡觉";
         ui.Mbp.gameObject.SetActive(false);
         ui.settingPanel = Part<SettingPanel>(ui.transform, "SettingPanel", typeof(UIAnimation)).gameObject;
         ui.settingPanel.SetActive(false);

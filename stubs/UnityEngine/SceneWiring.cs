@@ -123,7 +123,7 @@ namespace UnityEngine
             return Serializer.Blank(t, depth);
         }
 
-        // A component of that type that the scene builder placed (inactive ones too), or for a prefab in the prefab's own subtree.
+        // The one component of that type that the scene builder placed (inactive ones too), or for a prefab in the prefab's own subtree.
         private static Component Existing(Component owner, Type t)
         {
             for (Transform up = owner.transform; up != null; up = up.parent)
@@ -136,21 +136,17 @@ namespace UnityEngine
                 }
             }
             Transform root = owner.transform.root;
+            List<Component> found = new List<Component>();
             foreach (GameObject go in EngineHost.objects)
             {
                 bool inScope = root.gameObject.prefab ? go.transform.root == root : go.IsLive;
                 if (inScope && placed.Contains(go))
                 {
-                    foreach (Component c in go.components)
-                    {
-                        if (c != owner && t.IsInstanceOfType(c))
-                        {
-                            return c;
-                        }
-                    }
+                    found.AddRange(go.components.FindAll(c => c != owner && t.IsInstanceOfType(c)));
                 }
             }
-            return null;
+            // only the scene's one object of that type is meant; with several, the field gets its own
+            return found.Count == 1 ? found[0] : null;
         }
 
         private static GameObject NewChild(Component owner, string name)
