@@ -122,9 +122,15 @@ public class Commands
         }
     }
 
-    // presses a button that the code wired itself; the press lands on the topmost active button over it (its last child)
+    // presses a button that the code wired itself; the press lands on the topmost active button over it (its last child);
+    // a toggle is flipped
     void Press(string target)
     {
+        if (target.Contains('.') && Field(target) is Toggle toggle)
+        {
+            toggle.isOn = !toggle.isOn;
+            return;
+        }
         Button button = target.Contains('.') ? Field(target) as Button : Find(target)?.GetComponentInChildren<Button>();
         if (button != null && button.gameObject.activeInHierarchy)
         {

@@ -156,6 +156,11 @@ public class PhoneTests
         contact = Contact("静静");
         Assert.Equal("情侣", contact.ConfessionText.text);
         Assert.False(contact.ConfessionButton.interactable);
+        // the lover's button carries the break-up the code wires to it
+        contact.ConfessionButton.onClick.Invoke();
+        Assert.True(CharacterManager.Instance.IsSingle);
+        Assert.Null(CharacterManager.Instance.CurrentLover);
+        Assert.Equal(Relationship.BlackList, jing.relationshipAndFavorite.GetRelationship);
     }
 
     [Fact]
