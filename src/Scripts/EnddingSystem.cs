@@ -166,6 +166,7 @@ public class EnddingSystem : MonoBehaviour
         AchivementPanel.ClearContent();
         {
             //Button 颜色变换
+            TaldariaBtn.GetComponent<Image>().color = ClickColor;
             CurrentDisplayCharacter.text = "当前展示角色：菲菲";
         }
         foreach (var Ending in EndingList)
