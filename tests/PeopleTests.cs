@@ -112,7 +112,7 @@ public class PeopleTests
         Read();
         Option drink = Options().First(o => Name(o) == "请喝饮料");
         Assert.False(drink.IsActive);
-        Assert.Contains("情商>10解锁", Game.Screen());
+        Assert.Contains("魅力>10解锁", Game.Screen());
         Choose("请喝饮料");
         Assert.Equal(100, Player.Instance.GetMoney);
         Assert.Equal(10, Npc("菲菲").relationshipAndFavorite.GetFavoriteDegree);

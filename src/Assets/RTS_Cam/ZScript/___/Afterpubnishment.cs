@@ -38,7 +38,7 @@ public class Afterpubnishment : MonoBehaviour {
             Timer.Instance.ActionPointComsumeLong(() => {
                 Player.Instance.playerPropertise.HappinessLoseInfix(DebugHapinessLose);
                 Player.Instance.playerPropertise.HealthLose(DebughealthLose);
-                if (Random.value> DebugSuccessRate) {
+                if (Random.value< DebugSuccessRate) {
                     project.MaintainSuccess();
                     DialogueManager.Instance.SayWordAndEventOccur("似乎找到了一些可以改进的地方，代码的运行效率更高了。；真是不容易。", "你维护代码获得了一些成效，软件总分提高了。");
                 }

@@ -203,7 +203,7 @@ public class Option : MonoBehaviour
         switch (ppn)
         {
             case PlayerPropertiseName.Charm:
-                return "情商";
+                return "魅力";
             case PlayerPropertiseName.Lucky:
                 return "幸运";
             case PlayerPropertiseName.WillPower:

@@ -329,7 +329,7 @@ public class InteractiveManager : MonoBehaviour
             {
                 DialogueManager.Instance.SayMyWordAndShowGain("对了，还有未读消息呢，先去回复吧。");
             }
-
+            else
             DialogueManager.Instance.SayMyWord("还有未读的消息呢，先一一回复了再做这个。");
             return;
         }
@@ -386,7 +386,7 @@ public class InteractiveManager : MonoBehaviour
             {
                 DialogueManager.Instance.SayMyWordAndShowGain("对了，还有未读消息呢，先去回复吧。");
             }
-
+            else
             DialogueManager.Instance.SayMyWord("还有未读的消息呢，先一一回复了再做这个。");
             return;
         }
