@@ -76,6 +76,12 @@ public static class Game
         EngineHost.RunSeconds(seconds);
     }
 
+    // A field the scene set and the code keeps private.
+    public static object Get(object target, string field)
+    {
+        return target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
+    }
+
     // Every active text on screen, one a line.
     public static string Screen()
     {

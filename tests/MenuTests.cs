@@ -15,8 +15,8 @@ public class MenuTests
         Assert.True(menu.KuaibaoVideoPlayer.activeSelf);
         Game.Wait(5);
         Assert.False(menu.KuaibaoVideoPlayer.activeSelf);
-        Assert.False(((Image)Get(menu, "blakCover")).gameObject.activeSelf);
-        Assert.False(((GameObject)Get(menu, "ContinueGameButton")).activeSelf);
+        Assert.False(((Image)Game.Get(menu, "blakCover")).gameObject.activeSelf);
+        Assert.False(((GameObject)Game.Get(menu, "ContinueGameButton")).activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("有存档3.0"));
 
         Game.Start(keep: true);
@@ -52,7 +52,7 @@ public class MenuTests
         Game.Find<GameManager>().ReturnToMain();
         Game.Wait(3);
         LoadGame menu = OpenSelection();
-        Assert.True(((GameObject)Get(menu, "ContinueGameButton")).activeSelf);
+        Assert.True(((GameObject)Game.Get(menu, "ContinueGameButton")).activeSelf);
         menu.SelectPipiButton.onClick.Invoke();
         menu.Continue();
         Game.Wait(3);
@@ -74,8 +74,8 @@ public class MenuTests
         Game.Start();
         LoadGame menu = OpenSelection();
         Game.UnlockByAds(MainCharacterName.Feifei);
-        Assert.True(((GameObject)Get(menu, "cover")).activeSelf);
-        Assert.False(((GameObject)Get(menu, "FeifeiCover")).activeSelf);
+        Assert.True(((GameObject)Game.Get(menu, "cover")).activeSelf);
+        Assert.False(((GameObject)Game.Get(menu, "FeifeiCover")).activeSelf);
         menu.SelectFeifeiButton.onClick.Invoke();
         Assert.Equal("已选择", menu.SelectFeifeiButton.GetComponentInChildren<Text>().text);
         Assert.False(menu.SelectFeifeiButton.interactable);
@@ -83,7 +83,7 @@ public class MenuTests
         Assert.True(menu.SelectPipiButton.interactable);
         menu.ReturnToMain();
         Game.Wait(2);
-        Assert.False(((GameObject)Get(menu, "SelectCharacterPanel")).activeSelf);
+        Assert.False(((GameObject)Game.Get(menu, "SelectCharacterPanel")).activeSelf);
         OpenSelection();
         Assert.Equal("已选择", menu.SelectFeifeiButton.GetComponentInChildren<Text>().text);
     }
@@ -180,8 +180,8 @@ public class MenuTests
         Assert.Equal(1, PlayerPrefs.GetInt("小胡已解锁"));
         Assert.Equal(0, PlayerPrefs.GetInt("菲菲已解锁"));
         Assert.False(unlock.gameObject.activeSelf);
-        Assert.False(((GameObject)Get(menu, "cover")).activeSelf);
-        Assert.True(((GameObject)Get(menu, "FeifeiCover")).activeSelf);
+        Assert.False(((GameObject)Game.Get(menu, "cover")).activeSelf);
+        Assert.True(((GameObject)Game.Get(menu, "FeifeiCover")).activeSelf);
     }
 
     [Fact]
@@ -297,8 +297,4 @@ public class MenuTests
         }
     }
 
-    static object Get(object target, string field)
-    {
-        return target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
-    }
 }

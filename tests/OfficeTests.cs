@@ -340,7 +340,7 @@ public class OfficeTests
 
     static bool Achieved(string name)
     {
-        AchivementSaver saver = (AchivementSaver)typeof(AchivementSystem).GetField("saver", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AchivementSystem.Instance);
+        AchivementSaver saver = (AchivementSaver)Game.Get(AchivementSystem.Instance, "saver");
         return saver.AchivementList.Exists(a => a.AchivementName == name && a.AchivementBelongTo == MainCharacterName.Feifei && a.AchivementActiveself);
     }
 

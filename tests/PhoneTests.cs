@@ -19,7 +19,7 @@ public class PhoneTests
 
     static Button Icon(PhonePanel phone, string field)
     {
-        return (Button)phone.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(phone);
+        return (Button)Game.Get(phone, field);
     }
 
     static void OpenChat(string character)

@@ -239,7 +239,7 @@ public class WorldTests
         LoadGame menu = Game.Find<LoadGame>();
         Assert.NotNull(menu);
         Assert.Equal(0, PlayerPrefs.GetInt("有存档3.0"));
-        Assert.False(((GameObject)typeof(LoadGame).GetField("ContinueGameButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(menu)).activeSelf);
+        Assert.False(((GameObject)Game.Get(menu, "ContinueGameButton")).activeSelf);
     }
 
     [Fact]
@@ -293,7 +293,7 @@ public class WorldTests
         Assert.Equal(0, PlayerPrefs.GetInt("音效"));
         Game.Start("01-PipiWorld", keep: true);
         Game.Wait(1);
-        AudioSource music = (AudioSource)typeof(SoundManager).GetField("bg_music", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(SoundManager.Instance);
+        AudioSource music = (AudioSource)Game.Get(SoundManager.Instance, "bg_music");
         Assert.True(music.mute);
     }
 
