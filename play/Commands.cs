@@ -122,8 +122,8 @@ public class Commands
         }
     }
 
-    // presses a button that the code wired itself; the press lands on the topmost active button over it (its last child);
-    // a toggle is flipped
+    // presses a button that the code wired itself; the press lands on the topmost active button over it (its last child),
+    // and a non-interactable one takes no press; a toggle is flipped
     void Press(string target)
     {
         if (target.Contains('.') && Field(target) is Toggle toggle)
@@ -134,7 +134,13 @@ public class Commands
         Button button = target.Contains('.') ? Field(target) as Button : Find(target)?.GetComponentInChildren<Button>();
         if (button != null && button.gameObject.activeInHierarchy)
         {
-            button.GetComponentsInChildren<Button>().Last().onClick.Invoke();
+            button = button.GetComponentsInChildren<Button>().Last();
+            if (!button.interactable)
+            {
+                output.WriteLine("not interactable " + target);
+                return;
+            }
+            button.onClick.Invoke();
         }
     }
 

@@ -90,6 +90,7 @@ public static partial class Scenes
             Part<Text>(coin.transform, "Text");
             Set(option, "MoneySpend", coin);
         }
+        panel.SetActive(false);
 
         Object.Instantiate(places.GetSceneByPlaceName("宿舍"), places.GameZone.transform);
     }

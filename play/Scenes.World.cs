@@ -41,7 +41,10 @@ public static partial class Scenes
         ui.EndDayCoverPrefabs = endDayCover;
         ui.UICanvas = ui.transform;
         ui.Mbp = Part<MyBedPanel>(ui.transform, "MyBedPanel");
-        Part<Text>(ui.Mbp.transform, "Text").text = "睡觉";
+        Button sleep = Part<Button>(ui.Mbp.transform, "SleepButton");
+        Part<Text>(sleep.transform, "Text").text = "睡觉";
+        sleep.onClick.AddListener(ui.CloseMyBedPanel);
+        sleep.onClick.AddListener(ui.EndDay);
         ui.Mbp.gameObject.SetActive(false);
         ui.settingPanel = Part<SettingPanel>(ui.transform, "SettingPanel", typeof(UIAnimation)).gameObject;
         ui.settingPanel.SetActive(false);

@@ -365,6 +365,8 @@ public class DeskTests
         Assert.True(maths.GetMasteryLevel > 0);
         Assert.Equal(0, rows[0].ThisSubject.GetMasteryLevel);
         Assert.False(InteractiveManager.Instance.MyBookPanel.activeSelf);
+        Game.Wait(1);
+        Assert.Contains("今天的学习量刚刚好。", Game.Screen());
         Tap();
         Tap();
 

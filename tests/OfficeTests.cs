@@ -298,6 +298,17 @@ public class OfficeTests
         Game.Wait(1);
         Assert.Equal("迪奥", panel.口红.CosmeticName.text);
         Assert.Equal("雅诗兰黛", panel.眼霜.CosmeticName.text);
+        // what was bought is still there after Continue
+        ui.EndDay();
+        Game.Wait(1);
+        Tap(0);
+        Game.Wait(2);
+        Game.Start("03-FeifeiWorld", keep: true);
+        Game.Wait(3);
+        InteractiveManager.Instance.OpenCosmeticPanel();
+        Game.Wait(1);
+        Assert.Equal("迪奥", Game.Find<CosmeticPanel>().口红.CosmeticName.text);
+        Assert.Equal(2, InteractiveManager.Instance.MyCosmetics.Count);
     }
 
     static void Start()

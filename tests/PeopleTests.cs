@@ -212,17 +212,23 @@ public class PeopleTests
         Choose("一荤一素");
         Assert.Contains("今天你都吃过了", Read());
         Assert.Equal(100, Timer.Instance.GetActionPoint);
+        Assert.Equal(80, Player.Instance.GetMoney);
         Meet("食堂", "小阿姨");
         Read();
         Choose("买绿豆沙");
         Assert.Contains("小阿姨", Read());
         Assert.True(GlobalMemery.OneDayMemeryContains("喝过了"));
+        Meet("食堂", "小阿姨");
+        Read();
+        Choose("买可乐");
+        Assert.Contains("你不渴买什么饮料啊", Read());
+        Assert.Equal(75, Player.Instance.GetMoney);
         // coffee is a drink too: refused, and its price handed back
         Meet("咖啡厅", "springfield");
         Read();
         Choose("买杯咖啡");
         Assert.Contains("今天已经喝过了其它饮料", Read());
-        Assert.Equal(65, Player.Instance.GetMoney);
+        Assert.Equal(75, Player.Instance.GetMoney);
         Timer.Instance.DayPass();
         Assert.False(GlobalMemery.OneDayMemeryContains("吃过了"));
         // the canteen lady's own menu, in the dialogue panel
@@ -239,7 +245,16 @@ public class PeopleTests
         Game.Wait(1.5f);
         Assert.Contains("两荤两素，吃饱饱。", Game.Screen());
         Assert.Equal(100, Timer.Instance.GetActionPoint);
-        Assert.Equal(45, Player.Instance.GetMoney);
+        Assert.Equal(55, Player.Instance.GetMoney);
+        // the closed panel opens again for the next talk in it
+        Tap();
+        Game.Wait(1);
+        Assert.Null(Game.Find<DialogueBox>());
+        Meet("宿舍", "王大可");
+        Read();
+        Choose("打招呼");
+        Game.Wait(1.5f);
+        Assert.Equal("哟，新来的？", Game.Find<DialogueBox>().Content.text);
     }
 
     [Fact]

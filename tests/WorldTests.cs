@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -36,6 +37,7 @@ public class WorldTests
         RelationshipAndFavorite mama = CharacterManager.Instance.GetCharacter("妈妈").relationshipAndFavorite;
         mama.FavoriteDegreeIncreaseAndNoDisplay(7);
         int favour = mama.GetFavoriteDegree;
+        InteractiveManager.Instance.FindGoodBookRateIncrease(10);
         Sleep();
         Game.Start(scene, keep: true);
         Game.Wait(2);
@@ -45,6 +47,7 @@ public class WorldTests
         Assert.Equal(3, SubjectManager.Instance.SelectCourseThisSemester.Count);
         Assert.Contains(InteractiveManager.Instance.MailList, c => c.GetCharacterName == "妈妈");
         Assert.Equal(favour, CharacterManager.Instance.GetCharacter("妈妈").relationshipAndFavorite.GetFavoriteDegree);
+        Assert.Equal(10, InteractiveManager.Instance.FindGoodBookRate);
     }
 
     [Fact]
@@ -119,8 +122,9 @@ public class WorldTests
         InteractiveManager ui = Begin("01-PipiWorld");
         Timer.Instance.ActionPointComsume(40);
         ui.OpenMyBedPanel();
-        ui.EndDay();
+        ui.Mbp.GetComponentInChildren<Button>().onClick.Invoke();
         Game.Wait(1);
+        Assert.False(ui.Mbp.gameObject.activeSelf);
         Assert.Contains("本学年第2天", Game.Screen());
         Tap(0);
         Game.Wait(2);
@@ -183,10 +187,13 @@ public class WorldTests
         PlayerPropertise stats = Player.Instance.playerPropertise;
         stats.WisdomGainEverydayIncreasAndTalk(5);
         float wisdom = stats.GetWisdom;
+        stats.CharmGainEverydayIncreasAndTalk(2);
+        float charm = stats.GetCharm;
         GlobalMemery.HealthBuffDic.Add("肌肉拉伤", 2);
         GlobalMemery.OneDayMemeryStr.Add("今日已学习");
         Timer.Instance.DayPass();
         Assert.Equal(wisdom + 5, stats.GetWisdom);
+        Assert.Equal(charm + 2, stats.GetCharm);
         Assert.Equal(Timer.Instance.GetMaxActionPoint, Timer.Instance.GetActionPoint);
         Assert.Equal(1, GlobalMemery.HealthBuffDic["肌肉拉伤"]);
         Assert.False(GlobalMemery.OneDayMemeryContains("今日已学习"));

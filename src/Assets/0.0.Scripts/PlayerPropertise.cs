@@ -391,6 +391,7 @@ public class PlayerPropertise
         HealthRecoverAndNoTalk(HealthGainEveryday);
         GainWisdom(WisdomGainEveryday);
         GainMenmery(MemeryGainEveryday);
+        GainCharm(CharmGainEveryday);
         GainImaginary(ImaginaryGanEveryday);
     }
     

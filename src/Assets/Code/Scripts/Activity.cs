@@ -632,6 +632,7 @@ public class Activity
         }
         else
         {
+            Player.Instance.GainMoney(info.MoneySpend);
             DialogueManager.Instance.SayNobodyWordAndShowGain(info.CharacterOrItemName, "小伙子啊，今天你都吃过了，不能浪费食物啊。");
         }
     }
@@ -648,6 +649,7 @@ public class Activity
         }
         else
         {
+            Player.Instance.GainMoney(info.MoneySpend);
             DialogueManager.Instance.SayNobodyWordAndShowGain(info.CharacterOrItemName, "小伙子啊，今天你都吃过了，不能浪费食物啊。");
         }
     }
@@ -665,6 +667,7 @@ public class Activity
         }
         else
         {
+            Player.Instance.GainMoney(info.MoneySpend);
             DialogueManager.Instance.SayNobodyWordAndShowGain(info.CharacterOrItemName, "哎哟，这位同学你不渴买什么饮料啊。");
         }
     }
@@ -682,6 +685,7 @@ public class Activity
         }
         else
         {
+            Player.Instance.GainMoney(info.MoneySpend);
             DialogueManager.Instance.SayNobodyWordAndShowGain(info.CharacterOrItemName, "哎哟，这位同学你不渴买什么饮料啊。");
         }
     }

@@ -21,6 +21,8 @@ public class InteractiveManagerDateSaver
 
     public int CurrentWinPoint;
 
+    public int FindGoodBookRate;
+
     public List<Commodity> CommoditiseList = new List<Commodity>();
 
     public List<CosmeticClass> MyCosmetics;

@@ -46,12 +46,24 @@ public class DialogueManager : MonoBehaviour
 
     public void DoDialogue(Character character, string content)
     {
+        OpenDialoguePanelIfClosed();
         StartCoroutine(dialogueBox.DoContent(character, content));
     }
 
     public void DoDialogueAndCloseWhenEnd(Character character, string content)
     {
+        OpenDialoguePanelIfClosed();
         StartCoroutine(dialogueBox.DoContentAndCloseWhenEnd(character, content));
+    }
+
+    //窗口关着时出现
+    private void OpenDialoguePanelIfClosed()
+    {
+        if (!dialoguePanel.activeSelf)
+        {
+            IsTalking = true;
+            StartCoroutine(dialoguePanel.GetComponent<UIAnimation>().ScaleHalfIn(0.3f));
+        }
     }
 
     public void DoItemDialogueAndCloseWhenEnd(string content)
@@ -61,6 +73,7 @@ public class DialogueManager : MonoBehaviour
 
     public void DoDialogueAndChangeOption(Character character, string content, List<OptionInfo> NewOptionInfoList)
     {
+        OpenDialoguePanelIfClosed();
         StartCoroutine(dialogueBox.DoContentAndChangeOption(character, content, NewOptionInfoList));
     }
 

@@ -159,14 +159,17 @@ public class CurrentArrangeSubjects : MonoBehaviour
         if (ArrangeSubjectList.Count<= 2)
         {
             StudyBurdenText.text = "学习负担：轻松";
+            burdenStat = BurdenStat.轻松;
         }
         else if (ArrangeSubjectList.Count <= 4)
         {
             StudyBurdenText.text = "学习负担：中等";
+            burdenStat = BurdenStat.中等;
         }
         else
         {
             StudyBurdenText.text = "学习负担：很重";
+            burdenStat = BurdenStat.很重;
         }
 
         ActionPointConsum.text = "行动力消耗：" + (ArrangeSubjectList.Count * EachSubjectActionPointComsum).ToString();

@@ -1623,6 +1623,7 @@ public class InteractiveManager : MonoBehaviour
         interactiveManagerDateSaver.CommoditiseList = CommodityList;
         interactiveManagerDateSaver.CurrentWinRate = WinRate;
         interactiveManagerDateSaver.CurrentWinPoint = WinPoint;
+        interactiveManagerDateSaver.FindGoodBookRate = FindGoodBookRate;
         interactiveManagerDateSaver.VideoList = VideoList;
         interactiveManagerDateSaver.CharacterThatHaveCompress = CharacterThatHaveCompress;
 
@@ -1666,14 +1667,14 @@ public class InteractiveManager : MonoBehaviour
 
             篮球赛胜率 = interactiveManagerDateSaver.篮球赛胜率;
 
+            LoadCosmetic();
             MyCosmetics = interactiveManagerDateSaver.MyCosmetics;
 
             SetAllLolData(WinPoint, WinRate);
-            SetAllLibraryData(FindGoodBookRate, new BorrowHistory());
+            SetAllLibraryData(interactiveManagerDateSaver.FindGoodBookRate, new BorrowHistory());
 
             WeChatMessageDayPass();
             SentProjectIncomeMessageByLoad();
-            LoadCosmetic();
         }
     }
 
