@@ -29,6 +29,11 @@ public class Commands
         {
             Console.Error.WriteLine(e.InnerException);
         }
+        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+        {
+            // a missing argument, a number that isn't one, a target without its dot: the run goes on
+            output.WriteLine("bad command: " + e.Message);
+        }
     }
 
     void Execute(string[] parts)

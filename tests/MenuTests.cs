@@ -279,6 +279,20 @@ public class MenuTests
         Assert.Equal("", errorLog.ToString());
     }
 
+    [Fact]
+    public void PlayRefusesAMalformedCommandAndGoesOn()
+    {
+        Game.Start();
+        StringWriter log = new StringWriter();
+        Commands commands = new Commands(log);
+        foreach (string line in new[] { "click", "wait x", "click LoadGame", "click LoadGame.OpenSelectCharacterPanel", "wait 1" })
+        {
+            commands.Run(line);
+        }
+        Assert.Equal(4, log.ToString().Split("bad command: ").Length);
+        Assert.True(((GameObject)Game.Get(Game.Find<LoadGame>(), "SelectCharacterPanel")).activeSelf);
+    }
+
     static LoadGame OpenSelection()
     {
         LoadGame menu = Game.Find<LoadGame>();
