@@ -244,6 +244,7 @@ public class MenuTests
         Assert.Equal("人物等级：3", info.人物等级.text);
         Assert.Equal("基础属性+15/每天", info.First加成.text);
         Assert.Equal("开局现金+300", info.Second加成.text);
+        Assert.True(info.First加成.gameObject.activeSelf && info.Second加成.gameObject.activeSelf);
         menu.SelectPipiButton.onClick.Invoke();
         menu.NewGame();
         Game.Wait(3);

@@ -32,12 +32,15 @@ public class MainCharacterInfo : MonoBehaviour
 		{
 			this.First加成.gameObject.SetActive(false);
 			this.Second加成.gameObject.SetActive(false);
+			this.无加成.gameObject.SetActive(true);
 			this.无加成.text = "当前无加成";
 		}
 		else
 		{
 			string[] array = Regex.Split(characterLevelEffect, "；");
 			this.无加成.gameObject.SetActive(false);
+			this.First加成.gameObject.SetActive(true);
+			this.Second加成.gameObject.SetActive(true);
 			this.First加成.text = array[0];
 			this.Second加成.text = array[1];
 		}
