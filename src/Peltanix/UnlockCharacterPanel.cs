@@ -30,7 +30,8 @@ public class UnlockCharacterPanel : MonoBehaviour {
         }
         else
         {
-            Title.text = "解锁角色：" + mainCharacter;
+            Title.text = "解锁角色：" + (mainCharacter == MainCharacterName.Taldaria ? "小胡" : "菲菲");
+            Descritp.text = "播放视频解锁" + (mainCharacter == MainCharacterName.Taldaria ? "小胡" : "菲菲");
             PlayerPrefs.SetInt("解锁" + mainCharacter, 0);
             DisplayText.text = "已观看视频0/5次";
         }

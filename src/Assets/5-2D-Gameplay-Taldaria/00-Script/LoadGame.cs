@@ -179,7 +179,7 @@ public class LoadGame : MonoBehaviour
     }
 
     private void 强更判断() {
-        int CurrentTime = DateTime.Now.Year + DateTime.Now.Month;
+        int CurrentTime = DateTime.Now.Year * 100 + DateTime.Now.Month;
         if (CurrentTime > NextVersionTime) {
             Show更新提示();
         }
@@ -447,7 +447,7 @@ public class LoadGame : MonoBehaviour
         async.allowSceneActivation = false;
 
         while (async.progress < 0.9f) {
-            progress = (int) async.progress * 100;
+            progress = (int) (async.progress * 100);
             while (nDisPlayProgress < progress) {
                 ++nDisPlayProgress;
                 yield return new WaitForEndOfFrame();
