@@ -60,7 +60,7 @@ public class AchivementSystem : MonoBehaviour
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new AchivementSaveBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/achivement.save", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/achivement.save", FileMode.Open);
             saver = (AchivementSaver)bf.Deserialize(file);
             file.Close();
         }

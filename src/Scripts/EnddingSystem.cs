@@ -45,6 +45,7 @@ public class EnddingSystem : MonoBehaviour
 
     public Button PipiBtn;
     public Button TaldariaBtn;
+    public Button FeifeiBtn;
 
     public Color ClickColor;
 
@@ -64,6 +65,8 @@ public class EnddingSystem : MonoBehaviour
         {
             //Button 颜色变换和Character Text变换
             PipiBtn.GetComponent<Image>().color = ClickColor;
+            TaldariaBtn.GetComponent<Image>().color = Color.white;
+            FeifeiBtn.GetComponent<Image>().color = Color.white;
             CurrentDisplayCharacter.text = "当前展示角色：皮皮";
         }
 
@@ -103,6 +106,8 @@ public class EnddingSystem : MonoBehaviour
         {
             //Button 颜色变换
             PipiBtn.GetComponent<Image>().color = ClickColor;
+            TaldariaBtn.GetComponent<Image>().color = Color.white;
+            FeifeiBtn.GetComponent<Image>().color = Color.white;
             CurrentDisplayCharacter.text = "当前展示角色：皮皮";
         }
         foreach (var Ending in EndingList)
@@ -135,6 +140,8 @@ public class EnddingSystem : MonoBehaviour
         {
             //Button 颜色变换
             TaldariaBtn.GetComponent<Image>().color = ClickColor;
+            PipiBtn.GetComponent<Image>().color = Color.white;
+            FeifeiBtn.GetComponent<Image>().color = Color.white;
             CurrentDisplayCharacter.text = "当前展示角色：小胡";
         }
         foreach (var Ending in EndingList)
@@ -166,7 +173,9 @@ public class EnddingSystem : MonoBehaviour
         AchivementPanel.ClearContent();
         {
             //Button 颜色变换
-            TaldariaBtn.GetComponent<Image>().color = ClickColor;
+            FeifeiBtn.GetComponent<Image>().color = ClickColor;
+            PipiBtn.GetComponent<Image>().color = Color.white;
+            TaldariaBtn.GetComponent<Image>().color = Color.white;
             CurrentDisplayCharacter.text = "当前展示角色：菲菲";
         }
         foreach (var Ending in EndingList)
@@ -328,7 +337,7 @@ public class EnddingSystem : MonoBehaviour
             Debug.Log("Running4");
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new AchivementSaveBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/achivement.save", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/achivement.save", FileMode.Open);
             AchivementSaver achival = (AchivementSaver)bf.Deserialize(file);
             file.Close();
             AchivementList = achival.AchivementList;
