@@ -324,6 +324,8 @@ public class DeskTests
         Assert.Equal("总阅读图书数量：5", library.TotalBorrowBookNum.text);
         Assert.Equal("科普类图书阅读数量：5", library.PopularScienceBookNum.text);
         Assert.Equal("小有所学", library.Achivement.text);
+        Assert.Contains("当前找到好书的概率：0%", Game.Screen());
+        Assert.All(Enumerable.Range(0, 20), i => Assert.Equal(BookLevel.一般, InteractiveManager.Instance.FindBooks()));
         library.ClosePanel();
         Game.Wait(1);
         Assert.Null(Game.Find<LibrarySystem>());

@@ -38,6 +38,7 @@ public class WorldTests
         mama.FavoriteDegreeIncreaseAndNoDisplay(7);
         int favour = mama.GetFavoriteDegree;
         InteractiveManager.Instance.FindGoodBookRateIncrease(10);
+        InteractiveManager.Instance.ReadABook(BookType.科普读物);
         Sleep();
         Game.Start(scene, keep: true);
         Game.Wait(2);
@@ -48,6 +49,7 @@ public class WorldTests
         Assert.Contains(InteractiveManager.Instance.MailList, c => c.GetCharacterName == "妈妈");
         Assert.Equal(favour, CharacterManager.Instance.GetCharacter("妈妈").relationshipAndFavorite.GetFavoriteDegree);
         Assert.Equal(10, InteractiveManager.Instance.FindGoodBookRate);
+        Assert.Equal(1, InteractiveManager.Instance.borrowHistory.PopularScienceBorrowNum);
     }
 
     [Fact]

@@ -23,6 +23,8 @@ public class InteractiveManagerDateSaver
 
     public int FindGoodBookRate;
 
+    public BorrowHistory borrowHistory;
+
     public List<Commodity> CommoditiseList = new List<Commodity>();
 
     public List<CosmeticClass> MyCosmetics;

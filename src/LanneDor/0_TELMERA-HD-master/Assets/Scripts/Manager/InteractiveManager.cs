@@ -1110,7 +1110,7 @@ public class InteractiveManager : MonoBehaviour
 
     public BookLevel FindBooks()
     {
-        float result = 0.5f;
+        float result = FindGoodBookRate / 100f;
         float xx = UnityEngine.Random.value;
         if (result > xx)
         {
@@ -1624,6 +1624,7 @@ public class InteractiveManager : MonoBehaviour
         interactiveManagerDateSaver.CurrentWinRate = WinRate;
         interactiveManagerDateSaver.CurrentWinPoint = WinPoint;
         interactiveManagerDateSaver.FindGoodBookRate = FindGoodBookRate;
+        interactiveManagerDateSaver.borrowHistory = borrowHistory;
         interactiveManagerDateSaver.VideoList = VideoList;
         interactiveManagerDateSaver.CharacterThatHaveCompress = CharacterThatHaveCompress;
 
@@ -1671,7 +1672,7 @@ public class InteractiveManager : MonoBehaviour
             MyCosmetics = interactiveManagerDateSaver.MyCosmetics;
 
             SetAllLolData(WinPoint, WinRate);
-            SetAllLibraryData(interactiveManagerDateSaver.FindGoodBookRate, new BorrowHistory());
+            SetAllLibraryData(interactiveManagerDateSaver.FindGoodBookRate, interactiveManagerDateSaver.borrowHistory ?? new BorrowHistory());
 
             WeChatMessageDayPass();
             SentProjectIncomeMessageByLoad();
