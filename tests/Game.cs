@@ -82,6 +82,12 @@ public static class Game
         return target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
     }
 
+    // Sets a field the scene would set and the code keeps private.
+    public static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);
+    }
+
     // Every active text on screen, one a line.
     public static string Screen()
     {

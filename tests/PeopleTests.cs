@@ -381,5 +381,17 @@ public class PeopleTests
         PlaceManager.Instance.GoPlace("食堂", 0);
         Game.Wait(2);
         Assert.DoesNotContain(Object.FindObjectsOfType<NpcLabel>(), l => l.ItemName == "篮球队员");
+        // an event panel kept for the next event waits for its click each time
+        EventPanel panel = Object.Instantiate((GameObject)Game.Get(MessageManager.Instance, "EventPanelPrefabs"), MessageManager.Instance.transform).GetComponentInChildren<EventPanel>();
+        for (int i = 0; i < 2; i++)
+        {
+            panel.gameObject.SetActive(true);
+            MessageManager.Instance.StartCoroutine(panel.DoContentButDontClose("篮球友谊赛", ""));
+            Game.Wait(2);
+            Assert.True(panel.gameObject.activeSelf);
+            Tap();
+            Game.Wait(1);
+            Assert.False(panel.gameObject.activeSelf);
+        }
     }
 }

@@ -276,13 +276,32 @@ public class WorldTests
         Assert.Contains("身体欠佳", screen);
         Assert.Contains("123", screen);
         Assert.Contains("距离考试还有9天", screen);
+        // a skill's line: its name, and its value in the line's child text
+        Text skill = new GameObject("Skill").AddComponent<Text>();
+        new GameObject("Value").AddComponent<Text>().transform.SetParent(skill.transform);
+        ui.StudentCardPanel.GetComponentInChildren<SkillsDisplay>(true).SkillDisplayList.Add(skill);
+        Player.Instance.SkillList.Add(new Skill { SkillName = SkillType.编程, SkillValue = 3 });
         ui.OpenStudentCardPanel();
         Game.Wait(1);
         Assert.Contains("本科一年级", Game.Screen());
+        Assert.Equal("编程", skill.text);
+        Assert.Equal("3", skill.transform.GetChild(0).GetComponent<Text>().text);
         Assert.Equal(Vector3.zero, ui.StudentCardPanel.transform.localPosition);
         ui.CloseStudentCardPanel();
         Game.Wait(1);
         Assert.DoesNotContain("本科一年级", Game.Screen());
+        // the attribute panel's button, clicked again mid-slide, slides it back
+        PropertiseDisplayOutdoor outdoor = new GameObject("PropertiseDisplayOutdoor").AddComponent<PropertiseDisplayOutdoor>();
+        Transform box = new GameObject("DisplayBox").transform;
+        Game.Set(outdoor, "DisplayBox", box);
+        Game.Set(outdoor, "Speed", 10f);
+        Game.Set(outdoor, "ButtonText", new GameObject("ButtonText").AddComponent<Text>());
+        Game.Wait(0.1f);
+        outdoor.ButtonClick();
+        Game.Wait(0.1f);
+        outdoor.ButtonClick();
+        Game.Wait(1);
+        Assert.Equal(Vector3.zero, box.localPosition);
     }
 
     [Fact]

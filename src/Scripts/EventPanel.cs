@@ -46,6 +46,8 @@ public class EventPanel : MonoBehaviour
 
     public IEnumerator DoContentButDontClose(string content, string effect)
     {
+        ClickerContinueIsReady = false;
+        waitForClick = false;
         yield return StartCoroutine(this.GetComponent<UIAnimation>().ScaleIn(0.2f));
 
         yield return StartCoroutine(DoSentence(content, effect));

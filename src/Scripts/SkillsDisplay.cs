@@ -22,7 +22,7 @@ public class SkillsDisplay : MonoBehaviour
             {
                 SkillDisplayList[counter].gameObject.SetActive(true);
                 SkillDisplayList[counter].text = skill.SkillName.ToString();
-                SkillDisplayList[counter].GetComponentInChildren<Text>().text = skill.SkillValue.ToString();
+                SkillDisplayList[counter].GetComponentsInChildren<Text>()[1].text = skill.SkillValue.ToString();
                 counter++;
             }
             

@@ -21,6 +21,7 @@ public class PropertiseDisplayOutdoor : MonoBehaviour
 
     public void ShowIn()
     {
+        StopAllCoroutines();
         StartCoroutine(DoShowIn());
     }
 
@@ -36,6 +37,7 @@ public class PropertiseDisplayOutdoor : MonoBehaviour
 
     public void ShowOut()
     {
+        StopAllCoroutines();
         StartCoroutine(DoShowOut());
     }
 
