@@ -739,7 +739,7 @@ public class SubjectManager : MonoBehaviour
         {
             BinaryFormatter formatter = new BinaryFormatter();
             formatter.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/subject.save", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/subject.save", FileMode.Open);
             SubjectManagerSaver saver = (SubjectManagerSaver)formatter.Deserialize(file);
             file.Close();
             AllCourseList = saver.AllCourseList;

@@ -212,7 +212,7 @@ public class CharacterManager : MonoBehaviour
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/character.save", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/character.save", FileMode.Open);
             CharacterSaver saver = (CharacterSaver)bf.Deserialize(file);
             file.Close();
 

@@ -13,6 +13,7 @@ public class MessageManager : MonoBehaviour
     private Text MessageText;
 
     private List<string> MessageStack = new List<string>();
+    private int messageShownCount;
 
     private void Awake()
     {
@@ -44,13 +45,13 @@ public class MessageManager : MonoBehaviour
         MessageText.text = message;
         MessageText.color = color == MessageColor.Red ? Color.red : Color.white;
         MessageText.gameObject.SetActive(true);
-        StartCoroutine(HideMessage(message));
+        StartCoroutine(HideMessage(++messageShownCount));
     }
 
-    IEnumerator HideMessage(string message)
+    IEnumerator HideMessage(int shownCount)
     {
         yield return new WaitForSeconds(2f);
-        if (MessageText.text == message)
+        if (messageShownCount == shownCount)
         {
             MessageText.gameObject.SetActive(false);
         }

@@ -24,8 +24,8 @@ public class Timer : MonoBehaviour
     public static string ChangeDisplayTimeToRealTime(int DisplayTime)
     {
         int hour = DisplayTime / 12;
-        int minute = DisplayTime % 12;
-        return hour.ToString() + ":" + minute.ToString();
+        int minute = DisplayTime % 12 * 5;
+        return hour.ToString() + ":" + minute.ToString("00");
     }
 
     #region Get Set

@@ -1647,7 +1647,7 @@ public class InteractiveManager : MonoBehaviour
         if (System.IO.File.Exists(Application.persistentDataPath + "/intera.save"))
         {
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-            System.IO.FileStream fileStream = System.IO.File.Open(Application.persistentDataPath + "/intera.save", System.IO.FileMode.Open);
+            using System.IO.FileStream fileStream = System.IO.File.Open(Application.persistentDataPath + "/intera.save", System.IO.FileMode.Open);
 
             InteractiveManagerDateSaver interactiveManagerDateSaver = (InteractiveManagerDateSaver)bf.Deserialize(fileStream);
             fileStream.Close();
