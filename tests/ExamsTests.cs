@@ -23,6 +23,11 @@ public class ExamsTests
         Assert.Contains("考试结束了，下面是你的成绩。", Game.Screen());
         Assert.All(exam.GetComponentsInChildren<ExamResultDisplay>(), d => Assert.Equal("100 优", d.SubjectScore.text + " " + d.SubjecRank.text));
         Assert.Equal(3, exam.GetComponentsInChildren<ExamResultDisplay>().Length);
+        // the results shown again list each course once
+        GameObject results = exam.GetComponentInChildren<ExamResultPanel>().gameObject;
+        results.SetActive(false);
+        results.SetActive(true);
+        Assert.Equal(3, exam.GetComponentsInChildren<ExamResultDisplay>().Length);
         Assert.Contains("获得了校奖学金", Game.Screen());
         Assert.Equal(money + 500, Player.Instance.GetMoney);
         Assert.True(exam.NextYearButton.gameObject.activeSelf);
@@ -34,6 +39,12 @@ public class ExamsTests
         Assert.Equal(SchoolYear.第二学年, GameManager.Instance.CurrentSchoolYear);
         Assert.Equal(1, Timer.Instance.GetDay);
         Assert.False(exam.gameObject.activeSelf);
+
+        // a semester with no course at all is ranked without a score
+        SubjectManager.Instance.SemesterSubjectList.Clear();
+        SubjectManager.Instance.SelectCourseThisSemester.Clear();
+        SubjectManager.Instance.ExamBeggin();
+        Assert.Equal(0, SubjectManager.Instance.LastExamResult.AverageScore);
     }
 
     // more than three failed courses (counted over the years) end the run; three do not
@@ -233,7 +244,7 @@ public class ExamsTests
         LastNight();
         ThesisDefense defense = Game.Find<ThesisDefense>();
         ThesisDefenseOptions asked = null;
-        for (int q = 0; q < 4; q++)
+        for (int q = 0; q < defense.QuestionTimes; q++)
         {
             for (int i = 0; i < 20 && (Game.Find<ThesisDefenseOptions>() == null || Game.Find<ThesisDefenseOptions>() == asked); i++)
             {

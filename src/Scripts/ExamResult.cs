@@ -28,6 +28,8 @@ public struct ExamResult
         if (AverageScore > 90)
         {
             IsGetSholarsip = true;
+            scholarship = Scholarship.企业家协会特等奖学金;
+            GradeRanking = 年级排名.前30;
             Player.Instance.playerPropertise.HappinessRecover(30f);//获得奖学金，开心值恢复30
             Player.Instance.GainMoney(500);//钱+500
         }

@@ -244,7 +244,7 @@ public class ThesisDefense : MonoBehaviour
             GlobalMemery.ThesisDenfenseRightTimes++;
             yield return StartCoroutine(DoSentense(RightSay));
             yield return StartCoroutine(WaitForClick());
-            if (QuestTimesHadAsk <= QuestionTimes)
+            if (QuestTimesHadAsk < QuestionTimes)
             {
                 Timer.Instance.ActionPointComsumeLong(() => { StartCoroutine(DoQuestion()); }, "答辩中");
             }
@@ -259,7 +259,7 @@ public class ThesisDefense : MonoBehaviour
 
             yield return StartCoroutine(DoSentense(WrongSay));
             yield return StartCoroutine(WaitForClick());
-            if (QuestTimesHadAsk <= QuestionTimes)
+            if (QuestTimesHadAsk < QuestionTimes)
             {
                 Timer.Instance.ActionPointComsumeLong(() => { StartCoroutine(DoQuestion()); }, "答辩中");
             }

@@ -18,6 +18,10 @@ public class ExamResultPanel : MonoBehaviour
 
     private void SetResultPanel()
     {
+        foreach (var Display in GetComponentsInChildren<ExamResultDisplay>())
+        {
+            DestroyImmediate(Display.gameObject);
+        }
         foreach (var Subject in SubjectManager.Instance.SemesterSubjectList)
         {
             AddExamResultDisplay(Subject);
