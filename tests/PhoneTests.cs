@@ -170,9 +170,13 @@ public class PhoneTests
         BestFriend("静静");
         phone.OpenWeChatThoughIcon();
         Game.Wait(1);
-        Contact("静静").ConfessionButton.onClick.Invoke();
+        Contact("静静");
+        // the contacts refreshed as the list is shown again: one click, one answer
+        Game.Find<WeChatApp>().UpdateChild();
+        Object.FindObjectsOfType<Contacts>().First(c => c.ThisCharacter.GetCharacterName == "静静").ConfessionButton.onClick.Invoke();
         Game.Wait(2);
         Assert.Contains("魅力值不够", Game.Screen());
+        Assert.Single(Object.FindObjectsOfType<MyWord>(), w => w.GetComponentsInChildren<Text>().Any(t => t.text.Contains("魅力值不够")));
         Assert.False(Game.Find<WeChatApp>().ConfessionPanel.gameObject.activeSelf);
 
         phone = OpenPhone("03-FeifeiWorld");

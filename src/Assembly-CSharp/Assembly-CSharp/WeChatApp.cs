@@ -56,9 +56,9 @@ public class WeChatApp : MonoBehaviour
     {
         Content.ClearItem();
         Header.text = "联系人";
-        ConversationButton.GetComponent<Image>().color = ActiveColor;
+        ConversationButton.GetComponent<Image>().color = OriginColor;
         ConversationButton.interactable = true;
-        MailListButton.GetComponent<Image>().color = OriginColor;
+        MailListButton.GetComponent<Image>().color = ActiveColor;
         MailListButton.interactable = false;
         List<CharacterInitials> CharacterInitialsList = new List<CharacterInitials>();
         Debug.Log("InteractiveManager.Instance.MailList.Count" + InteractiveManager.Instance.MailList.Count);

@@ -18,7 +18,7 @@ public class ChattingContent : MonoBehaviour
     public UIAnimation CompressTips;
     public float DialogueInterval;
     protected StringBuilder output = new StringBuilder();
-    private void OnEnable()
+    private void Awake()
     {
         OriginHeight = Content.GetComponent<RectTransform>().sizeDelta.y;
         Debug.Log("OriginHeight" + OriginHeight.ToString());

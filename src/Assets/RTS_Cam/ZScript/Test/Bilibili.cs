@@ -115,7 +115,7 @@ public class Bilibili : MonoBehaviour {
                                 break;
                             case "3":
                                 Timer.Instance.ActionPointComsumeLong(() => {
-                                    Player.Instance.playerPropertise.GainWisdomAndTalk(30f);
+                                    Player.Instance.playerPropertise.GainImaginaryAndTalk(30f);
                                     Player.Instance.playerPropertise.HappinessRecover(1f);
                                     DialogueManager.Instance.SayWordAndEventOccur("额，这部番总感觉哪里不对，看得有点让人摸不着头脑。", "你看了一条质量一般的视频，感觉有些浪费时间。");
                                 }, "看视频");

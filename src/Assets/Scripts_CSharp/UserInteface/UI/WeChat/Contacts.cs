@@ -47,6 +47,7 @@ public class Contacts : MonoBehaviour , IWeChatUpdate
 
     void SetConfessionButton()
     {
+        ConfessionButton.onClick.RemoveAllListeners();
         if (!CharacterManager.Instance.IsSingle)
         {
             if(CharacterManager.Instance.CurrentLover == ThisCharacter)
