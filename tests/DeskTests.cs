@@ -255,6 +255,14 @@ public class DeskTests
         Assert.True(project.GetTotalDownload > 0);
         Assert.Equal(project.GetTotalDownload, InteractiveManager.Instance.GetTodayTotalDownload);
         Assert.Equal("数据助手", ((System.Xml.XmlElement)InteractiveManager.Instance.MessagesToday.Last().ChattingXmlText).GetAttribute("CharacterName"));
+        // the daily share falls day by day after the publishing
+        int first = project.GetLastDayDownload;
+        for (int i = 0; i < 10; i++)
+        {
+            InteractiveManager.Instance.SentProjectIncomeMessage();
+        }
+        Assert.Equal(11, project.GetDayAfterPublish);
+        Assert.True(project.GetLastDayDownload < first);
     }
 
     // year 4: a thesis topic instead of courses, then its three steps once a day

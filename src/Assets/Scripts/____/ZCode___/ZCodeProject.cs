@@ -205,11 +205,12 @@ public class ZCodeProject
 
     public void GetOneDayData()
     {
-        float num = 0.1496f;
+        float num = FirstDayDownloadRateOccupy - DownloadRateDecrement * (float)this.dayAfterPublish;
         if (num < 0.03f)
         {
             num = 0.03f;
         }
+        this.dayAfterPublish++;
         this.lastDayDownload = (int)(num * (float)this.caculaterTotalDownload);
         float num2 = UnityEngine.Random.Range(-0.3f, 0.3f);
         this.lastDayDownload += (int)((float)this.lastDayDownload * num2);

@@ -155,7 +155,7 @@ public class CurrentArrangeSubjects : MonoBehaviour
     /// </summary>
     protected virtual void CaculateStudyBurden()
     {
-        StudyBurden = (ArrangeSubjectList.Count - 1) * 3;
+        StudyBurden = Mathf.Max(ArrangeSubjectList.Count - 1, 0) * 3;
         if (ArrangeSubjectList.Count<= 2)
         {
             StudyBurdenText.text = "学习负担：轻松";

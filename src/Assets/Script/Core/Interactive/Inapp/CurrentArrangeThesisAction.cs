@@ -57,7 +57,9 @@ public class CurrentArrangeThesisAction :CurrentArrangeSubjects
 
     protected override void CaculateStudyBurden()
     {
-        StudyBurden = (ThesisActionList.Count - 1) * 3;
+        StudyBurden = Mathf.Max(ThesisActionList.Count - 1, 0) * 3;
+        burdenStat = ThesisActionList.Count <= 2 ? BurdenStat.轻松 : ThesisActionList.Count <= 4 ? BurdenStat.中等 : BurdenStat.很重;
+        StudyBurdenText.text = "学习负担：" + burdenStat.ToString();
         ActionPointConsum.text = "行动力消耗：" + (ThesisActionList.Count * 20).ToString();
         DebuffText.text = "心情-" + StudyBurden.ToString() + "健康-" + (StudyBurden / 2).ToString();
     }

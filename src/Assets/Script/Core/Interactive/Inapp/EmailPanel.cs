@@ -34,6 +34,7 @@ public class EmailPanel : MonoBehaviour
         {
             SoundManager.Instance.PlayGameClickSound();
             em.CheckEmail();
+            SetCurrentCheckEmail(em);
             ShowEmailText(emailInBox.email);
         });
         MailBoxPanel.AddItem(em.transform);
