@@ -216,6 +216,22 @@ public class WorldTests
         Assert.Contains("你感到身体不舒服", Game.Screen());
     }
 
+    // an academy's lesson of the day is drawn by priority: lessons of equal priority each get their turn
+    [Fact]
+    public void AcademyDrawsTodaysLessonByPriority()
+    {
+        Academy academy = new Academy();
+        academy.LessonsList.Add(new Lessons { LessonName = "甲", priority = 1 });
+        academy.LessonsList.Add(new Lessons { LessonName = "乙", priority = 1 });
+        HashSet<string> drawn = new HashSet<string>();
+        for (int i = 0; i < 100; i++)
+        {
+            academy.ArrangeTodayLesson();
+            drawn.Add(academy.TodayLesson.LessonName);
+        }
+        Assert.Equal(2, drawn.Count);
+    }
+
     [Fact]
     public void ANewSchoolYearReopensCourseSelection()
     {

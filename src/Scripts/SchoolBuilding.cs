@@ -26,10 +26,12 @@ public class Academy
         int roll = Random.Range(1, totalPriority + 1);
         foreach (var lesson in LessonsList)
         {
-            if (lesson.priority <= roll && TodayLesson.priority < lesson.priority)
+            if (roll <= lesson.priority)
             {
                 TodayLesson = lesson;
+                break;
             }
+            roll -= lesson.priority;
         }
     }
 }
