@@ -459,7 +459,7 @@ public class SubjectManager : MonoBehaviour
 
         if (SubjectCreditSum > 0)
         {
-            return SubjectProductSum / SubjectCreditSum;
+            return (float)SubjectProductSum / SubjectCreditSum;
         }
         else
         {
@@ -619,7 +619,7 @@ public class SubjectManager : MonoBehaviour
             AllSubjectScore += course.GetScore;
         }
 
-        int currentScore = AllSubjectScore / SubjectCount;
+        int currentScore = SubjectCount > 0 ? AllSubjectScore / SubjectCount : 0;
         ExamResult NewExamResutl = new ExamResult(currentScore, GameManager.Instance.CurrentSchoolYear);
         NewExamResutl.DetermineScholarship();
         LastExamResult = NewExamResutl;
