@@ -83,6 +83,10 @@ public class WorkResultPanel : MonoBehaviour
             NormalResultTextList[i].text = GameManager.Instance.GetNewTaskEffectStr(item);
             i++;
         }
+        for (; i < NormalResultTextList.Count; i++)
+        {
+            NormalResultTextList[i].text = string.Empty;
+        }
         if (info.GetTaskType == TaskType.Character)
         {
             Debug.Log(info.GetStudentUnionDepartment);

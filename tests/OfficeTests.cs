@@ -198,6 +198,15 @@ public class OfficeTests
         Assert.Equal(health - 1, Player.Instance.playerPropertise.GetHealth);
         Assert.Equal(50, Info.Contribution);
         Assert.DoesNotContain(Info.TodayTaskList, t => t.task.GetTaskName == "校运动会即将开始");
+
+        // a task's 智商 raises 智商, and its efficiency reads the attribute the task names
+        PlayerPropertise stats = Player.Instance.playerPropertise;
+        float wisdom = stats.GetWisdom;
+        GameManager.Instance.DoTaskEffect("智商：3", 角色属性名.智商);
+        GameManager.Instance.DoTaskEffect("记忆力：6", 角色属性名.记忆力);
+        Assert.Equal(wisdom + 3, stats.GetWisdom);
+        Assert.Equal(Math.Pow(stats.GetDisplayWisdom, 0.55) / 10, GameManager.Instance.GetPropertiseEfficiency(角色属性名.智商), 3);
+        Assert.Equal(Math.Pow(stats.GetDisplayMenmery, 0.55) / 10, GameManager.Instance.GetPropertiseEfficiency(角色属性名.记忆力), 3);
     }
 
     [Fact]

@@ -334,7 +334,7 @@ public class GameManager : MonoBehaviour
                 Player.Instance.playerPropertise.GainImaginary(int.Parse(StrArray[1]));
                 break;
             case "智商":
-                Player.Instance.playerPropertise.GainWillPower(int.Parse(StrArray[1]));
+                Player.Instance.playerPropertise.GainWisdom(int.Parse(StrArray[1]));
                 break;
             default:
                 Debug.LogError("SomethingWrong");
@@ -392,10 +392,10 @@ public class GameManager : MonoBehaviour
         {
             case "贡献值":
                 float TaskGainContribution = ((GetPropertiseEfficiency(InfluencePropertise) + 1) * int.Parse(StrArray[1]) * 5);
-                return "贡献值+" + (int)TaskGainContribution + "(加成" + GetTaskMultiple() + "倍)";
+                return "贡献值+" + (int)TaskGainContribution + "(加成" + Math.Round(GetPropertiseEfficiency(InfluencePropertise) + 1, 2) + "倍)";
             case "人脉":
                 float TaskGainPeopleRelationship = ((GetPropertiseEfficiency(InfluencePropertise) + 1) * int.Parse(StrArray[1]) * 1);
-                return "人脉+" + (int)TaskGainPeopleRelationship + "(加成" + GetTaskMultiple() + "倍)";
+                return "人脉+" + (int)TaskGainPeopleRelationship + "(加成" + Math.Round(GetPropertiseEfficiency(InfluencePropertise) + 1, 2) + "倍)";
             case "心情":
                 return "心情+" + int.Parse(StrArray[1]);
             case "健康":
@@ -451,10 +451,10 @@ public class GameManager : MonoBehaviour
                 float xiangxiang = Player.Instance.playerPropertise.GetDisplayImaginary;
                 return (float)(Math.Pow(xiangxiang, n) / t);
             case 角色属性名.智商:
-                float zhishang = Player.Instance.playerPropertise.GetDisplayImaginary;
+                float zhishang = Player.Instance.playerPropertise.GetDisplayWisdom;
                 return (float)(Math.Pow(zhishang, n) / t);
             case 角色属性名.记忆力:
-                float jiyili = Player.Instance.playerPropertise.GetDisplayImaginary;
+                float jiyili = Player.Instance.playerPropertise.GetDisplayMenmery;
                 return (float)(Math.Pow(jiyili, n) / t);
             default:
                 Debug.LogError("SomethingWrong");
@@ -726,7 +726,7 @@ public class GameManager : MonoBehaviour
         }
 
         BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.Create(Application.persistentDataPath + "/gamesave.save");
+        using FileStream file = File.Create(Application.persistentDataPath + "/gamesave.save");
         bf.Serialize(file, data);
         file.Close();
         PlayerPrefs.SetInt("有存档3.0", 1);
@@ -742,7 +742,7 @@ public class GameManager : MonoBehaviour
         if (File.Exists(Application.persistentDataPath + "/gamesave.save"))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Open(Application.persistentDataPath + "/gamesave.save", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/gamesave.save", FileMode.Open);
             GameManagerSaver data = (GameManagerSaver)bf.Deserialize(file);
             file.Close();
             foreach (var i in data.BuffList)

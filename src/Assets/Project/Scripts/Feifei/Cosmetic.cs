@@ -46,6 +46,7 @@ public class Cosmetic : MonoBehaviour
     public void InstantiateCosmetic(CosmeticClass cosmeticClass)
     {
         var tem = Instantiate(SingleCosmeticPrefabs, Content);
+        tem.SetCosmetic(cosmeticClass);
     }
 
     public void RemoveCosmetic(CosmeticClass cosmeticClass)
