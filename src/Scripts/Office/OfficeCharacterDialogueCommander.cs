@@ -6,6 +6,7 @@ class 班主任:OfficeCharacterDialogueCommander {
     protected List<OfficeDialogueContent> DialogueList = new List<OfficeDialogueContent>();
 
     public 班主任(Character character, XmlNode xmlNode) : base(character, xmlNode) {
+        GenerateCharaacterWeChatMessageCommand(xmlNode);
     }
 
     public override void GenerateCharaacterWeChatMessageCommand(XmlNode xmlNode) {
