@@ -189,11 +189,14 @@ public class WorldTests
         float wisdom = stats.GetWisdom;
         stats.CharmGainEverydayIncreasAndTalk(2);
         float charm = stats.GetCharm;
+        stats.CodeSkillGainEverydayIncreaseAndTalk(3);
+        float code = stats.GetCodeSkill;
         GlobalMemery.HealthBuffDic.Add("肌肉拉伤", 2);
         GlobalMemery.OneDayMemeryStr.Add("今日已学习");
         Timer.Instance.DayPass();
         Assert.Equal(wisdom + 5, stats.GetWisdom);
         Assert.Equal(charm + 2, stats.GetCharm);
+        Assert.Equal(code + 3, stats.GetCodeSkill);
         Assert.Equal(Timer.Instance.GetMaxActionPoint, Timer.Instance.GetActionPoint);
         Assert.Equal(1, GlobalMemery.HealthBuffDic["肌肉拉伤"]);
         Assert.False(GlobalMemery.OneDayMemeryContains("今日已学习"));

@@ -393,6 +393,7 @@ public class PlayerPropertise
         GainMenmery(MemeryGainEveryday);
         GainCharm(CharmGainEveryday);
         GainImaginary(ImaginaryGanEveryday);
+        GainCodeSkill(CodeSkillGanEveryday);
     }
     
     #region 随时间改变属性的函数
@@ -411,9 +412,10 @@ public class PlayerPropertise
 
         if (hunger < 0)
         {
-            Health += hunger / 2;
-            happiness += hunger / 2;
+            Health = Math.Max(Health + hunger / 2, 0);
+            happiness = Math.Max(happiness + hunger / 2, 0);
             hunger = 0;
+            ChangeHappiness();
         }
     }
 
@@ -431,9 +433,10 @@ public class PlayerPropertise
 
         if (strength < 0)
         {
-            Health += strength / 2;
-            happiness += strength / 2;
+            Health = Math.Max(Health + strength / 2, 0);
+            happiness = Math.Max(happiness + strength / 2, 0);
             strength = 0;
+            ChangeHappiness();
         }
     }
 
@@ -448,6 +451,8 @@ public class PlayerPropertise
         {
             happiness = 0;
         }
+
+        ChangeHappiness();
     }
     
     #endregion
@@ -558,6 +563,7 @@ public class PlayerPropertise
             happiness = 100;
         }
 
+        ChangeHappiness();
         MessageManager.Instance.PushMessageInStack("心情 +" + ((int) (value + rand)).ToString());
     }
 
@@ -603,6 +609,7 @@ public class PlayerPropertise
             happiness = 0;
         }
 
+        ChangeHappiness();
         MessageManager.Instance.PushMessageInStack("心情 -" + ((int) (value + rand)).ToString());
     }
 

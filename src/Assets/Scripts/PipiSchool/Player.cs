@@ -661,7 +661,7 @@ public class Player : MonoBehaviour
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/player.save", FileMode.Open);//以流的形式打开文件
+            using FileStream file = File.Open(Application.persistentDataPath + "/player.save", FileMode.Open);//以流的形式打开文件
             PlayerSaver saver = (PlayerSaver)bf.Deserialize(file);
             file.Close();
 
