@@ -80,6 +80,18 @@ public class PeopleTests
         EngineHost.Step();
     }
 
+    // The canteen lady's menu, which 打饭 opens in the dialogue panel.
+    static Option[] CanteenMenu()
+    {
+        Meet("食堂", "大阿姨");
+        Read();
+        Choose("打饭");
+        Game.Wait(1.5f);
+        Tap();
+        Game.Wait(1);
+        return Game.Find<DialogueBox>().transform.parent.GetComponentsInChildren<Option>();
+    }
+
     static Character Npc(string name)
     {
         return CharacterManager.Instance.GetCharacter(name);
@@ -116,6 +128,13 @@ public class PeopleTests
         Choose("请喝饮料");
         Assert.Equal(100, Player.Instance.GetMoney);
         Assert.Equal(10, Npc("菲菲").relationshipAndFavorite.GetFavoriteDegree);
+        // a skill condition opens at that skill; an event condition stays locked
+        Player.Instance.playerPropertise.GainCodeSkill(20);
+        drink.SetOption(new OptionInfo { OptionName = "写代码", optionConditionType = OptionConditionType.OnePropertise, PropertiseOne = PlayerPropertiseName.Skills, propertiseOneMinValue = 10 });
+        Assert.True(drink.IsActive);
+        drink.SetOption(new OptionInfo { OptionName = "特殊", optionConditionType = OptionConditionType.SpecialEvent });
+        Assert.False(drink.IsActive);
+        Assert.Contains("特殊事件解锁", Game.Screen());
         // not enough action points: nothing is charged, nothing runs
         Timer.Instance.SetActionPoint = 10;
         Meet("湖边", "小伟");
@@ -233,13 +252,7 @@ public class PeopleTests
         Assert.False(GlobalMemery.OneDayMemeryContains("吃过了"));
         // the canteen lady's own menu, in the dialogue panel
         Timer.Instance.SetActionPoint = 50;
-        Meet("食堂", "大阿姨");
-        Read();
-        Choose("打饭");
-        Game.Wait(1.5f);
-        Tap();
-        Game.Wait(1);
-        Option[] menu = Game.Find<DialogueBox>().transform.parent.GetComponentsInChildren<Option>();
+        Option[] menu = CanteenMenu();
         Assert.Equal(new[] { "一荤一素", "两荤两素", "不用了" }, menu.Select(Name));
         menu[1].OnClick();
         Game.Wait(1.5f);
@@ -255,6 +268,16 @@ public class PeopleTests
         Choose("打招呼");
         Game.Wait(1.5f);
         Assert.Equal("哟，新来的？", Game.Find<DialogueBox>().Content.text);
+        // a best friend is served the bigger meal too
+        Tap();
+        Game.Wait(1);
+        Npc("大阿姨").relationshipAndFavorite.FavoriteDegreeIncreaseAndNoDisplay(70);
+        Read();
+        Timer.Instance.SetActionPoint = 0;
+        CanteenMenu()[1].OnClick();
+        Game.Wait(1.5f);
+        Assert.Contains("吃这么多，阿姨看着就高兴。", Game.Screen());
+        Assert.Equal(100, Timer.Instance.GetActionPoint);
     }
 
     [Fact]

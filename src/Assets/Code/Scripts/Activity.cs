@@ -398,7 +398,7 @@ public class Activity
         {
             Timer.Instance.ActionPointComsumeLong(new Action(() =>
             {
-                if (Player.Instance.GetMoney > 100)
+                if (Player.Instance.GetMoney >= 100)
                 {
                     if (value > 0.8)
                     {
@@ -611,6 +611,8 @@ public class Activity
                 DialogueManager.Instance.DoDialogueAndCloseWhenEnd(character, topic);
                 break;
             case Relationship.GoodFriend:
+            case Relationship.BestFriend:
+            case Relationship.Lover:
                 Timer.Instance.ActionPointRecover(80);
                 DialogueManager.Instance.DoDialogueAndCloseWhenEnd(character, topic);
                 break;
@@ -710,6 +712,8 @@ public class Activity
                     DialogueManager.Instance.DoDialogueAndCloseWhenEnd(character, topic);
                     break;
                 case Relationship.GoodFriend:
+                case Relationship.BestFriend:
+                case Relationship.Lover:
                     Timer.Instance.ActionPointRecover(100);
                     DialogueManager.Instance.DoDialogueAndCloseWhenEnd(character, topic);
                     break;

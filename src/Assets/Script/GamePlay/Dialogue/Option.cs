@@ -70,6 +70,7 @@ public class Option : MonoBehaviour
                 }
                 break;
             default:
+                ActiveOption(false);
                 Debug.LogError("NoFinishYet");
                 break;
         }
@@ -183,6 +184,8 @@ public class Option : MonoBehaviour
                 return Player.Instance.playerPropertise.GetLucky > MinValue;
             case PlayerPropertiseName.Wisdom:
                 return Player.Instance.playerPropertise.GetWisdom > MinValue;
+            case PlayerPropertiseName.Skills:
+                return Player.Instance.playerPropertise.GetCodeSkill > MinValue;
             case PlayerPropertiseName.CharacterRelationship:
                 if (CharacterManager.Instance.GetCharacter(info.CharacterOrItemName) != null)
                 {
