@@ -20,6 +20,7 @@ public class DataTests
         Assert.NotEmpty(InteractiveManager.Instance.CharacterWeChatMessageCommandList);
         Assert.NotNull(CharacterManager.Instance.GetCharacter("妈妈"));
         Assert.NotEmpty(DialogueManager.Instance.FindItemInteractiveText("书架"));
+        Assert.Equal(DialogueManager.Instance.FindItemInteractiveText("书架"), MyTool.GlobalXmlHandle.FindItemInteractiveText("书架"));
         if (world == "02-TaldariaWorld")
         {
             Assert.NotNull(InteractiveManager.Instance.LoadSendDataMessage("每日"));

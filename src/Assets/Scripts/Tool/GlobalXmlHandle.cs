@@ -23,7 +23,7 @@ namespace MyTool
         {
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
-            doc.Load("Assets/Resources/XmlSetting/ItemDialogue.xml");
+            doc.LoadXml((UnityEngine.Resources.Load("XmlSetting/ItemDialogue") as UnityEngine.TextAsset).text);
             return doc.SelectSingleNode("//" + ItemName).InnerText;
         }
     }
