@@ -167,6 +167,16 @@ public class DeskTests
         Assert.Null(Game.Find<LOLLancher>());
         Tap();
         Tap();
+        // 最强王者 comes with the 王者 rank, not with the first promotion
+        bool promoted = false;
+        for (int i = 0; i < 13 && InteractiveManager.Instance.lolRank < LOLRank.王者; i++)
+        {
+            InteractiveManager.Instance.WinPiontGain(100, ref promoted);
+            Game.Wait(0.1f);
+            Assert.Equal(InteractiveManager.Instance.lolRank >= LOLRank.王者, Game.Find<ShowAchivement>() != null);
+        }
+        Assert.True(promoted);
+        Game.Wait(3);
 
         Timer.Instance.SetDay = 6;
         int money = Player.Instance.GetMoney;

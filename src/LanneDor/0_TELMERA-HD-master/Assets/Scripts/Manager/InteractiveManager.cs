@@ -1054,7 +1054,10 @@ public class InteractiveManager : MonoBehaviour
     {
         Player.Instance.playerPropertise.WisdomGainEveryday += (int)(Mathf.Pow(((int)lolRank - 1), 1.8f) * 10) - (int)(Mathf.Pow(((int)lolRank - 2), 1.8f) * 10);
 
-        AchivementSystem.Instance.MakeAchivement("最强王者");
+        if (lolRank >= LOLRank.王者)
+        {
+            AchivementSystem.Instance.MakeAchivement("最强王者");
+        }
     }
 
 
