@@ -142,23 +142,23 @@ public class ChattingContent : MonoBehaviour
     }
     private void CheckContentHeight()
     {
-        float heigth = 0f;
+        float height = 0f;
         for (int i = 0; i < Content.childCount; i++)
         {
-            heigth += Content.GetChild(i).GetComponent<RectTransform>().sizeDelta.y;
+            height += Content.GetChild(i).GetComponent<RectTransform>().sizeDelta.y;
         }
-        heigth += GetComponent<VerticalLayoutGroup>().padding.top + GetComponent<VerticalLayoutGroup>().padding.bottom;
-        if (heigth > OriginHeight)
+        height += GetComponent<VerticalLayoutGroup>().padding.top + GetComponent<VerticalLayoutGroup>().padding.bottom;
+        if (height > OriginHeight)
         {
-            Content.GetComponent<RectTransform>().sizeDelta = new Vector2(Content.GetComponent<RectTransform>().sizeDelta.x, heigth);
+            Content.GetComponent<RectTransform>().sizeDelta = new Vector2(Content.GetComponent<RectTransform>().sizeDelta.x, height);
 
         }
     }
 
-    private IEnumerator DoTransfer(int num, string characterName)
+    private IEnumerator DoTransfer(int money, string characterName)
     {
         TransferMoneyMessage transferMoney = Instantiate(transferMoneyImgPrefabs, Content);
-        transferMoney.SetThis(num, characterName);
+        transferMoney.SetThis(money, characterName);
         CheckContentHeight();
         yield return new WaitForSeconds(DialogueInterval);
     }
@@ -174,10 +174,10 @@ public class ChattingContent : MonoBehaviour
         ShowData show = Instantiate(ShowDowmloadDataPrefabs, Content);
         show.SetThis();
     }
-    private void DoTransferImmediate(int num, string characterName)
+    private void DoTransferImmediate(int money, string characterName)
     {
         TransferMoneyMessage transferMoney = Instantiate(transferMoneyImgPrefabs, Content);
-        transferMoney.SetThis(num, characterName);
+        transferMoney.SetThis(money, characterName);
     }
 
     public void ShowRewardContent()

@@ -33,14 +33,14 @@ public class OfficeManager
         Timer.Instance.AfterSaveEvent += AfterDay;
     }
 
-    public static string CheckEffect(string effect, out int i)
+    public static string CheckEffect(string effect, out int value)
     {
         string[] strings = Regex.Split(effect, "：");
 
         Debug.Log(effect);
         Debug.Log(strings[1]);
         Debug.Log(strings[0]);
-        i = int.Parse(strings[1]);
+        value = int.Parse(strings[1]);
         return strings[0];
     }
 

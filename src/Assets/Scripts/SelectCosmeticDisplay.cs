@@ -13,18 +13,18 @@ public class SelectCosmeticDisplay : MonoBehaviour
     {
         SingleCosmetic[] cos = cosmetic.GetComponentsInChildren<SingleCosmetic>();
 
-        int r = 0;
-        int c = 0;
-        int n = 0;
+        int actionPointConsume = 0;
+        int charmGain = 0;
+        int happinessGain = 0;
 
         for (int i = 0; i < cos.Length; i++)
         {
-            n++;
-            c += (cos[i].ThisCosmetic.Effect);
-            r += (cos[i].ThisCosmetic.ActionCosum);
+            happinessGain++;
+            charmGain += (cos[i].ThisCosmetic.Effect);
+            actionPointConsume += (cos[i].ThisCosmetic.ActionCosum);
         }
-        CharmGain.text = c.ToString();
-        HappinessGain.text = n.ToString();
-        ActionPointConsum.text = r.ToString();
+        CharmGain.text = charmGain.ToString();
+        HappinessGain.text = happinessGain.ToString();
+        ActionPointConsum.text = actionPointConsume.ToString();
     }
 }

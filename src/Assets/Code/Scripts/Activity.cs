@@ -238,12 +238,12 @@ public class Activity
         string[] randomEvent = { "NormalEvent", "NormalEvent", "NormalEvent", "提出建议", "提出建议", "送画"};
         string[] text = { "你好像很喜欢看我画嘛，既然那么喜欢，那为什么不自己尝试一下呢。", "其实画画没你想象中那么难啦，大多数人都只是望而却步罢了。", "我也不是什么专业的水平，只是喜欢认真地画自己想画的东西而已。" };
         string eventstring = randomEvent[UnityEngine.Random.Range(0, randomEvent.Length)];
-        string saytext2 = text[UnityEngine.Random.Range(0, text.Length)];
+        string saytext = text[UnityEngine.Random.Range(0, text.Length)];
         switch (eventstring)
         {
             case "NormalEvent":
                 character.relationshipAndFavorite.FavoriteDegreeIncrease(3);
-                DialogueManager.Instance.DoCharacterSayAndShowGainAndShowBecomeFriend(saytext2);
+                DialogueManager.Instance.DoCharacterSayAndShowGainAndShowBecomeFriend(saytext);
                 break;
             case "提出建议":
                 character.relationshipAndFavorite.FavoriteDegreeIncrease(3);
