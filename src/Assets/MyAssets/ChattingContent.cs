@@ -46,7 +46,7 @@ public class ChattingContent : MonoBehaviour
                         GameObject go = Instantiate(NowTextPrefabs, Content);//约会微聊消息提示，近期两字均是一段时间后实现,
                         break;
                     case "小胡":
-                        DoShowDataIm();
+                        DoShowDataImmediate();
                         CheckContentHeight();
                         break;
                     default:
@@ -169,7 +169,7 @@ public class ChattingContent : MonoBehaviour
         CheckContentHeight();
         yield return new WaitForSeconds(DialogueInterval);
     }
-    private void DoShowDataIm()
+    private void DoShowDataImmediate()
     {
         ShowData show = Instantiate(ShowDowmloadDataPrefabs, Content);
         show.SetThis();

@@ -99,9 +99,9 @@ public class LoadGame : MonoBehaviour
 
 
     //必须要用到一个权限就要直接在这里填入权限
-    private string str = "Loading";
+    private string loadingWord = "Loading";
 
-    string[] strs = new[] {
+    string[] permissions = new[] {
         "android.permission.INTERNET",          //互联网权限
         "android.permission.READ_PHONE_STATE",  //读取手机权限
         "android.permission.ACCESS_NETWORK_STATE",
@@ -124,7 +124,7 @@ public class LoadGame : MonoBehaviour
     }
 
     void askingpermission() {
-        strs.ToList().ForEach((s => {
+        permissions.ToList().ForEach((s => {
             Debug.Log(s);
             Permission.RequestUserPermission(s);
         }));
@@ -343,7 +343,7 @@ public class LoadGame : MonoBehaviour
             LoadingText.text += "。";
             count++;
             if (count >= 3) {
-                LoadingText.text = str;
+                LoadingText.text = loadingWord;
                 count = 0;
             }
 

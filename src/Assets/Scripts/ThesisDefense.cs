@@ -89,7 +89,7 @@ public class ThesisDefense : MonoBehaviour
     };
 
     //答辯前重置屬性
-    private void SetTgesuDefense()
+    private void ResetThesisDefense()
     {
         QuestTimesHadAsk = 0;
         WaitUntillClick = false;
@@ -378,7 +378,7 @@ public class ThesisDefense : MonoBehaviour
                 {
                     afterGraduate.End(EndName.游戏制作人);
                 }
-                else if (CheckDowmloadMoreThanBllion())
+                else if (CheckDownloadMoreThanMillion())
                 {
                     afterGraduate.End(EndName.科技巨头);
                 }
@@ -431,7 +431,7 @@ public class ThesisDefense : MonoBehaviour
         return false;
     }
 
-    bool CheckDowmloadMoreThanBllion()
+    bool CheckDownloadMoreThanMillion()
     {
         int totalDownload = 0;
         foreach (var item in InteractiveManager.Instance.ProjectList)

@@ -40,7 +40,7 @@ public class WorkPanel : MonoBehaviour
             {
                 WorkPaperList[i].SetWorkPaper(task, () =>
                 {
-                    OpenWordDetail(task);
+                    OpenWorkDetail(task);
                 });
 
                 WorkPaperList[i].gameObject.SetActive(true);
@@ -65,7 +65,7 @@ public class WorkPanel : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    private void OpenWordDetail(DisplayTask task)
+    private void OpenWorkDetail(DisplayTask task)
     {
         SoundManager.Instance.PlayGameClickSound();
         DetailPanel.gameObject.SetActive(true);

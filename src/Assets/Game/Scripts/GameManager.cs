@@ -39,7 +39,7 @@ public class GameManager : MonoBehaviour
 
     public MainCharacterName WhosWorld;
     private AdsFor adsFor;
-    private StudentInformation studentInformationtem;
+    private StudentInformation loadedStudentInformation;
     private AdUnionContext adUnionContext;
     private AdUnionInterstitial adUnionInterstitial;
     private AdUnionVideo adUnionVideo;
@@ -682,7 +682,7 @@ public class GameManager : MonoBehaviour
         Invoke("SayReturnGame", 0.2f);
         if (WhosWorld.Equals(MainCharacterName.Feifei))
         {
-            officeManager = new OfficeManager(studentInformationtem);
+            officeManager = new OfficeManager(loadedStudentInformation);
             officeManager.LoadGame();
         }
     }
@@ -758,7 +758,7 @@ public class GameManager : MonoBehaviour
             PlaceManager.Instance.行动力减少系数 = data.行动力减少系数;
             if (WhosWorld.Equals(MainCharacterName.Feifei))
             {
-                studentInformationtem = data.studentInformation;
+                loadedStudentInformation = data.studentInformation;
             }
         }
         else
