@@ -43,7 +43,7 @@ public class ChattingContent : MonoBehaviour
                         DoPlayerSentenceImmediate(signals[1]);
                         break;
                     case "约会":
-                        GameObject go = Instantiate(NowTextPrefabs, Content);//约会微聊消息提示，近期两字均是一段时间后实现,
+                        Instantiate(NowTextPrefabs, Content);//约会微聊消息提示，近期两字均是一段时间后实现,
                         break;
                     case "小胡":
                         DoShowDataImmediate();
@@ -85,7 +85,7 @@ public class ChattingContent : MonoBehaviour
                         break;
                     case "约会":
                         yield return StartCoroutine(Timer.Instance.DoActionPointComsumeLong(null, "一段时间后"));
-                        GameObject go = Instantiate(NowTextPrefabs, Content);//约会微聊消息提示，近期两字均是一段时间后实现,
+                        Instantiate(NowTextPrefabs, Content);//约会微聊消息提示，近期两字均是一段时间后实现,
                         CheckContentHeight();
                         break;
                     case "小胡":
