@@ -22,17 +22,17 @@ public class LOLLancher : MonoBehaviour
 		{
 			button2.enabled = true;
 		}
-		if (Timer.Instance.GetDay > 6)
+		if (Timer.Instance.GetDay > MatchBegginDay)
 		{
 			this.MatchDayDisplay.text = "线上赛已结束";
 		}
-		else if (Timer.Instance.GetDay == 6)
+		else if (Timer.Instance.GetDay == MatchBegginDay)
 		{
 			this.MatchDayDisplay.text = "线上赛进行中";
 		}
 		else
 		{
-			this.MatchDayDisplay.text = "距线上赛还有" + (6 - Timer.Instance.GetDay) + "天";
+			this.MatchDayDisplay.text = "距线上赛还有" + (MatchBegginDay - Timer.Instance.GetDay) + "天";
 		}
 		yield break;
 	}
@@ -225,11 +225,11 @@ public class LOLLancher : MonoBehaviour
 	public void 线上赛()
 	{
 		SoundManager.Instance.PlayGameClickSound();
-		if (Timer.Instance.GetDay < 6)
+		if (Timer.Instance.GetDay < MatchBegginDay)
 		{
-			DialogueManager.Instance.SayMyWord("现在还没到线上赛的时间了，再等" + (6 - Timer.Instance.GetDay).ToString() + "天吧。");
+			DialogueManager.Instance.SayMyWord("现在还没到线上赛的时间了，再等" + (MatchBegginDay - Timer.Instance.GetDay).ToString() + "天吧。");
 		}
-		else if (Timer.Instance.GetDay == 6)
+		else if (Timer.Instance.GetDay == MatchBegginDay)
 		{
 			if (!GlobalMemery.OneDayMemeryContains("已参加线上赛"))
 			{
