@@ -59,8 +59,7 @@ public class LOLLancher : MonoBehaviour
 			Timer.Instance.ActionPointComsume(30);
 			string[] array = new string[] { "连胜", "连败", "有所领悟", "有所领悟", "舍友指导", "躺赢" };
 			string text = array[UnityEngine.Random.Range(0, array.Length)];
-			string text2 = text;
-			switch (text2)
+			switch (text)
 			{
 			case "连胜":
 				Timer.Instance.ActionPointComsumeLong(delegate()
