@@ -57,9 +57,9 @@ public class LOLLancher : MonoBehaviour
 		if (Timer.Instance.IsActionPointEnough(30))
 		{
 			Timer.Instance.ActionPointComsume(30);
-			string[] array = new string[] { "连胜", "连败", "有所领悟", "有所领悟", "舍友指导", "躺赢" };
-			string text = array[UnityEngine.Random.Range(0, array.Length)];
-			switch (text)
+			string[] outcomes = new string[] { "连胜", "连败", "有所领悟", "有所领悟", "舍友指导", "躺赢" };
+			string outcome = outcomes[UnityEngine.Random.Range(0, outcomes.Length)];
+			switch (outcome)
 			{
 			case "连胜":
 				Timer.Instance.ActionPointComsumeLong(delegate()
@@ -133,15 +133,15 @@ public class LOLLancher : MonoBehaviour
 			{
 				TotalWinPoint += this.SingleRankMatch();
 			}
-			string[] array = new string[] { "哈哈，功夫不负有心人，终于晋级了。", "累死我了，如果不是队友太坑，我早就晋级了。", "晋级了晋级了，今天得好好庆祝一下~~" };
-			string promoteWord = array[UnityEngine.Random.Range(0, array.Length)];
+			string[] promoteWords = new string[] { "哈哈，功夫不负有心人，终于晋级了。", "累死我了，如果不是队友太坑，我早就晋级了。", "晋级了晋级了，今天得好好庆祝一下~~" };
+			string promoteWord = promoteWords[UnityEngine.Random.Range(0, promoteWords.Length)];
 			if (TotalWinPoint > 80)
 			{
 				Timer.Instance.ActionPointComsumeLong(delegate()
 				{
-					bool flag = false;
-					InteractiveManager.Instance.WinPiontGain(TotalWinPoint, ref flag);
-					if (flag)
+					bool promoted = false;
+					InteractiveManager.Instance.WinPiontGain(TotalWinPoint, ref promoted);
+					if (promoted)
 					{
 						Player.Instance.playerPropertise.HappinessRecover(6f);
 						Player.Instance.playerPropertise.HealthLose(3f);
@@ -160,9 +160,9 @@ public class LOLLancher : MonoBehaviour
 			{
 				Timer.Instance.ActionPointComsumeLong(delegate()
 				{
-					bool flag = false;
-					InteractiveManager.Instance.WinPiontGain(TotalWinPoint, ref flag);
-					if (flag)
+					bool promoted = false;
+					InteractiveManager.Instance.WinPiontGain(TotalWinPoint, ref promoted);
+					if (promoted)
 					{
 						Player.Instance.playerPropertise.HappinessRecover(6f);
 						Player.Instance.playerPropertise.HealthLose(3f);
@@ -181,9 +181,9 @@ public class LOLLancher : MonoBehaviour
 			{
 				Timer.Instance.ActionPointComsumeLong(delegate()
 				{
-					bool flag = false;
-					InteractiveManager.Instance.WinPiontGain(TotalWinPoint, ref flag);
-					if (flag)
+					bool promoted = false;
+					InteractiveManager.Instance.WinPiontGain(TotalWinPoint, ref promoted);
+					if (promoted)
 					{
 						Player.Instance.playerPropertise.HappinessRecover(6f);
 						Player.Instance.playerPropertise.HealthLose(3f);
@@ -201,9 +201,9 @@ public class LOLLancher : MonoBehaviour
 			{
 				Timer.Instance.ActionPointComsumeLong(delegate()
 				{
-					bool flag = false;
-					InteractiveManager.Instance.WinPiontGain(TotalWinPoint, ref flag);
-					if (flag)
+					bool promoted = false;
+					InteractiveManager.Instance.WinPiontGain(TotalWinPoint, ref promoted);
+					if (promoted)
 					{
 						Player.Instance.playerPropertise.HappinessRecover(8f);
 						Player.Instance.playerPropertise.HealthLose(3f);
@@ -278,9 +278,9 @@ public class LOLLancher : MonoBehaviour
 
 	private int SingleRankMatch()
 	{
-		float num = InteractiveManager.Instance.WinRate / 100f;
+		float winChance = InteractiveManager.Instance.WinRate / 100f;
 		float value = UnityEngine.Random.value;
-		if (value <= num)
+		if (value <= winChance)
 		{
 			return 10;
 		}

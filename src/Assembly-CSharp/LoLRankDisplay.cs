@@ -7,16 +7,16 @@ public class LoLRankDisplay : MonoBehaviour
 	private void SetLOLRankDisplay()
 	{
 		this.CurrentRankText.text = InteractiveManager.Instance.lolRank.ToString();
-		string text = string.Empty;
+		string promoteWinPoint = string.Empty;
 		if (InteractiveManager.Instance.lolRank != LOLRank.嘴强王者)
 		{
-			text = InteractiveManager.Instance.LolRank_WinPointList[Convert.ToInt32(InteractiveManager.Instance.lolRank) - 1].ToString();
+			promoteWinPoint = InteractiveManager.Instance.LolRank_WinPointList[Convert.ToInt32(InteractiveManager.Instance.lolRank) - 1].ToString();
 		}
 		else
 		{
-			text = "--";
+			promoteWinPoint = "--";
 		}
-		this.CurrentWinPoint.text = InteractiveManager.Instance.WinPoint.ToString() + "/" + text;
+		this.CurrentWinPoint.text = InteractiveManager.Instance.WinPoint.ToString() + "/" + promoteWinPoint;
 		this.CurrentRankReward.text = InteractiveManager.Instance.GetRankEffectStr();
 		this.CurrentWinRate.text = InteractiveManager.Instance.WinRate.ToString() + "%";
 	}

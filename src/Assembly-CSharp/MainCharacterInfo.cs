@@ -37,12 +37,12 @@ public class MainCharacterInfo : MonoBehaviour
 		}
 		else
 		{
-			string[] array = Regex.Split(characterLevelEffect, "；");
+			string[] effects = Regex.Split(characterLevelEffect, "；");
 			this.无加成.gameObject.SetActive(false);
 			this.First加成.gameObject.SetActive(true);
 			this.Second加成.gameObject.SetActive(true);
-			this.First加成.text = array[0];
-			this.Second加成.text = array[1];
+			this.First加成.text = effects[0];
+			this.Second加成.text = effects[1];
 		}
 	}
 

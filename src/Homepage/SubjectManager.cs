@@ -125,9 +125,9 @@ public class SubjectManager : MonoBehaviour
         foreach (XmlNode ThesisInfo in ThesisInfoList)
         {
             string CurrentTitle = ThesisInfo.SelectSingleNode("./Title").InnerText;
-            string CurrentEasy = ThesisInfo.SelectSingleNode("./Abstract").InnerText;
+            string CurrentAbstract = ThesisInfo.SelectSingleNode("./Abstract").InnerText;
             string CurrentKeyWords = ThesisInfo.SelectSingleNode("./KeyWords").InnerText;
-            Thesis NewThesis = new Thesis(CurrentTitle, CurrentEasy, CurrentKeyWords);
+            Thesis NewThesis = new Thesis(CurrentTitle, CurrentAbstract, CurrentKeyWords);
             ThesisList.Add(NewThesis);
         }
         #endregion

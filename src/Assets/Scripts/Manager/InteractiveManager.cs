@@ -1114,10 +1114,10 @@ public class InteractiveManager : MonoBehaviour
     public BookLevel FindBooks()
     {
         float result = FindGoodBookRate / 100f;
-        float xx = UnityEngine.Random.value;
-        if (result > xx)
+        float roll = UnityEngine.Random.value;
+        if (result > roll)
         {
-            if (result / 3f > xx)
+            if (result / 3f > roll)
             {
                 return BookLevel.很好;
             }
