@@ -986,9 +986,9 @@ public class InteractiveManager : MonoBehaviour
     public void WinRateIncrease(int value)
     {
         WinRate += value;
-        if (WinRate > EveryRankDeltaWinpoint)
+        if (WinRate > 100)
         {
-            WinRate = EveryRankDeltaWinpoint;
+            WinRate = 100;
         }
         MessageManager.Instance.PushMessageInStack("排位胜率+" + value + "%");
     }
@@ -1092,9 +1092,9 @@ public class InteractiveManager : MonoBehaviour
     {
 
         FindGoodBookRate += value;
-        if (FindGoodBookRate > EveryRankDeltaWinpoint)
+        if (FindGoodBookRate > 100)
         {
-            FindGoodBookRate = EveryRankDeltaWinpoint;
+            FindGoodBookRate = 100;
         }
         MessageManager.Instance.PushMessageInStack("找到好书概率+" + value + "%");
 
@@ -1104,9 +1104,9 @@ public class InteractiveManager : MonoBehaviour
     {
 
         FindGoodBookRate += value;
-        if (FindGoodBookRate > EveryRankDeltaWinpoint)
+        if (FindGoodBookRate > 100)
         {
-            FindGoodBookRate = EveryRankDeltaWinpoint;
+            FindGoodBookRate = 100;
         }
 
     }
@@ -1459,7 +1459,7 @@ public class InteractiveManager : MonoBehaviour
 
     public void SayVocationDataFeelling()
     {
-        if (todayTotalDownload < EveryRankDeltaWinpoint)
+        if (todayTotalDownload < 100)
         {
             DialogueManager.Instance.SayMyWordAndShowGain("这么低的数据，看来没什么人下载啊。；好吧，这也难免的，毕竟刚刚开始，还有好多要学。");
             return;
