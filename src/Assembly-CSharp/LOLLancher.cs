@@ -22,17 +22,17 @@ public class LOLLancher : MonoBehaviour
 		{
 			button2.enabled = true;
 		}
-		if (Timer.Instance.GetDay > 6)
+		if (Timer.Instance.GetDay > MatchBegginDay)
 		{
 			this.MatchDayDisplay.text = "线上赛已结束";
 		}
-		else if (Timer.Instance.GetDay == 6)
+		else if (Timer.Instance.GetDay == MatchBegginDay)
 		{
 			this.MatchDayDisplay.text = "线上赛进行中";
 		}
 		else
 		{
-			this.MatchDayDisplay.text = "距线上赛还有" + (6 - Timer.Instance.GetDay) + "天";
+			this.MatchDayDisplay.text = "距线上赛还有" + (MatchBegginDay - Timer.Instance.GetDay) + "天";
 		}
 		yield break;
 	}
@@ -57,10 +57,9 @@ public class LOLLancher : MonoBehaviour
 		if (Timer.Instance.IsActionPointEnough(30))
 		{
 			Timer.Instance.ActionPointComsume(30);
-			string[] array = new string[] { "连胜", "连败", "有所领悟", "有所领悟", "舍友指导", "躺赢" };
-			string text = array[UnityEngine.Random.Range(0, array.Length)];
-			string text2 = text;
-			switch (text2)
+			string[] outcomes = new string[] { "连胜", "连败", "有所领悟", "有所领悟", "舍友指导", "躺赢" };
+			string outcome = outcomes[UnityEngine.Random.Range(0, outcomes.Length)];
+			switch (outcome)
 			{
 			case "连胜":
 				Timer.Instance.ActionPointComsumeLong(delegate()
@@ -134,15 +133,15 @@ public class LOLLancher : MonoBehaviour
 			{
 				TotalWinPoint += this.SingleRankMatch();
 			}
-			string[] array = new string[] { "哈哈，功夫不负有心人，终于晋级了。", "累死我了，如果不是队友太坑，我早就晋级了。", "晋级了晋级了，今天得好好庆祝一下~~" };
-			string promoteWord = array[UnityEngine.Random.Range(0, array.Length)];
+			string[] promoteWords = new string[] { "哈哈，功夫不负有心人，终于晋级了。", "累死我了，如果不是队友太坑，我早就晋级了。", "晋级了晋级了，今天得好好庆祝一下~~" };
+			string promoteWord = promoteWords[UnityEngine.Random.Range(0, promoteWords.Length)];
 			if (TotalWinPoint > 80)
 			{
 				Timer.Instance.ActionPointComsumeLong(delegate()
 				{
-					bool flag = false;
-					InteractiveManager.Instance.WinPiontGain(TotalWinPoint, ref flag);
-					if (flag)
+					bool promoted = false;
+					InteractiveManager.Instance.WinPiontGain(TotalWinPoint, ref promoted);
+					if (promoted)
 					{
 						Player.Instance.playerPropertise.HappinessRecover(6f);
 						Player.Instance.playerPropertise.HealthLose(3f);
@@ -161,9 +160,9 @@ public class LOLLancher : MonoBehaviour
 			{
 				Timer.Instance.ActionPointComsumeLong(delegate()
 				{
-					bool flag = false;
-					InteractiveManager.Instance.WinPiontGain(TotalWinPoint, ref flag);
-					if (flag)
+					bool promoted = false;
+					InteractiveManager.Instance.WinPiontGain(TotalWinPoint, ref promoted);
+					if (promoted)
 					{
 						Player.Instance.playerPropertise.HappinessRecover(6f);
 						Player.Instance.playerPropertise.HealthLose(3f);
@@ -182,9 +181,9 @@ public class LOLLancher : MonoBehaviour
 			{
 				Timer.Instance.ActionPointComsumeLong(delegate()
 				{
-					bool flag = false;
-					InteractiveManager.Instance.WinPiontGain(TotalWinPoint, ref flag);
-					if (flag)
+					bool promoted = false;
+					InteractiveManager.Instance.WinPiontGain(TotalWinPoint, ref promoted);
+					if (promoted)
 					{
 						Player.Instance.playerPropertise.HappinessRecover(6f);
 						Player.Instance.playerPropertise.HealthLose(3f);
@@ -202,9 +201,9 @@ public class LOLLancher : MonoBehaviour
 			{
 				Timer.Instance.ActionPointComsumeLong(delegate()
 				{
-					bool flag = false;
-					InteractiveManager.Instance.WinPiontGain(TotalWinPoint, ref flag);
-					if (flag)
+					bool promoted = false;
+					InteractiveManager.Instance.WinPiontGain(TotalWinPoint, ref promoted);
+					if (promoted)
 					{
 						Player.Instance.playerPropertise.HappinessRecover(8f);
 						Player.Instance.playerPropertise.HealthLose(3f);
@@ -225,11 +224,11 @@ public class LOLLancher : MonoBehaviour
 	public void 线上赛()
 	{
 		SoundManager.Instance.PlayGameClickSound();
-		if (Timer.Instance.GetDay < 6)
+		if (Timer.Instance.GetDay < MatchBegginDay)
 		{
-			DialogueManager.Instance.SayMyWord("现在还没到线上赛的时间了，再等" + (6 - Timer.Instance.GetDay).ToString() + "天吧。");
+			DialogueManager.Instance.SayMyWord("现在还没到线上赛的时间了，再等" + (MatchBegginDay - Timer.Instance.GetDay).ToString() + "天吧。");
 		}
-		else if (Timer.Instance.GetDay == 6)
+		else if (Timer.Instance.GetDay == MatchBegginDay)
 		{
 			if (!GlobalMemery.OneDayMemeryContains("已参加线上赛"))
 			{
@@ -279,9 +278,9 @@ public class LOLLancher : MonoBehaviour
 
 	private int SingleRankMatch()
 	{
-		float num = InteractiveManager.Instance.WinRate / 100f;
+		float winChance = InteractiveManager.Instance.WinRate / 100f;
 		float value = UnityEngine.Random.value;
-		if (value <= num)
+		if (value <= winChance)
 		{
 			return 10;
 		}
