@@ -83,7 +83,7 @@ public static partial class Scenes
         Office();
     }
 
-    // The pop-ups every job speaks through: the player's and the NPCs' words, options, event panels, toasts.
+    // The pop-ups the whole game speaks through: the player's and the NPCs' words, options, event panels, toasts.
     static void Dialogue()
     {
         Set(dialogue, "myWordPrefabs", Words(Prefab<MyWord>("MyWord")));

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// E1-E10 and F1-F2: the desk, its computer apps, the books and the thesis.
+// The desk, its computer apps, the books and the thesis.
 public class DeskTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// G1-G5: exam day, thesis defence, graduation certificate, career ending, achievements.
+// Exam day, thesis defence, graduation certificate, career ending, achievements.
 public class ExamsTests
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// The phone (D1-D7) and travel with its map (B4), as a new player uses them.
+// The phone and travel with its map, as a new player uses them.
 public class PhoneTests
 {
     static InteractiveManager Ui => Game.Find<InteractiveManager>();
