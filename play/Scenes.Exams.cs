@@ -10,16 +10,16 @@ public static partial class Scenes
         ExamPanel exam = Part<ExamPanel>(ui.transform, "ExamPanel");
         exam.gameObject.SetActive(false);
         ui.ExamPanel = exam.gameObject;
-        exam.Bg = ExamsHidden(Part<UIAnimation>(exam.transform, "Bg"));
+        exam.Bg = Hide(Part<UIAnimation>(exam.transform, "Bg"));
         exam.TextBox = Part<VerticalLayoutGroup>(exam.Bg.transform, "TextBox").transform;
         exam.考试日Text = Part<UIAnimation>(exam.transform, "考试日Text");
-        exam.考试中text = ExamsHidden(Part<Text>(exam.transform, "考试中text").GetComponent<UIAnimation>());
+        exam.考试中text = Hide(Part<Text>(exam.transform, "考试中text").GetComponent<UIAnimation>());
         exam.考试中text.GetComponent<Text>().text = "考试中……";
         exam.SingelTextPrefabs = Prefab<Text>("SingelText");
         exam.buttonPanel = Prefab<ButtonPanel>("ButtonPanel");
         for (int i = 0; i < 3; i++)
         {
-            exam.buttonPanel.ButtonList.Add(ExamsButton(exam.buttonPanel.transform, "Option" + (i + 1)));
+            exam.buttonPanel.ButtonList.Add(LabelledButton(exam.buttonPanel.transform, "Option" + (i + 1)));
         }
         GameObject results = EngineHost.NewPrefab("ExamResultPanel");
         results.AddComponent<UIAnimation>();
@@ -39,14 +39,14 @@ public static partial class Scenes
         defense.thesisDefenseOptions = Prefab<ThesisDefenseOptions>("ThesisDefenseOptions");
         for (int i = 0; i < 3; i++)
         {
-            defense.thesisDefenseOptions.ButtonList.Add(ExamsButton(defense.thesisDefenseOptions.transform, "Option" + (i + 1)));
+            defense.thesisDefenseOptions.ButtonList.Add(LabelledButton(defense.thesisDefenseOptions.transform, "Option" + (i + 1)));
         }
-        defense.WhiteCover = ExamsHidden(Part<UIAnimation>(defense.transform, "WhiteCover"));
-        defense.ClickContinue = ExamsHidden(Part<UIAnimation>(defense.transform, "ClickContinue"));
-        defense.GraduateButton = ExamsHidden(Part<UIAnimation>(defense.transform, "GraduateButton", typeof(Button)));
-        defense.GetGraduationCertific = ExamsHidden(Part<UIAnimation>(defense.transform, "GetGraduationCertific", typeof(Button)));
+        defense.WhiteCover = Hide(Part<UIAnimation>(defense.transform, "WhiteCover"));
+        defense.ClickContinue = Hide(Part<UIAnimation>(defense.transform, "ClickContinue"));
+        defense.GraduateButton = Hide(Part<UIAnimation>(defense.transform, "GraduateButton", typeof(Button)));
+        defense.GetGraduationCertific = Hide(Part<UIAnimation>(defense.transform, "GetGraduationCertific", typeof(Button)));
 
-        GraduateCertificate certificate = ExamsHidden(Part<GraduateCertificate>(defense.transform, "GraduateCertificate"));
+        GraduateCertificate certificate = Hide(Part<GraduateCertificate>(defense.transform, "GraduateCertificate"));
         defense.graduateCertificate = certificate;
         certificate.TextInterval = 0.5f;
         certificate.Content = Part<VerticalLayoutGroup>(certificate.transform, "Content").transform;
@@ -54,29 +54,29 @@ public static partial class Scenes
         grade.AddComponent<UIAnimation>();
         grade.AddComponent<HorizontalLayoutGroup>();
         certificate.singleGradeContentPrefabs = grade.AddComponent<SingleGradeContent>();
-        certificate.totalGrade = ExamsHidden(Part<TotalGrade>(certificate.transform, "TotalGrade", typeof(UIAnimation)));
-        certificate.totalGrade.ComfirmText = ExamsHidden(Part<UIAnimation>(certificate.totalGrade.transform, "ComfirmText"));
-        certificate.totalGrade.Seal = ExamsHidden(Part<UIAnimation>(certificate.totalGrade.transform, "Seal"));
-        certificate.AfterGraduatButton = ExamsHidden(Part<UIAnimation>(certificate.transform, "AfterGraduatButton", typeof(Button)));
+        certificate.totalGrade = Hide(Part<TotalGrade>(certificate.transform, "TotalGrade", typeof(UIAnimation)));
+        certificate.totalGrade.ComfirmText = Hide(Part<UIAnimation>(certificate.totalGrade.transform, "ComfirmText"));
+        certificate.totalGrade.Seal = Hide(Part<UIAnimation>(certificate.totalGrade.transform, "Seal"));
+        certificate.AfterGraduatButton = Hide(Part<UIAnimation>(certificate.transform, "AfterGraduatButton", typeof(Button)));
         defense.AfterGraduationButton = certificate.AfterGraduatButton.GetComponent<Button>();
 
-        AfterGraduate after = ExamsHidden(Part<AfterGraduate>(defense.transform, "AfterGraduate"));
+        AfterGraduate after = Hide(Part<AfterGraduate>(defense.transform, "AfterGraduate"));
         defense.afterGraduate = after;
         after.TextInterval = 0.5f;
-        after.Content = ExamsHidden(Part<UIAnimation>(after.transform, "Content"));
+        after.Content = Hide(Part<UIAnimation>(after.transform, "Content"));
         after.TextBox = Part<VerticalLayoutGroup>(after.Content.transform, "TextBox").transform;
         after.TextPrefabs = Prefab<Text>("EndingText");
-        after.ReturnToMainMenuButton = ExamsHidden(Part<UIAnimation>(after.transform, "ReturnToMainMenuButton", typeof(Button)));
+        after.ReturnToMainMenuButton = Hide(Part<UIAnimation>(after.transform, "ReturnToMainMenuButton", typeof(Button)));
     }
 
-    static T ExamsHidden<T>(T part) where T : Component
+    static T Hide<T>(T part) where T : Component
     {
         part.gameObject.SetActive(false);
         return part;
     }
 
     // a button with its label, as the option buttons of the exam and defence prefabs
-    static Button ExamsButton(Transform parent, string name)
+    static Button LabelledButton(Transform parent, string name)
     {
         Button button = Part<Button>(parent, name);
         Part<Text>(button.transform, "Text");
