@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public sealed class Camera : Behaviour
     {
-        public static Camera main { get { return (Camera)Object.FindObjectOfType(typeof(Camera)); } }
+        public static Camera main { get { return FindObjectOfType<Camera>(); } }
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
