@@ -79,7 +79,7 @@ public static partial class Scenes
         Zcode zcode = Part<Zcode>(computer.transform, "ZCode");
         zcode.SingleProjectPrefabs = Prefab<SingleProject>("SingleProject");
         Unpubnishment project = Part<Unpubnishment>(zcode.transform, "Unpubnishment");
-        project.ProcessImageList = new System.Collections.Generic.List<Image>();
+        project.ProcessImageList = new List<Image>();
         for (int i = 0; i < 4; i++)
         {
             project.ProcessImageList.Add(Part<Image>(project.transform, "Process" + i));
@@ -154,8 +154,8 @@ public static partial class Scenes
     }
 
     // Two boxes, each showing one property in its text.
-    static System.Collections.Generic.List<GameObject> Boxes(Transform parent)
+    static List<GameObject> Boxes(Transform parent)
     {
-        return new System.Collections.Generic.List<GameObject> { Part<Text>(parent, "Box0").gameObject, Part<Text>(parent, "Box1").gameObject };
+        return new List<GameObject> { Part<Text>(parent, "Box0").gameObject, Part<Text>(parent, "Box1").gameObject };
     }
 }
