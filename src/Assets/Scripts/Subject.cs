@@ -167,12 +167,12 @@ public class Subject
         {
             foreach (PropertiseAndValue p in TotalStudyPropertiseReward)
             {
-                var a = new PropertiseAndValue();
-                a.propertyName = p.propertyName;
-                a.value = (int)(p.value * thisStudyEfficiency / 100);
+                var reward = new PropertiseAndValue();
+                reward.propertyName = p.propertyName;
+                reward.value = (int)(p.value * thisStudyEfficiency / 100);
 
 
-                thislist.Add(a);
+                thislist.Add(reward);
             }
         }
 

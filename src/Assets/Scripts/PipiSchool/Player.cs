@@ -87,8 +87,8 @@ public class Player : MonoBehaviour
 
     public void GainMoneyByPartTimeJob(int value)
     {
-        float a = (100 + PartTimeJobEffecien) / 100f;
-        int realvalue = (int)(value * a);
+        float rate = (100 + PartTimeJobEffecien) / 100f;
+        int realvalue = (int)(value * rate);
         money += realvalue;
         MessageManager.Instance.PushMessageInStack("现金+" + realvalue.ToString());
         TotalEarnMoney += realvalue;

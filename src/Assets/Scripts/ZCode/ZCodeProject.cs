@@ -135,7 +135,7 @@ public class ZCodeProject
         this.stat = ZCodeProjectStat.Pulishment;
     }
 
-    private int caculaterTotalDownload
+    private int calculatedTotalDownload
     {
         get
         {
@@ -159,7 +159,7 @@ public class ZCodeProject
     {
         get
         {
-            return this.caculaterTotalDownload;
+            return this.calculatedTotalDownload;
         }
     }
 
@@ -205,33 +205,33 @@ public class ZCodeProject
 
     public void GetOneDayData()
     {
-        float num = FirstDayDownloadRateOccupy - DownloadRateDecrement * (float)this.dayAfterPublish;
-        if (num < 0.03f)
+        float downloadRate = FirstDayDownloadRateOccupy - DownloadRateDecrement * (float)this.dayAfterPublish;
+        if (downloadRate < 0.03f)
         {
-            num = 0.03f;
+            downloadRate = 0.03f;
         }
         this.dayAfterPublish++;
-        this.lastDayDownload = (int)(num * (float)this.caculaterTotalDownload);
-        float num2 = UnityEngine.Random.Range(-0.3f, 0.3f);
-        this.lastDayDownload += (int)((float)this.lastDayDownload * num2);
+        this.lastDayDownload = (int)(downloadRate * (float)this.calculatedTotalDownload);
+        float fluctuation = UnityEngine.Random.Range(-0.3f, 0.3f);
+        this.lastDayDownload += (int)((float)this.lastDayDownload * fluctuation);
         this.totalDownload += this.lastDayDownload;
-        int num3 = (int)CharacterManager.Instance.GetCharacter("美女姐姐").relationshipAndFavorite.GetRelationship;
+        int relationship = (int)CharacterManager.Instance.GetCharacter("美女姐姐").relationshipAndFavorite.GetRelationship;
         switch (this.type)
         {
             case ZCodeProjectType.应用:
-                this.lastDayIncome = (int)((float)this.lastDayDownload * 0.08f * (1f + num2) * (1f + (float)num3 / 10f));
+                this.lastDayIncome = (int)((float)this.lastDayDownload * 0.08f * (1f + fluctuation) * (1f + (float)relationship / 10f));
                 this.totalIncome += this.lastDayIncome;
                 break;
             case ZCodeProjectType.插件:
-                this.lastDayIncome = (int)((float)this.lastDayDownload * 0.08f * (1f + num2) * (1f + (float)num3 / 10f));
+                this.lastDayIncome = (int)((float)this.lastDayDownload * 0.08f * (1f + fluctuation) * (1f + (float)relationship / 10f));
                 this.totalIncome += this.lastDayIncome;
                 break;
             case ZCodeProjectType.游戏:
-                this.lastDayIncome = (int)((float)this.lastDayDownload * 0.15f * (1f + num2) * (1f + (float)num3 / 10f));
+                this.lastDayIncome = (int)((float)this.lastDayDownload * 0.15f * (1f + fluctuation) * (1f + (float)relationship / 10f));
                 this.totalIncome += this.lastDayIncome;
                 break;
             case ZCodeProjectType.脚本:
-                this.lastDayIncome = (int)((float)this.lastDayDownload * 0.05f * (1f + num2) * (1f + (float)num3 / 10f));
+                this.lastDayIncome = (int)((float)this.lastDayDownload * 0.05f * (1f + fluctuation) * (1f + (float)relationship / 10f));
                 this.totalIncome += this.lastDayIncome;
                 break;
         }

@@ -92,13 +92,13 @@ public class DialogueManager : MonoBehaviour
         CurrentSpeakCharacter = cha;
         if (cha.GetPatience > 0)
         {
-            string b = cha.myXmlhadle.FindGreetingText(cha.relationshipAndFavorite.GetRelationship.ToString());
-            StartCoroutine(DoTalkWithCharacter(b, OptionInfoList));
+            string greeting = cha.myXmlhadle.FindGreetingText(cha.relationshipAndFavorite.GetRelationship.ToString());
+            StartCoroutine(DoTalkWithCharacter(greeting, OptionInfoList));
         }
         else
         {
-            string c = cha.myXmlhadle.FindImBusyText();
-            StartCoroutine(CharacterSayCoroutine(c));
+            string busyText = cha.myXmlhadle.FindImBusyText();
+            StartCoroutine(CharacterSayCoroutine(busyText));
         }
     }
 
@@ -112,14 +112,14 @@ public class DialogueManager : MonoBehaviour
 
     public void InteratctiveWithItem(string ItemName, List<OptionInfo> OptionInfoList)
     {
-        string b = FindItemInteractiveText(ItemName);
-        StartCoroutine(DoInteratctiveWithItem(b, OptionInfoList));
+        string content = FindItemInteractiveText(ItemName);
+        StartCoroutine(DoInteratctiveWithItem(content, OptionInfoList));
     }
 
     public void TalkToNobody(string NobodyName, List<OptionInfo> OptionInfoList)
     {
-        string b = FindItemInteractiveText(NobodyName);
-        StartCoroutine(DoTalkToNobody(NobodyName, b, OptionInfoList));
+        string content = FindItemInteractiveText(NobodyName);
+        StartCoroutine(DoTalkToNobody(NobodyName, content, OptionInfoList));
     }
 
     private IEnumerator DoTalkToNobody(string NobodyName, string contents, List<OptionInfo> OptionInfoList)

@@ -261,9 +261,9 @@ public class CurrentArrangeSubjects : MonoBehaviour
                 {
                     if (item.GetMasteryLevel < 100f)
                     {
-                        bool temp = false;
-                        item.Study(ref temp);
-                        if (temp == true)
+                        bool isFinished = false;
+                        item.Study(ref isFinished);
+                        if (isFinished == true)
                         {
                             item.GetSubjectReward();
                             finishStudySubjectList.Add(item);

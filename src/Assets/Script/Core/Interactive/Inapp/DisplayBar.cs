@@ -149,10 +149,10 @@ public class DisplayBar : MonoBehaviour
 
     void MoveBar(float percent)
     {
-        int num = (int)(maxStep / step * percent);
-        Vector2 offset = new Vector2(-num * step, 0);
+        int stepCount = (int)(maxStep / step * percent);
+        Vector2 offset = new Vector2(-stepCount * step, 0);
         BarRect.offsetMax = offset;
-        Vector2 offsetMin = new Vector2(-num * step, 0);
+        Vector2 offsetMin = new Vector2(-stepCount * step, 0);
         BarRect.offsetMin = offsetMin;
     }
 }
