@@ -572,12 +572,12 @@ public class Player : MonoBehaviour
 
     private void OnCollisionEnter2D(Collision2D collision)
     {
-        if (((GameObject)collision.collider.gameObject).name == "LeftWall")
+        if (collision.collider.gameObject.name == "LeftWall")
         {
             WalkToEnd(Direction.ToLeft);
             Stop();
         }
-        if (((GameObject)collision.collider.gameObject).name == "RightWall")
+        if (collision.collider.gameObject.name == "RightWall")
         {
             WalkToEnd(Direction.ToRight);
             Stop();

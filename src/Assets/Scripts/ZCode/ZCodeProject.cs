@@ -79,13 +79,13 @@ public class ZCodeProject
             switch (this.type)
             {
                 case ZCodeProjectType.应用:
-                    return (int)((1f + (float)Player.Instance.playerPropertise.GetDisplayImaginary * 0.002f) * 50f);
+                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayImaginary * 0.002f) * 50f);
                 case ZCodeProjectType.插件:
-                    return (int)((1f + (float)Player.Instance.playerPropertise.GetDisplayImaginary * 0.005f) * 50f);
+                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayImaginary * 0.005f) * 50f);
                 case ZCodeProjectType.游戏:
-                    return (int)((1f + (float)Player.Instance.playerPropertise.GetDisplayImaginary * 0.0008f) * 50f);
+                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayImaginary * 0.0008f) * 50f);
                 case ZCodeProjectType.脚本:
-                    return (int)((1f + (float)Player.Instance.playerPropertise.GetDisplayImaginary * 0.01f) * 50f);
+                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayImaginary * 0.01f) * 50f);
                 default:
                     return 0;
             }
@@ -94,7 +94,7 @@ public class ZCodeProject
 
     public void DesignPointIncrease()
     {
-        this.designPoint += (float)this.GetDesignPointIncreaseEfficiency;
+        this.designPoint += this.GetDesignPointIncreaseEfficiency;
     }
 
     public float GetCodePoint
@@ -112,13 +112,13 @@ public class ZCodeProject
             switch (this.type)
             {
                 case ZCodeProjectType.应用:
-                    return (int)((1f + (float)Player.Instance.playerPropertise.GetDisplayWisdom * 0.002f) * this.designPoint * 0.05f * (1f + (float)Player.Instance.playerPropertise.GetDisplayCodeSkill / 1000f));
+                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayWisdom * 0.002f) * this.designPoint * 0.05f * (1f + Player.Instance.playerPropertise.GetDisplayCodeSkill / 1000f));
                 case ZCodeProjectType.插件:
-                    return (int)((1f + (float)Player.Instance.playerPropertise.GetDisplayWisdom * 0.005f) * this.designPoint * 0.05f * (1f + (float)Player.Instance.playerPropertise.GetDisplayCodeSkill / 1000f));
+                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayWisdom * 0.005f) * this.designPoint * 0.05f * (1f + Player.Instance.playerPropertise.GetDisplayCodeSkill / 1000f));
                 case ZCodeProjectType.游戏:
-                    return (int)((1f + (float)Player.Instance.playerPropertise.GetDisplayWisdom * 0.0008f) * this.designPoint * 0.05f * (1f + (float)Player.Instance.playerPropertise.GetDisplayCodeSkill / 1000f));
+                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayWisdom * 0.0008f) * this.designPoint * 0.05f * (1f + Player.Instance.playerPropertise.GetDisplayCodeSkill / 1000f));
                 case ZCodeProjectType.脚本:
-                    return (int)((1f + (float)Player.Instance.playerPropertise.GetDisplayWisdom * 0.01f) * this.designPoint * 0.05f * (1f + (float)Player.Instance.playerPropertise.GetDisplayCodeSkill / 1000f));
+                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayWisdom * 0.01f) * this.designPoint * 0.05f * (1f + Player.Instance.playerPropertise.GetDisplayCodeSkill / 1000f));
                 default:
                     return 0;
             }
@@ -127,7 +127,7 @@ public class ZCodeProject
 
     public void CodePointIncrease()
     {
-        this.codePoint += (float)this.GetCodePointIncreaseEfficiency;
+        this.codePoint += this.GetCodePointIncreaseEfficiency;
     }
 
     public void Publish()
@@ -205,33 +205,33 @@ public class ZCodeProject
 
     public void GetOneDayData()
     {
-        float downloadRate = FirstDayDownloadRateOccupy - DownloadRateDecrement * (float)this.dayAfterPublish;
+        float downloadRate = FirstDayDownloadRateOccupy - DownloadRateDecrement * this.dayAfterPublish;
         if (downloadRate < 0.03f)
         {
             downloadRate = 0.03f;
         }
         this.dayAfterPublish++;
-        this.lastDayDownload = (int)(downloadRate * (float)this.calculatedTotalDownload);
+        this.lastDayDownload = (int)(downloadRate * this.calculatedTotalDownload);
         float fluctuation = UnityEngine.Random.Range(-0.3f, 0.3f);
-        this.lastDayDownload += (int)((float)this.lastDayDownload * fluctuation);
+        this.lastDayDownload += (int)(this.lastDayDownload * fluctuation);
         this.totalDownload += this.lastDayDownload;
         int relationship = (int)CharacterManager.Instance.GetCharacter("美女姐姐").relationshipAndFavorite.GetRelationship;
         switch (this.type)
         {
             case ZCodeProjectType.应用:
-                this.lastDayIncome = (int)((float)this.lastDayDownload * 0.08f * (1f + fluctuation) * (1f + (float)relationship / 10f));
+                this.lastDayIncome = (int)(this.lastDayDownload * 0.08f * (1f + fluctuation) * (1f + relationship / 10f));
                 this.totalIncome += this.lastDayIncome;
                 break;
             case ZCodeProjectType.插件:
-                this.lastDayIncome = (int)((float)this.lastDayDownload * 0.08f * (1f + fluctuation) * (1f + (float)relationship / 10f));
+                this.lastDayIncome = (int)(this.lastDayDownload * 0.08f * (1f + fluctuation) * (1f + relationship / 10f));
                 this.totalIncome += this.lastDayIncome;
                 break;
             case ZCodeProjectType.游戏:
-                this.lastDayIncome = (int)((float)this.lastDayDownload * 0.15f * (1f + fluctuation) * (1f + (float)relationship / 10f));
+                this.lastDayIncome = (int)(this.lastDayDownload * 0.15f * (1f + fluctuation) * (1f + relationship / 10f));
                 this.totalIncome += this.lastDayIncome;
                 break;
             case ZCodeProjectType.脚本:
-                this.lastDayIncome = (int)((float)this.lastDayDownload * 0.05f * (1f + fluctuation) * (1f + (float)relationship / 10f));
+                this.lastDayIncome = (int)(this.lastDayDownload * 0.05f * (1f + fluctuation) * (1f + relationship / 10f));
                 this.totalIncome += this.lastDayIncome;
                 break;
         }

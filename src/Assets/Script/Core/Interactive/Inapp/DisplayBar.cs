@@ -88,7 +88,7 @@ public class DisplayBar : MonoBehaviour
                 }
             case "ActionPoint":
                 {
-                    float percent = (float)(Timer.Instance.GetMaxActionPoint - Timer.Instance.GetActionPoint) / (float)Timer.Instance.GetMaxActionPoint;
+                    float percent = (float)(Timer.Instance.GetMaxActionPoint - Timer.Instance.GetActionPoint) / Timer.Instance.GetMaxActionPoint;
                     MoveBar(percent);
                     Display.text = originText + " " + Timer.Instance.GetActionPoint.ToString();
                     cst.HideText();
