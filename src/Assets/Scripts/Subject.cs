@@ -216,8 +216,7 @@ public class Subject
     #region Exam
     public void Exam()
     {
-        int FinalScore = Mathf.RoundToInt(ValueBetween(0, 100, MasteryLevel));
-        Score = FinalScore;
+        Score = Mathf.RoundToInt(ValueBetween(0, 100, MasteryLevel));
         HadStudy = true;
         SubjectManager.Instance.FinishSubjectList.Add(this);
         if (Score >= 60)
@@ -339,7 +338,6 @@ public class Subject
 
     public SubjectRate GetSubjectRate()
     {
-        int Score = this.Score;
         if (Score >= 90)
         {
             return SubjectRate.优;

@@ -598,8 +598,7 @@ public class Player : MonoBehaviour
 
     private void SetPlayerPropertise()
     {
-        int a = 1;
-        playerPropertise = new PlayerPropertise(a);
+        playerPropertise = new PlayerPropertise(1);
     }
 
     public void PropertiseChangerWithTime(int howmanytime, BodyCosumeType type)

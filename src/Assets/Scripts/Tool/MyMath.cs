@@ -31,8 +31,7 @@ namespace MyTool
             double x1 = new System.Random(GetRandomSeedbyGuid()).NextDouble();
             double x2 = new System.Random(GetRandomSeedbyGuid()).NextDouble();
             double mid = Math.Sqrt(-2 * Math.Log(x1)) * Math.Sin(2 * Math.PI * x2);
-            double output = u + d * mid;
-            return output;
+            return u + d * mid;
         }
 
     }
