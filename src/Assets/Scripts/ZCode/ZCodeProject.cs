@@ -79,13 +79,13 @@ public class ZCodeProject
             switch (this.type)
             {
                 case ZCodeProjectType.应用:
-                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayImaginary * 0.002f) * 50f);
+                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayImaginary * 0.002f) * BaseEfficiency);
                 case ZCodeProjectType.插件:
-                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayImaginary * 0.005f) * 50f);
+                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayImaginary * 0.005f) * BaseEfficiency);
                 case ZCodeProjectType.游戏:
-                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayImaginary * 0.0008f) * 50f);
+                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayImaginary * 0.0008f) * BaseEfficiency);
                 case ZCodeProjectType.脚本:
-                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayImaginary * 0.01f) * 50f);
+                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayImaginary * 0.01f) * BaseEfficiency);
                 default:
                     return 0;
             }
