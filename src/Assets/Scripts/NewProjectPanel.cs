@@ -17,7 +17,6 @@ public class NewProjectPanel : MonoBehaviour
 
     public int 插件最低编程需求;
 
-    static System.Action sb;
 	void OnEnable()
 	{
 		SetThis ();

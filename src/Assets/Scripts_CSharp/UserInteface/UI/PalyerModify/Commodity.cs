@@ -11,8 +11,6 @@ public class Commodity
     public string Effect;
     bool IsOwned;
 
-    static Dictionary<string, int> lp;
-    static Dictionary<string, int> lq;
     public Commodity(Catogery catogery, string commodityName, int price ,string Detail ,string Effect)
     {
         this.catogery = catogery;
