@@ -87,8 +87,8 @@ public class Player : MonoBehaviour
 
     public void GainMoneyByPartTimeJob(int value)
     {
-        float a = (100 + PartTimeJobEffecien) / 100f;
-        int realvalue = (int)(value * a);
+        float rate = (100 + PartTimeJobEffecien) / 100f;
+        int realvalue = (int)(value * rate);
         money += realvalue;
         MessageManager.Instance.PushMessageInStack("现金+" + realvalue.ToString());
         TotalEarnMoney += realvalue;
@@ -572,12 +572,12 @@ public class Player : MonoBehaviour
 
     private void OnCollisionEnter2D(Collision2D collision)
     {
-        if (((GameObject)collision.collider.gameObject).name == "LeftWall")
+        if (collision.collider.gameObject.name == "LeftWall")
         {
             WalkToEnd(Direction.ToLeft);
             Stop();
         }
-        if (((GameObject)collision.collider.gameObject).name == "RightWall")
+        if (collision.collider.gameObject.name == "RightWall")
         {
             WalkToEnd(Direction.ToRight);
             Stop();
@@ -598,8 +598,7 @@ public class Player : MonoBehaviour
 
     private void SetPlayerPropertise()
     {
-        int a = 1;
-        playerPropertise = new PlayerPropertise(a);
+        playerPropertise = new PlayerPropertise(1);
     }
 
     public void PropertiseChangerWithTime(int howmanytime, BodyCosumeType type)

@@ -88,7 +88,7 @@ public class DisplayBar : MonoBehaviour
                 }
             case "ActionPoint":
                 {
-                    float percent = (float)(Timer.Instance.GetMaxActionPoint - Timer.Instance.GetActionPoint) / (float)Timer.Instance.GetMaxActionPoint;
+                    float percent = (float)(Timer.Instance.GetMaxActionPoint - Timer.Instance.GetActionPoint) / Timer.Instance.GetMaxActionPoint;
                     MoveBar(percent);
                     Display.text = originText + " " + Timer.Instance.GetActionPoint.ToString();
                     cst.HideText();
@@ -149,10 +149,10 @@ public class DisplayBar : MonoBehaviour
 
     void MoveBar(float percent)
     {
-        int num = (int)(maxStep / step * percent);
-        Vector2 offset = new Vector2(-num * step, 0);
+        int stepCount = (int)(maxStep / step * percent);
+        Vector2 offset = new Vector2(-stepCount * step, 0);
         BarRect.offsetMax = offset;
-        Vector2 offsetMin = new Vector2(-num * step, 0);
+        Vector2 offsetMin = new Vector2(-stepCount * step, 0);
         BarRect.offsetMin = offsetMin;
     }
 }
