@@ -12,8 +12,8 @@ public class WorkRewardArea : MonoBehaviour
         {
             int i;
             string str = OfficeManager.CheckEffect(item,out i);
-            SingleReward GameObj = Instantiate(SingleRewardPrefabs, Content);
-            GameObj.SetSingleReward(str, i);
+            SingleReward singleReward = Instantiate(SingleRewardPrefabs, Content);
+            singleReward.SetSingleReward(str, i);
         }
     }
 

@@ -15,9 +15,9 @@ class 班主任:OfficeCharacterDialogueCommander {
             XmlElement element = (XmlElement)item;
             string DialogueName = element.GetAttribute("DiaogueName");
             OfficeDialogueType officeDialogueType = (OfficeDialogueType)System.Enum.Parse(typeof(OfficeDialogueType), element.GetAttribute("DiaogueType"));
-            bool tem = false;
-            bool.TryParse(element.GetAttribute("IsOnlySendOnce"), out tem);
-            OfficeDialogueContent officeDialogueContent = new OfficeDialogueContent(item, officeDialogueType, DialogueName, tem);
+            bool isOnlySendOnce = false;
+            bool.TryParse(element.GetAttribute("IsOnlySendOnce"), out isOnlySendOnce);
+            OfficeDialogueContent officeDialogueContent = new OfficeDialogueContent(item, officeDialogueType, DialogueName, isOnlySendOnce);
             DialogueList.Add(officeDialogueContent);
         }
     }
@@ -55,9 +55,9 @@ class OfficeCharacterDialogueCommander
             XmlElement element = (XmlElement)item;
             string DialogueName = element.GetAttribute("DiaogueName");
             OfficeDialogueType officeDialogueType = (OfficeDialogueType)System.Enum.Parse(typeof(OfficeDialogueType), element.GetAttribute("DiaogueType"));
-            bool tem=false;
-            bool.TryParse(element.GetAttribute("IsOnlySendOnce"), out tem);
-            OfficeDialogueContent officeDialogueContent = new OfficeDialogueContent(item, officeDialogueType, DialogueName, tem);
+            bool isOnlySendOnce=false;
+            bool.TryParse(element.GetAttribute("IsOnlySendOnce"), out isOnlySendOnce);
+            OfficeDialogueContent officeDialogueContent = new OfficeDialogueContent(item, officeDialogueType, DialogueName, isOnlySendOnce);
             switch (officeDialogueType)
             {
                 case OfficeDialogueType.打招呼:
