@@ -104,32 +104,28 @@ class OfficeCharacterDialogueCommander
                     XmlNode node1 = GetWeChatMessage(打招呼DialogueList);
                     if (node1 != null)
                     {
-                        DisplayDialogueInfo displayDialogueInfo1 = new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.打招呼, node1);
-                        return displayDialogueInfo1;
+                        return new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.打招呼, node1);
                     }
                     break;
                 case OfficeDialogueType.日常:
                     XmlNode node2 = GetWeChatMessage(日常DialogueList);
                     if (node2 != null)
                     {
-                        DisplayDialogueInfo displayDialogueInfo2 = new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.日常, node2);
-                        return displayDialogueInfo2;
+                        return new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.日常, node2);
                     }
                     break;
                 case OfficeDialogueType.紧急事件:
                     XmlNode node3 = GetWeChatMessage(紧急事件DialogueList);
                     if (node3 != null)
                     {
-                        DisplayDialogueInfo displayDialogueInfo3 = new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.紧急事件, node3);
-                        return displayDialogueInfo3;
+                        return new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.紧急事件, node3);
                     }
                     break;
                 case OfficeDialogueType.祝贺升职:
                     XmlNode node4 = GetWeChatMessage(祝贺升职DialogueList);
                     if (node4 != null)
                     {
-                        DisplayDialogueInfo displayDialogueInfo4 = new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.祝贺升职, node4);
-                        return displayDialogueInfo4;
+                        return new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.祝贺升职, node4);
                     }
                     break;
                 default:
