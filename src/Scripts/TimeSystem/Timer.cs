@@ -344,7 +344,7 @@ public class Timer : MonoBehaviour
     public void DeterminMaxActionPoint()
     {
         int HealthDrop = 100 - (int)Player.Instance.playerPropertise.GetHealth;
-        MaxActionPoint = MaxActionPointConst - (int)(HealthDrop * 0.5f) + MaxActionPointAddition;
+        MaxActionPoint = MaxActionPointConst - (int)(HealthDrop * HealthInfluece) + MaxActionPointAddition;
     }
 
     #endregion
