@@ -47,7 +47,7 @@ public class SubjectDisplay : MonoBehaviour
         }
         Difficulty.text = "难度：" + subject.GetDifficulty;
         Credit.text = subject.GetCredit+"学分";
-        float value =(float)System.Math.Round((double)subject.GetMasteryLevel, 1);
+        float value =(float)System.Math.Round(subject.GetMasteryLevel, 1);
         MasterLevel.text = "学科掌握度：" + value + "%";
         ExamExpect.text = "预期考试成绩：" + subject.ExamExpect();
         SignInTimes.text = "签到次数：" + subject.GetSignInTimes;
