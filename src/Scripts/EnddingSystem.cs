@@ -203,8 +203,7 @@ public class EnddingSystem : MonoBehaviour
 
     void LoadEnddingSettingXml()
     {
-        XmlDocument xml = new XmlDocument();
-        xml = LoadXml("EndingStr");
+        XmlDocument xml = LoadXml("EndingStr");
         XmlNodeList xmlNodeList = xml.SelectNodes("//Endding");
         foreach (XmlNode item in xmlNodeList)
         {
@@ -227,8 +226,7 @@ public class EnddingSystem : MonoBehaviour
 
     void LoadAchivementSettingXml()
     {
-        XmlDocument xml = new XmlDocument();
-        xml = LoadXml("AchivementSetting");
+        XmlDocument xml = LoadXml("AchivementSetting");
         XmlNodeList xmlNodeList = xml.SelectNodes("//Achivement");
         foreach (XmlNode item in xmlNodeList)
         {

@@ -43,8 +43,7 @@ class OfficeDialougeManager
 
     private XmlNode LoadNode(Character cha)
     {
-        XmlDocument xmlDocument = new XmlDocument();
-        xmlDocument = InteractiveManager.Instance.LoadXml("OfficeDialugesSetting");
+        XmlDocument xmlDocument = InteractiveManager.Instance.LoadXml("OfficeDialugesSetting");
         XmlNodeList nodelist = xmlDocument.SelectNodes("descendant::Character");
         foreach (XmlNode item in nodelist)
         {
