@@ -213,13 +213,13 @@ public class GameScenes : MonoBehaviour
 
     bool CheckPlaceEvent(string EventStr)
     {
-        string[] strT = EventStr.Split('，');
-        List<EventInfo> TempList =  EventManager.Instance.GetCurrentActiveEventByPlaceName(PlaceName);
-        for (int i = 0; i < strT.Length; i++)
+        string[] eventNames = EventStr.Split('，');
+        List<EventInfo> activeEvents =  EventManager.Instance.GetCurrentActiveEventByPlaceName(PlaceName);
+        for (int i = 0; i < eventNames.Length; i++)
         {
-            foreach (var item in TempList)
+            foreach (var item in activeEvents)
             {
-                if (item.EventName.Equals(strT[i]))
+                if (item.EventName.Equals(eventNames[i]))
                 {
                     return true;
                 }

@@ -101,11 +101,11 @@ public class GraduateCertificate : MonoBehaviour
     public IEnumerator DoSentense(string sentence,bool ShowGrade,int Grade)
     {
         SoundManager.Instance.PlayTapSound();
-        SingleGradeContent temtext = Instantiate(singleGradeContentPrefabs, Content);
-        temtext.SetSingleGradeContent(sentence, ShowGrade, Grade);
-        yield return StartCoroutine(temtext.GetComponent<UIAnimation>().FadeIn(1));
+        SingleGradeContent gradeContent = Instantiate(singleGradeContentPrefabs, Content);
+        gradeContent.SetSingleGradeContent(sentence, ShowGrade, Grade);
+        yield return StartCoroutine(gradeContent.GetComponent<UIAnimation>().FadeIn(1));
         yield return new WaitForSeconds(TextInterval);
-        temtext.GetComponent<HorizontalLayoutGroup>().SetLayoutHorizontal();
+        gradeContent.GetComponent<HorizontalLayoutGroup>().SetLayoutHorizontal();
         Content.GetComponent<VerticalLayoutGroup>().SetLayoutVertical();
     }
 }

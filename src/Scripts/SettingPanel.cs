@@ -19,12 +19,12 @@ public class SettingPanel : MonoBehaviour
         //设置音效开关
         if (PlayerPrefs.HasKey("音效"))
         {
-            int a = PlayerPrefs.GetInt("音效");
-            if (a == 1)
+            int soundSetting = PlayerPrefs.GetInt("音效");
+            if (soundSetting == 1)
             {
                 sound_toggle.isOn = true;
             }
-            else if (a == 0)
+            else if (soundSetting == 0)
             {
                 sound_toggle.isOn = false;
             }

@@ -166,13 +166,13 @@ public class SoundManager : MonoBehaviour
     {
         if (PlayerPrefs.HasKey("音效"))
         {
-            int a = PlayerPrefs.GetInt("音效");
-            if (a == 1)
+            int soundSetting = PlayerPrefs.GetInt("音效");
+            if (soundSetting == 1)
             {
 
                 sound_toggle.isOn = true;
             }
-            else if (a == 0)
+            else if (soundSetting == 0)
             {
 
                 sound_toggle.isOn = false;
@@ -192,13 +192,13 @@ public class SoundManager : MonoBehaviour
     {
         if (PlayerPrefs.HasKey("音效"))
         {
-            int a = PlayerPrefs.GetInt("音效");
-            if (a == 1)
+            int soundSetting = PlayerPrefs.GetInt("音效");
+            if (soundSetting == 1)
             {
                 Sound_Source.mute = false;
                 bg_music.mute = false;
             }
-            else if (a == 0)
+            else if (soundSetting == 0)
             {
                 Sound_Source.mute = true;
                 bg_music.mute = true;

@@ -8,8 +8,8 @@ public class Kuaibao : MonoBehaviour
     {
         SoundManager.Instance.PlayGameClickSound();
         string[] hint = { "这个游戏真好玩，应该每天都推荐它才对。", "经常做着同一个梦，梦到自己做了个游戏，然后被首页推荐了。。。；嗯。。。只是个梦罢了。", "听说这个游戏的作者曾经很帅。；额，做游戏那么累，估计现在不剩多少头发了吧。", "听说好游快爆APP里可以获取兑换码兑换游戏里的爱尼玛电动车。；有了电动车后，出门就不耗体力了。；简直是超良心啊，赶紧去游戏的详情页看看！" };
-        string temp = hint[UnityEngine.Random.Range(0, hint.Length)];
-        DialogueManager.Instance.SayMyWord(temp);
+        string pickedHint = hint[UnityEngine.Random.Range(0, hint.Length)];
+        DialogueManager.Instance.SayMyWord(pickedHint);
     }
 
     public void 玩moba()
@@ -20,9 +20,9 @@ public class Kuaibao : MonoBehaviour
             Timer.Instance.ActionPointComsume(20);
             string[] eventType = { "NoEvent", "NoEvent", "NoEvent", "NoEvent", "Event" };
             string[] normalText = { "手机上的moba游戏还是比较简单啊，轻轻松松就五杀了。", "这个最新出的英雄玩起来好上瘾，无心学习了都。", "听说学校里好多小姐姐也喜欢玩游戏，想认识几个呢。" };
-            string temp = eventType[UnityEngine.Random.Range(0, eventType.Length)];
+            string drawnEvent = eventType[UnityEngine.Random.Range(0, eventType.Length)];
             string WordStr = normalText[UnityEngine.Random.Range(0, normalText.Length)];
-            switch (temp)
+            switch (drawnEvent)
             {
                 case "NoEvent":
                     Timer.Instance.ActionPointComsumeLong(() =>
@@ -55,9 +55,9 @@ public class Kuaibao : MonoBehaviour
             Timer.Instance.ActionPointComsume(20);
             string[] eventType = { "NoEvent", "NoEvent", "NoEvent", "NoEvent", "Event" };
             string[] normalText = { "最喜欢这种沙盒类游戏了，自由创造的感觉很棒。", "呼，好不容易用方块搭了做城堡。看起来还有模有样的嘛。", "我也好想做大工程，但是可惜没时间啊。" };
-            string temp = eventType[UnityEngine.Random.Range(0, eventType.Length)];
+            string drawnEvent = eventType[UnityEngine.Random.Range(0, eventType.Length)];
             string WordStr = normalText[UnityEngine.Random.Range(0, normalText.Length)];
-            switch (temp)
+            switch (drawnEvent)
             {
                 case "NoEvent":
                     Timer.Instance.ActionPointComsumeLong(() =>
@@ -89,9 +89,9 @@ public class Kuaibao : MonoBehaviour
             Timer.Instance.ActionPointComsume(20);
             string[] eventType = { "NoEvent", "NoEvent", "NoEvent", "NoEvent", "Event" };
             string[] normalText = { "嗯。。。我感觉发现了盲点，这关应该可以通了。", "靠，这个道具居然藏在这里，也太坑爹了吧。", "额。。。好难啊，脑子不够用了，还是请阿宅来解解看吧。" };
-            string temp = eventType[UnityEngine.Random.Range(0, eventType.Length)];
+            string drawnEvent = eventType[UnityEngine.Random.Range(0, eventType.Length)];
             string WordStr = normalText[UnityEngine.Random.Range(0, normalText.Length)];
-            switch (temp)
+            switch (drawnEvent)
             {
                 case "NoEvent":
                     Timer.Instance.ActionPointComsumeLong(() =>

@@ -101,31 +101,31 @@ class OfficeCharacterDialogueCommander
             switch (ConditionJudgment())
             {
                 case OfficeDialogueType.打招呼:
-                    XmlNode node1 = GetWeChatMessage(打招呼DialogueList);
-                    if (node1 != null)
+                    XmlNode greetingMessage = GetWeChatMessage(打招呼DialogueList);
+                    if (greetingMessage != null)
                     {
-                        return new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.打招呼, node1);
+                        return new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.打招呼, greetingMessage);
                     }
                     break;
                 case OfficeDialogueType.日常:
-                    XmlNode node2 = GetWeChatMessage(日常DialogueList);
-                    if (node2 != null)
+                    XmlNode dailyMessage = GetWeChatMessage(日常DialogueList);
+                    if (dailyMessage != null)
                     {
-                        return new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.日常, node2);
+                        return new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.日常, dailyMessage);
                     }
                     break;
                 case OfficeDialogueType.紧急事件:
-                    XmlNode node3 = GetWeChatMessage(紧急事件DialogueList);
-                    if (node3 != null)
+                    XmlNode emergencyMessage = GetWeChatMessage(紧急事件DialogueList);
+                    if (emergencyMessage != null)
                     {
-                        return new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.紧急事件, node3);
+                        return new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.紧急事件, emergencyMessage);
                     }
                     break;
                 case OfficeDialogueType.祝贺升职:
-                    XmlNode node4 = GetWeChatMessage(祝贺升职DialogueList);
-                    if (node4 != null)
+                    XmlNode promotionMessage = GetWeChatMessage(祝贺升职DialogueList);
+                    if (promotionMessage != null)
                     {
-                        return new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.祝贺升职, node4);
+                        return new DisplayDialogueInfo(character.GetCharacterName, OfficeDialogueType.祝贺升职, promotionMessage);
                     }
                     break;
                 default:
