@@ -5,7 +5,6 @@ using UnityEngine.Events;
 
 public class SelcectCourseSystem : MonoBehaviour {
 
-    static UnityEngine.Events.UnityAction tw;
     private List<Course> TemSelectCourseList = new List<Course>();
 
     public MyCourseTaskBar MycoursePanel;
