@@ -215,10 +215,6 @@ public class ExamPanel : MonoBehaviour
             string tem = NewSentence.Substring(i, 1);
             output.Append(tem);
             Content.text = output.ToString();
-            if (i % 2 == 0)
-            {
-         
-            }
             yield return new WaitForSeconds(1 / WriteCharacterSpeed);
         }
         AjustTextBoxHeight();
