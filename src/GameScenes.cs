@@ -104,15 +104,15 @@ public class GameScenes : MonoBehaviour
                     }
                     else
                     {
-                        int i = Random.Range(0, 10);
-                        if (item.RandomRate < i)
+                        int randomValue = Random.Range(0, 10);
+                        if (item.RandomRate < randomValue)
                         {
                             foreach (var info in item.NpcLabel)
                             {
                                 info.SetActive(true);
                             }
                         }
-                        GlobalMemery.PlaceRandomValueList.Add(item.NpcLabel[0].name, i);
+                        GlobalMemery.PlaceRandomValueList.Add(item.NpcLabel[0].name, randomValue);
                     }
                     break;
                 case LabelDisplayType.Event:

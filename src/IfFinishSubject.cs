@@ -39,14 +39,14 @@ public class IfFinishSubject : MonoBehaviour
         ClickComfirm = true;
     }
 
-    public IEnumerator ShowMessage(string Content1,string Content2,string reward)
+    public IEnumerator ShowMessage(string description,string myWord,string reward)
     {
         SoundManager.Instance.PlayGameClickSound();
         ReadyToClick = false;
         ClickComfirm = false;
         Title.text = "太棒啦！";
-        Discrip.text = Content1;
-        MyWord.text = Content2;
+        Discrip.text = description;
+        MyWord.text = myWord;
         Reward.text = reward;
         yield return StartCoroutine(animator.ScaleIn(0.2f));
         yield return new WaitForSeconds(0.5f);
@@ -80,7 +80,7 @@ public class IfFinishSubject : MonoBehaviour
     string GetSubjectRewardStr(List<PropertiseAndValue> FinishPropertiseReward)
     {
         int i = 0;
-        string s = string.Empty;
+        string rewardStr = string.Empty;
         foreach (var item in FinishPropertiseReward)
         {
             i++;
@@ -88,25 +88,25 @@ public class IfFinishSubject : MonoBehaviour
             {
                 if (!item.propertyName.Equals(角色属性名.编程))
                 {
-                    s += item.propertyName.ToString() + ":+" + (item.value).ToString()+"每天";
+                    rewardStr += item.propertyName.ToString() + ":+" + (item.value).ToString()+"每天";
                 }
                 else
                 {
-                    s += item.propertyName.ToString() + ":" + (item.value).ToString();
+                    rewardStr += item.propertyName.ToString() + ":" + (item.value).ToString();
                 }
             }
             else
             {
                 if (!item.propertyName.Equals(角色属性名.编程))
                 {
-                    s += item.propertyName.ToString() + ":+" + (item.value).ToString() + "每天" + "  ";
+                    rewardStr += item.propertyName.ToString() + ":+" + (item.value).ToString() + "每天" + "  ";
                 }
                 else
                 {
-                    s += item.propertyName.ToString() + ":" + (item.value).ToString() + "  ";
+                    rewardStr += item.propertyName.ToString() + ":" + (item.value).ToString() + "  ";
                 }
             }
         }
-        return s;
+        return rewardStr;
     }
  }

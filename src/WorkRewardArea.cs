@@ -10,10 +10,10 @@ public class WorkRewardArea : MonoBehaviour
         ClearWorkRewardArea();
         foreach (var item in RewardList)
         {
-            int i;
-            string str = OfficeManager.CheckEffect(item,out i);
+            int value;
+            string rewardType = OfficeManager.CheckEffect(item,out value);
             SingleReward singleReward = Instantiate(SingleRewardPrefabs, Content);
-            singleReward.SetSingleReward(str, i);
+            singleReward.SetSingleReward(rewardType, value);
         }
     }
 

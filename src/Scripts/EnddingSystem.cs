@@ -91,9 +91,9 @@ public class EnddingSystem : MonoBehaviour
             Debug.Log("Running2");
             if (achivement.AchivementBelongTo.Equals(MainCharacterName.Pipi))
             {
-                AchivementDisplay ED = Instantiate(achivementDisplayPrefabs);
-                ED.SetAchivementDisplay(achivement);
-                AchivementPanel.AddItem(ED.transform);
+                AchivementDisplay achivementDisplay = Instantiate(achivementDisplayPrefabs);
+                achivementDisplay.SetAchivementDisplay(achivement);
+                AchivementPanel.AddItem(achivementDisplay.transform);
             }
         }
         HighestPoint.text = "角色最高分：" + HightestScore.ToString();
@@ -125,9 +125,9 @@ public class EnddingSystem : MonoBehaviour
             Debug.Log("Running2");
             if (achivement.AchivementBelongTo.Equals(MainCharacterName.Pipi))
             {
-                AchivementDisplay ED = Instantiate(achivementDisplayPrefabs);
-                ED.SetAchivementDisplay(achivement);
-                AchivementPanel.AddItem(ED.transform);
+                AchivementDisplay achivementDisplay = Instantiate(achivementDisplayPrefabs);
+                achivementDisplay.SetAchivementDisplay(achivement);
+                AchivementPanel.AddItem(achivementDisplay.transform);
             }
         }
         HighestPoint.text = "角色最高分：" + HightestScore.ToString();
@@ -159,9 +159,9 @@ public class EnddingSystem : MonoBehaviour
             Debug.Log("Running2");
             if (achivement.AchivementBelongTo.Equals(MainCharacterName.Taldaria))
             {
-                AchivementDisplay ED = Instantiate(achivementDisplayPrefabs);
-                ED.SetAchivementDisplay(achivement);
-                AchivementPanel.AddItem(ED.transform);
+                AchivementDisplay achivementDisplay = Instantiate(achivementDisplayPrefabs);
+                achivementDisplay.SetAchivementDisplay(achivement);
+                AchivementPanel.AddItem(achivementDisplay.transform);
             }
         }
         HighestPoint.text = "角色最高分：" + HightestScoreTaldaria.ToString();
@@ -193,9 +193,9 @@ public class EnddingSystem : MonoBehaviour
             Debug.Log("Running2");
             if (achivement.AchivementBelongTo.Equals(MainCharacterName.Feifei))
             {
-                AchivementDisplay ED = Instantiate(achivementDisplayPrefabs);
-                ED.SetAchivementDisplay(achivement);
-                AchivementPanel.AddItem(ED.transform);
+                AchivementDisplay achivementDisplay = Instantiate(achivementDisplayPrefabs);
+                achivementDisplay.SetAchivementDisplay(achivement);
+                AchivementPanel.AddItem(achivementDisplay.transform);
             }
         }
         HighestPoint.text = "角色最高分：" + PlayerPrefs.GetInt("菲菲最高分",0).ToString();

@@ -38,8 +38,8 @@ public struct EventInfo
         switch (Mode)
         {
             case EventMode.Random:
-                float rd = UnityEngine.Random.value;
-                if (value / 10f > rd)
+                float roll = UnityEngine.Random.value;
+                if (value / 10f > roll)
                 {
                     InteractiveManager.Instance.SendEmail(Email);
                     return true;

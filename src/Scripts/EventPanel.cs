@@ -65,8 +65,8 @@ public class EventPanel : MonoBehaviour
         output.Remove(0,output.Length);
         for (int i = 0; i < sentence.Length; i++)
         {
-            string tem = sentence.Substring(i, 1);
-            output.Append(tem);
+            string letter = sentence.Substring(i, 1);
+            output.Append(letter);
             Content.text = output.ToString();
             if (i % 2 == 0)
             {
@@ -78,8 +78,8 @@ public class EventPanel : MonoBehaviour
         output.Remove(0,output.Length);        
         for (int i = 0; i < effect.Length; i++)
         {
-            string tem = effect.Substring(i, 1);
-            output.Append(tem);
+            string letter = effect.Substring(i, 1);
+            output.Append(letter);
             Effect.text = output.ToString();
             if (i % 2 == 0)
             {

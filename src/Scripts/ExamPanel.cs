@@ -96,9 +96,9 @@ public class ExamPanel : MonoBehaviour
             yield return StartCoroutine(HideContinueText(Content.GetComponentInChildren<UIAnimation>()));
         }
         
-        ButtonPanel bp = Instantiate(buttonPanel,TextBox);
+        ButtonPanel optionPanel = Instantiate(buttonPanel,TextBox);
         AjustTextBoxHeight();
-        bp.SetButtonPanel(SelectOptionTitle(),()=>{ButtonClick();});
+        optionPanel.SetButtonPanel(SelectOptionTitle(),()=>{ButtonClick();});
         
         while (!IsButtonClick)
         {
@@ -124,8 +124,8 @@ public class ExamPanel : MonoBehaviour
             yield return StartCoroutine(HideContinueText(Content.GetComponentInChildren<UIAnimation>()));
         }
         //展示成绩
-        ExamResultPanel erp = Instantiate(ExamResultPanel, TextBox);
-        yield return StartCoroutine(erp.GetComponent<UIAnimation>().FadeIn(0.5f));
+        ExamResultPanel resultPanel = Instantiate(ExamResultPanel, TextBox);
+        yield return StartCoroutine(resultPanel.GetComponent<UIAnimation>().FadeIn(0.5f));
         AjustTextBoxHeight();
         //检测游戏有没有结束，或者下一年
         if (SubjectManager.Instance.CheckGameIsOver())
@@ -180,18 +180,18 @@ public class ExamPanel : MonoBehaviour
 
     List<string> SelectOptionTitle()
     {
-        List<int> temList =new List<int>();
+        List<int> optionIndexes =new List<int>();
         for (int i = 0; i < OptionTitleArray.Length; i++)
         {
-            temList.Add(i);
+            optionIndexes.Add(i);
         }
 
         List<string> returnList = new List<string>();
         
         for (int i = 0; i < 3; i++)
         {
-            int index =temList[UnityEngine.Random.Range(0, temList.Count)];
-            temList.Remove(index);
+            int index =optionIndexes[UnityEngine.Random.Range(0, optionIndexes.Count)];
+            optionIndexes.Remove(index);
             returnList.Add(OptionTitleArray[index]);
         }
 
@@ -212,8 +212,8 @@ public class ExamPanel : MonoBehaviour
         string NewSentence = sentence;
         for (int i = 0; i < NewSentence.Length; i++)
         {
-            string tem = NewSentence.Substring(i, 1);
-            output.Append(tem);
+            string letter = NewSentence.Substring(i, 1);
+            output.Append(letter);
             Content.text = output.ToString();
             yield return new WaitForSeconds(1 / WriteCharacterSpeed);
         }

@@ -54,19 +54,19 @@ public class TeachingBuilding
     public void ArrangeSubjectLesson(List<Subject> SubjectThisSemester,int times)
     {
         int ScheduleNum = SubjectThisSemester.Count * times;
-        List<int> ls = new List<int>();
+        List<int> openSlots = new List<int>();
         for (int i = 0; i < ScheduleNum; i++)
         {
-            ls.Add(i);
+            openSlots.Add(i);
             SubjectClassScheduleThisSemester.Add(SubjectThisSemester[0]);
         }
         foreach (var subject in SubjectThisSemester)
         {
             for (int i = 0; i < times; i++)
             {
-                int id = Random.Range(0, ls.Count);
-                SubjectClassScheduleThisSemester[ls[id]] = subject;
-                ls.Remove(ls[id]);
+                int slotIndex = Random.Range(0, openSlots.Count);
+                SubjectClassScheduleThisSemester[openSlots[slotIndex]] = subject;
+                openSlots.Remove(openSlots[slotIndex]);
             }
         }
     }

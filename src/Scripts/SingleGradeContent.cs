@@ -6,9 +6,9 @@ public class SingleGradeContent : MonoBehaviour
     public Text StrText;
     public Text GradeText;
 
-    public void SetSingleGradeContent(string str,bool IsShowGrade,int Grade)
+    public void SetSingleGradeContent(string sentence,bool IsShowGrade,int Grade)
     {
-        StrText.text = str;
+        StrText.text = sentence;
         if (IsShowGrade)
         {
             GradeText.gameObject.SetActive(true);

@@ -19,9 +19,9 @@ public class MainPlace{
 	}
 
 	public void DeterminAppearPlace(){
-		float TemNum = Random.value;
+		float appearRoll = Random.value;
 
-		if(TemNum<AppearRate){//角色会出场
+		if(appearRoll<AppearRate){//角色会出场
 			IsAppearToday = true;
 			SelectAppearPlace();
 		}else{//角色不出场
@@ -31,8 +31,8 @@ public class MainPlace{
 
 	void SelectAppearPlace(){
 		if(AppearPlaceList.Count>1){
-			float TemNum2 = Random.value;
-			if(TemNum2 < AppearPlaceList[0].Rate){//在第一个地点
+			float placeRoll = Random.value;
+			if(placeRoll < AppearPlaceList[0].Rate){//在第一个地点
 				CurrentAppearPlace = AppearPlaceList[0];
 			}else{
 				CurrentAppearPlace = AppearPlaceList[1];

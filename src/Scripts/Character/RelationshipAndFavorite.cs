@@ -66,9 +66,9 @@ public class RelationshipAndFavorite{
 		relationship = Relationship.BlackList;
 	}
 
-	public void FavoriteDegreeIncreaseAndNoDisplay(int num){
+	public void FavoriteDegreeIncreaseAndNoDisplay(int value){
 		if(favoriteDegree<100){
-			favoriteDegree+=num;
+			favoriteDegree+=value;
 
 			if(favoriteDegree>100){
 				favoriteDegree = 100;
@@ -101,9 +101,9 @@ public class RelationshipAndFavorite{
 		}
 	}
 
-	public void FavoriteDegreeIncrease(int num){
+	public void FavoriteDegreeIncrease(int value){
 		if(favoriteDegree<100){
-			favoriteDegree+=num;
+			favoriteDegree+=value;
 
 			if(favoriteDegree>100){
 				favoriteDegree = 100;
@@ -113,7 +113,7 @@ public class RelationshipAndFavorite{
 				AchivementSystem.Instance.MakeAchivement("我的朋友很少");
 			}
 
-			MessageManager.Instance.PushMessageInStack("与"+ CharacterName +"好感度  +" + num.ToString());
+			MessageManager.Instance.PushMessageInStack("与"+ CharacterName +"好感度  +" + value.ToString());
 
 			//如果关系为爱人，那么不等级提升
 			if(relationship!=Relationship.Lover){

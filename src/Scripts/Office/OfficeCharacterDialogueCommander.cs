@@ -147,22 +147,22 @@ class OfficeCharacterDialogueCommander
     }
     protected virtual XmlNode GetWeChatMessage(List<OfficeDialogueContent> MessageList)
     {
-        List<int> AblesNum = new List<int>();
+        List<int> availableIndexes = new List<int>();
         int i = 0;
         foreach (OfficeDialogueContent item in MessageList)
         {
             if (!GameManager.Instance.officeManager.studentInformation.UnrepeatDialogueList.Contains(item.DialogueName))
             {
-                AblesNum.Add(i);
+                availableIndexes.Add(i);
             }
             i++;
         }
-        if (AblesNum.Count == 0)
+        if (availableIndexes.Count == 0)
         {
             return null;
         }
-        int RN = AblesNum[Random.Range(0, AblesNum.Count)];
-        OfficeDialogueContent content = MessageList[RN];
+        int pickedIndex = availableIndexes[Random.Range(0, availableIndexes.Count)];
+        OfficeDialogueContent content = MessageList[pickedIndex];
         if (content.IsOnlySendOnce)
         {
             GameManager.Instance.officeManager.studentInformation.UnrepeatDialogueList.Add(content.DialogueName);

@@ -101,8 +101,8 @@ public class OfficeDialogueBox : MonoBehaviour
         output.Remove(0, output.Length);
         for (int i = 0; i < sentence.Length; i++)
         {
-            string tem = sentence.Substring(i, 1);
-            output.Append(tem);
+            string letter = sentence.Substring(i, 1);
+            output.Append(letter);
             Content.text = output.ToString();
             if (i % 2 == 0)
             {
@@ -182,8 +182,8 @@ public class OfficeDialogueBox : MonoBehaviour
         int i = 1;
         foreach (XmlNode item in OptionList)
         {
-            XmlElement tem = (XmlElement)item;
-            string OptionContent = tem.GetAttribute("OptionName")+item.SelectSingleNode("./Consume").InnerText;
+            XmlElement optionElement = (XmlElement)item;
+            string OptionContent = optionElement.GetAttribute("OptionName")+item.SelectSingleNode("./Consume").InnerText;
             DialogueOptionlist[i - 1].SetOption(i.ToString(), OptionContent, () =>
             {
                 ChooseOption(item);

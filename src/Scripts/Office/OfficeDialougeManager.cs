@@ -30,10 +30,10 @@ class OfficeDialougeManager
     {
         foreach (var item in CharacterDialogueCommanderList)
         {
-            DisplayDialogueInfo node = item.GetTodayDialogue();
-            if(node!=null)
+            DisplayDialogueInfo dialogueInfo = item.GetTodayDialogue();
+            if(dialogueInfo!=null)
             {
-                studentInformation.TodayDialogueList.Add(node);
+                studentInformation.TodayDialogueList.Add(dialogueInfo);
                 Debug.Log("AddOfficeDialogue");
             }
 
@@ -61,10 +61,10 @@ class OfficeDialougeManager
     {
         foreach (var item in CharacterDialogueCommanderList)
         {
-            DisplayDialogueInfo node = item.GetTodayDialogue();
-            if (node != null)
+            DisplayDialogueInfo dialogueInfo = item.GetTodayDialogue();
+            if (dialogueInfo != null)
             {
-                studentInformation.TodayDialogueList.Add(node);
+                studentInformation.TodayDialogueList.Add(dialogueInfo);
                 Debug.Log("AddOfficeDialogue");
             }
                 

@@ -15,11 +15,11 @@ public class OfficeTask {
     private bool IsUrgent;
     private string MyWord;
 
-    public OfficeTask(string TaskName, string TaskContent, StudentUnionDepartment Apartment, List<string> TaskEffectList
+    public OfficeTask(string TaskName, string TaskContent, StudentUnionDepartment department, List<string> TaskEffectList
         , int ActionConsum, int TaskLevel, TaskType taskType, int taskDay, bool isUrgent, string myword,角色属性名 influencePropertise) {
         this.TaskName = TaskName;
         this.TaskContent = TaskContent;
-        UnionDepartment = Apartment;
+        UnionDepartment = department;
         this.TaskEffectList = TaskEffectList;
         this.ActionConsum = ActionConsum;
         this.TaskLevel = TaskLevel;

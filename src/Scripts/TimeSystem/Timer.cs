@@ -172,9 +172,9 @@ public class Timer : MonoBehaviour
     public IEnumerator DoActionPointComsumeLong(System.Action AfterTimePass,string CoverText)
     {
 
-        GameObject go = Instantiate(BlackCover, Canvas.transform);
-        go.GetComponent<Animation>().Play();
-        go.GetComponentInChildren<RollingText>().SetRollingText(CoverText);
+        GameObject cover = Instantiate(BlackCover, Canvas.transform);
+        cover.GetComponent<Animation>().Play();
+        cover.GetComponentInChildren<RollingText>().SetRollingText(CoverText);
         yield return new WaitForSeconds(1.5f);
         if (AfterTimePass != null)
         {
@@ -208,9 +208,9 @@ public class Timer : MonoBehaviour
         ActionPoint -= howManyActionPoint;
 
 
-        GameObject go = Instantiate(BlackCover, Canvas.transform);
-        go.GetComponent<Animation>().Play();
-        go.GetComponentInChildren<RollingText>().SetRollingText(CoverText);
+        GameObject cover = Instantiate(BlackCover, Canvas.transform);
+        cover.GetComponent<Animation>().Play();
+        cover.GetComponentInChildren<RollingText>().SetRollingText(CoverText);
         yield return new WaitForSeconds(0.75f);
         if (AfterTimePass != null)
         {

@@ -218,8 +218,8 @@ public class DialogueBox : MonoBehaviour{
         output.Remove(0,output.Length);
 
         for(int i=0;i<sentence.Length;i++){
-            string tem= sentence.Substring(i,1);
-            output.Append(tem);
+            string letter= sentence.Substring(i,1);
+            output.Append(letter);
             Content.text = output.ToString();
             yield return new WaitForSeconds(1/WriteCharacterSpeed);
         }
