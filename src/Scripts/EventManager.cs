@@ -200,7 +200,6 @@ public class EventManager : MonoBehaviour
     {
         Type type = Type.GetType("EventAction");
         MethodInfo mi = type.GetMethod(eventName, new Type[0]);
-        object[] mparameters = null;
-        mi.Invoke(eventAction, mparameters);
+        mi.Invoke(eventAction, null);
     }
 }

@@ -209,10 +209,9 @@ public class ExamPanel : MonoBehaviour
     IEnumerator NewDoSentence(Text Content,string sentence)
     {
         output.Remove(0, output.Length);
-        string NewSentence = sentence;
-        for (int i = 0; i < NewSentence.Length; i++)
+        for (int i = 0; i < sentence.Length; i++)
         {
-            string letter = NewSentence.Substring(i, 1);
+            string letter = sentence.Substring(i, 1);
             output.Append(letter);
             Content.text = output.ToString();
             yield return new WaitForSeconds(1 / WriteCharacterSpeed);
