@@ -62,7 +62,7 @@ public class StudentInformation
 
     private void Promote()
     {
-        if ((int)UnionClass < (int)StudentUnionClass.会长)
+        if (UnionClass < StudentUnionClass.会长)
         {
             UnionClass = (StudentUnionClass)((int)UnionClass + 1);
             AfterPromoted = true;
