@@ -175,50 +175,50 @@ public class ChattingDirector : MonoBehaviour
                 switch (content[0])
                 {
                     case "心情":
-                        int num1 = int.Parse(content[1]);
-                        if (num1 > 0)
+                        int happiness = int.Parse(content[1]);
+                        if (happiness > 0)
                         {
-                            Player.Instance.playerPropertise.HappinessRecover(num1);
+                            Player.Instance.playerPropertise.HappinessRecover(happiness);
                         }
                         else
                         {
-                            Player.Instance.playerPropertise.HappinessLoseInfix(-num1);
+                            Player.Instance.playerPropertise.HappinessLoseInfix(-happiness);
                         }
                         break;
                     case "健康":
-                        int num2 = int.Parse(content[1]);
-                        if (num2 > 0)
+                        int health = int.Parse(content[1]);
+                        if (health > 0)
                         {
-                            Player.Instance.playerPropertise.HealthRecover(num2);
+                            Player.Instance.playerPropertise.HealthRecover(health);
                         }
                         else
                         {
-                            Player.Instance.playerPropertise.HealthLose(-num2);
+                            Player.Instance.playerPropertise.HealthLose(-health);
                         }
                         break;
                     case "好感度":
-                        int num3 = int.Parse(content[1]);
-                        ChattingObject.relationshipAndFavorite.FavoriteDegreeIncrease(num3);
+                        int favorite = int.Parse(content[1]);
+                        ChattingObject.relationshipAndFavorite.FavoriteDegreeIncrease(favorite);
                         break;
                     case "想象力":
-                        int num4 = int.Parse(content[1]);
-                        Player.Instance.playerPropertise.GainImaginaryAndTalk(num4);
+                        int imagination = int.Parse(content[1]);
+                        Player.Instance.playerPropertise.GainImaginaryAndTalk(imagination);
                         break;
                     case "记忆力":
-                        int num5 = int.Parse(content[1]);
-                        Player.Instance.playerPropertise.GainMenmeryAndTalk(num5);
+                        int memory = int.Parse(content[1]);
+                        Player.Instance.playerPropertise.GainMenmeryAndTalk(memory);
                         break;
                     case "排位胜率":
-                        int num6 = int.Parse(content[1]);
-                        InteractiveManager.Instance.WinRateIncrease(num6);
+                        int winRate = int.Parse(content[1]);
+                        InteractiveManager.Instance.WinRateIncrease(winRate);
                         break;
                     case "魅力":
-                        int num7 = int.Parse(content[1]);
-                        Player.Instance.playerPropertise.GainCharmAndTalk(num7);
+                        int charm = int.Parse(content[1]);
+                        Player.Instance.playerPropertise.GainCharmAndTalk(charm);
                         break;
                     case "智商":
-                        int num8 = int.Parse(content[1]);
-                        Player.Instance.playerPropertise.GainWisdomAndTalk(num8);
+                        int wisdom = int.Parse(content[1]);
+                        Player.Instance.playerPropertise.GainWisdomAndTalk(wisdom);
                         break;
                     default:
                         Debug.LogError("SomethingWrong" + content[0]);
