@@ -120,10 +120,10 @@ public class WeChatInputArea : MonoBehaviour
             string[] Consume = Regex.Split(str, "；");
             for (int i = 0; i < Consume.Length; i++)
             {
-                string[] Consume2 = Regex.Split(Consume[i], "：");
+                string[] KindAndPrice = Regex.Split(Consume[i], "：");
 
-                int Price = int.Parse(Consume2[1]);
-                switch (Consume2[0])
+                int Price = int.Parse(KindAndPrice[1]);
+                switch (KindAndPrice[0])
                 {
                     case "行动力":
                         if (!Timer.Instance.IsActionPointEnough(Price))
@@ -146,10 +146,10 @@ public class WeChatInputArea : MonoBehaviour
             //完成支付
             for (int i = 0; i < Consume.Length; i++)
             {
-                string[] Consume2 = Regex.Split(Consume[i], "：");
+                string[] KindAndPrice = Regex.Split(Consume[i], "：");
 
-                int Price = int.Parse(Consume2[1]);
-                switch (Consume2[0])
+                int Price = int.Parse(KindAndPrice[1]);
+                switch (KindAndPrice[0])
                 {
                     case "行动力":
                         Timer.Instance.ActionPointComsume (Price);

@@ -33,17 +33,17 @@ public class WeChatSingelMessage : MonoBehaviour
         content.GetComponent<ContentSizeFitter>().SetLayoutVertical();
 
         float height = content.GetComponent<RectTransform>().sizeDelta.y;
-        float height2 = Portrait.GetComponent<RectTransform>().sizeDelta.y;
+        float portraitHeight = Portrait.GetComponent<RectTransform>().sizeDelta.y;
 
         contentBackgroud.GetComponent<RectTransform>().sizeDelta = new Vector2(contentBackgroud.GetComponent<RectTransform>().sizeDelta.x,height);
 
-        if (height > height2)
+        if (height > portraitHeight)
         {
             go.GetComponent<RectTransform>().sizeDelta = new Vector2(go.GetComponent<RectTransform>().sizeDelta.x, height+Top+Bottom);
         }
         else
         {
-            go.GetComponent<RectTransform>().sizeDelta = new Vector2(go.GetComponent<RectTransform>().sizeDelta.x, height2+Top+Bottom);
+            go.GetComponent<RectTransform>().sizeDelta = new Vector2(go.GetComponent<RectTransform>().sizeDelta.x, portraitHeight+Top+Bottom);
 
         }
     }

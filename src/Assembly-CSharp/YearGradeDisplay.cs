@@ -18,9 +18,9 @@ public class YearGradeDisplay : MonoBehaviour
 
     private void SetYearGradeDisplay()
     {
-        int COP = (int)Year;
+        int DisplayedYear = (int)Year;
         int CurYear = (int)GameManager.Instance.CurrentSchoolYear;
-        if (COP < CurYear)
+        if (DisplayedYear < CurYear)
         {
           
         }
