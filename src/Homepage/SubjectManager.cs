@@ -138,8 +138,7 @@ public class SubjectManager : MonoBehaviour
     /// </summary>
     void LoadSubject()
     {
-        XmlDocument xmlDoc = new XmlDocument();
-        xmlDoc = InteractiveManager.Instance.LoadXml("SubjectSetting");
+        XmlDocument xmlDoc = InteractiveManager.Instance.LoadXml("SubjectSetting");
         XmlNode mainCharaterNode = InteractiveManager.Instance.LoadMainCharacterNode(xmlDoc);
         XmlNodeList subjectInfoList = mainCharaterNode.SelectNodes("descendant::Subject");
         string CurrentsubjectName;
@@ -247,8 +246,7 @@ public class SubjectManager : MonoBehaviour
     /// </summary>
     void LoadCourse()
     {
-        XmlDocument xmlDoc = new XmlDocument();
-        xmlDoc = InteractiveManager.Instance.LoadXml("NewCourseSetting");
+        XmlDocument xmlDoc = InteractiveManager.Instance.LoadXml("NewCourseSetting");
         XmlNode mainCharaterNode = InteractiveManager.Instance.LoadMainCharacterNode(xmlDoc);
         XmlNodeList Courses = mainCharaterNode.SelectNodes("descendant::Courses");
         foreach (XmlNode courses in Courses)

@@ -709,8 +709,7 @@ public class InteractiveManager : MonoBehaviour
     //加载查找消息的XML文件节点
     XmlNode LoadCharacterWeChatMessageCommandNode(string characterName)
     {
-        XmlDocument xmlDoc = new XmlDocument();
-        xmlDoc = LoadXml("WeChatDialogueSetting");
+        XmlDocument xmlDoc = LoadXml("WeChatDialogueSetting");
         XmlNode xmlNode = LoadMainCharacterNode(xmlDoc);
         XmlNodeList dialogueList = xmlNode.SelectNodes("descendant::Dialogues");
         foreach (XmlNode node in dialogueList)
@@ -879,8 +878,7 @@ public class InteractiveManager : MonoBehaviour
     void LoadCommodity()
     {
         //加载xml文件
-        XmlDocument xmlDoc = new XmlDocument();
-        xmlDoc = LoadXml("CommoditySettting");
+        XmlDocument xmlDoc = LoadXml("CommoditySettting");
         XmlNode xmlNode = LoadMainCharacterNode(xmlDoc);
 
         XmlNodeList commoditiseList = xmlNode.SelectNodes("descendant::Commoditise");
@@ -1183,8 +1181,7 @@ public class InteractiveManager : MonoBehaviour
 
     public void LoadVideoInfo()
     {
-        XmlDocument xmlDoc = new XmlDocument();
-        xmlDoc = LoadXml("BiliBliVideos");
+        XmlDocument xmlDoc = LoadXml("BiliBliVideos");
 
         XmlNodeList videoList = xmlDoc.SelectNodes("descendant::Video");
         foreach (XmlNode node in videoList)
@@ -1254,8 +1251,7 @@ public class InteractiveManager : MonoBehaviour
 
     public XmlNode LoadSendDataMessage(string Type)
     {
-        XmlDocument xmlDoc = new XmlDocument();
-        xmlDoc = LoadXml("TaldariaDataHandle");
+        XmlDocument xmlDoc = LoadXml("TaldariaDataHandle");
         XmlNodeList DialogueList = xmlDoc.SelectNodes("//Dialogue");
         if (Type == "每日")
         {
@@ -1526,8 +1522,7 @@ public class InteractiveManager : MonoBehaviour
 
     void LoadCosmetic()
     {
-        XmlDocument xmlDoc = new XmlDocument();
-        xmlDoc = LoadXml("CosmeticSetting");
+        XmlDocument xmlDoc = LoadXml("CosmeticSetting");
         XmlNodeList CosmeticList = xmlDoc.SelectNodes("descendant::Cosmetic");
         foreach (XmlNode node in CosmeticList)
         {
