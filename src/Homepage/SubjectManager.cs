@@ -575,8 +575,7 @@ public class SubjectManager : MonoBehaviour
 
     public string GetExamResultText()
     {
-        string Result = "你的排名为：" + LastExamResult.GradeRanking.ToString() + '\n' + "你获得的奖学金：" + LastExamResult.scholarship.ToString() + "=" + ((int)(LastExamResult.scholarship)).ToString();
-        return Result;
+        return "你的排名为：" + LastExamResult.GradeRanking.ToString() + '\n' + "你获得的奖学金：" + LastExamResult.scholarship.ToString() + "=" + ((int)(LastExamResult.scholarship)).ToString();
 
     }
 

@@ -688,8 +688,7 @@ public class InteractiveManager : MonoBehaviour
         {
             if (characterWeChatMessageCommand.character == cha)
             {
-                WeChatMessage ResultMessage = new WeChatMessage(characterWeChatMessageCommand.GetComfessionMessage());
-                return ResultMessage;
+                return new WeChatMessage(characterWeChatMessageCommand.GetComfessionMessage());
             }
         }
         Debug.LogError("SomethingWrong");
