@@ -40,14 +40,14 @@ public class WeChatApp : MonoBehaviour
         MailListButton.interactable = true;
         foreach(WeChatMessage weChatMessage in InteractiveManager.Instance.MessagesToday)
         {
-            WeChatConversation tem = Instantiate(WeChatConversationPrefabs);
-            tem.SetConversation(weChatMessage);
-            tem.btn.onClick.AddListener(delegate
+            WeChatConversation conversation = Instantiate(WeChatConversationPrefabs);
+            conversation.SetConversation(weChatMessage);
+            conversation.btn.onClick.AddListener(delegate
             {
                 SwichToChattingBox(weChatMessage);
-                tem.btn.interactable = false;
+                conversation.btn.interactable = false;
             });
-            Content.AddItem(tem.transform);
+            Content.AddItem(conversation.transform);
         }
 
     }
@@ -70,16 +70,16 @@ public class WeChatApp : MonoBehaviour
                 GameObject charInit = Instantiate(characterInitialsPrefabs);
                 charInit.GetComponentInChildren<Text>().text = character.GetCharacterInitials.ToString();
                 Content.AddItem(charInit.transform);
-                Contacts tem = Instantiate(ContactsPrefabs);
-                tem.SetContacts(character);
-                Content.AddItem(tem.transform);
+                Contacts contacts = Instantiate(ContactsPrefabs);
+                contacts.SetContacts(character);
+                Content.AddItem(contacts.transform);
                 CharacterInitialsList.Add(character.GetCharacterInitials);
             }
             else
             {
-                Contacts tem = Instantiate(ContactsPrefabs);
-                tem.SetContacts(character);
-                Content.AddItem(tem.transform);
+                Contacts contacts = Instantiate(ContactsPrefabs);
+                contacts.SetContacts(character);
+                Content.AddItem(contacts.transform);
             }
            
         }
@@ -163,10 +163,10 @@ public class WeChatApp : MonoBehaviour
     {
         for (int i = 0; i < MaiListContent.childCount; i++)
         {
-            IWeChatUpdate tem = MaiListContent.GetChild(i).GetComponent<IWeChatUpdate>();
-            if (tem != null)
+            IWeChatUpdate child = MaiListContent.GetChild(i).GetComponent<IWeChatUpdate>();
+            if (child != null)
             {
-                tem.UpdateChild();
+                child.UpdateChild();
             }
         }
     }

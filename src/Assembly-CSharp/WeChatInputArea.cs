@@ -62,8 +62,8 @@ public class WeChatInputArea : MonoBehaviour
         {
             XmlElement el = (XmlElement)xmlNode;
             string text = el.GetAttribute("OptionName") + xmlNode.SelectSingleNode("./Consume").InnerText;
-            ResponeOption temOption = Instantiate(responeOption, transform);
-            temOption.SetOption(text, i.ToString(), delegate
+            ResponeOption option = Instantiate(responeOption, transform);
+            option.SetOption(text, i.ToString(), delegate
             {
                 ChooseOption(el.GetAttribute("OptionName"), xmlNode);
             });

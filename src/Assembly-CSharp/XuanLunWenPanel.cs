@@ -26,9 +26,9 @@ public class XuanLunWenPanel : MonoBehaviour
     {
         foreach (Thesis thesis in SubjectManager.Instance.ThesisList)
         {
-            ThesisButton tem = Instantiate(ThesisButtonPrefabs);
-            tem.SetThesisButton(thesis, delegate { lunWenDetailPanel.SetThesis(thesis); }); 
-            Content.AddItem(tem.transform);
+            ThesisButton thesisButton = Instantiate(ThesisButtonPrefabs);
+            thesisButton.SetThesisButton(thesis, delegate { lunWenDetailPanel.SetThesis(thesis); }); 
+            Content.AddItem(thesisButton.transform);
         }
     }
 

@@ -81,9 +81,9 @@ public class CharacterWord : MonoBehaviour
     }
     public IEnumerator DoNobodyContentAndShowGain(string NobodyName, string content)
     {
-        string tem = MessageManager.Instance.GetStackMessageStr();
-        if (tem.Length != 0)
-            content += "；(" + tem + ")";
+        string stackMessage = MessageManager.Instance.GetStackMessageStr();
+        if (stackMessage.Length != 0)
+            content += "；(" + stackMessage + ")";
         CharacterName.text = NobodyName;
         CharacterFavorite.text = "-";
         CharacterPatience.text = "-";
@@ -107,9 +107,9 @@ public class CharacterWord : MonoBehaviour
 
     public IEnumerator DoContentAndShowGain(Character character, string content)
     {
-        string tem = MessageManager.Instance.GetStackMessageStr();
-        if (tem.Length != 0)
-            content += "；(" + tem + ")";
+        string stackMessage = MessageManager.Instance.GetStackMessageStr();
+        if (stackMessage.Length != 0)
+            content += "；(" + stackMessage + ")";
         CharacterName.text = character.GetCharacterName;
         CharacterFavorite.text = "好感度：" + character.relationshipAndFavorite.GetFavoriteDegree.ToString() ;
         CharacterPatience.text = "耐心：" + character.GetPatience.ToString();
@@ -137,8 +137,8 @@ public class CharacterWord : MonoBehaviour
         for (int i = 0; i < sentence.Length; i++)
         {
 
-            string tem = sentence.Substring(i, 1);
-            output.Append(tem);
+            string letter = sentence.Substring(i, 1);
+            output.Append(letter);
             Content.text = output.ToString();
             if (i % 4 == 0)
                 SoundManager.Instance.PlayTapSound();

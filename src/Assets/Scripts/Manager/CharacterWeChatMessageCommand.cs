@@ -24,9 +24,9 @@ public class CharacterWeChatMessageCommand
         {
             XmlElement element = (XmlElement)item;
             DialogueType dialogueType = (DialogueType)System.Enum.Parse(typeof(DialogueType), element.GetAttribute("DiaogueType"));
-            bool tem = false;
-            bool.TryParse(element.GetAttribute("IsOnlySendOnce"), out tem);
-            MessageList.Add(new WechatMessageAndType(item, dialogueType, tem));
+            bool isOnlySendOnce = false;
+            bool.TryParse(element.GetAttribute("IsOnlySendOnce"), out isOnlySendOnce);
+            MessageList.Add(new WechatMessageAndType(item, dialogueType, isOnlySendOnce));
         }
     }
 
