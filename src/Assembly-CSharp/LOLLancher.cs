@@ -18,9 +18,9 @@ public class LOLLancher : MonoBehaviour
 			button.enabled = false;
 		}
 		yield return base.StartCoroutine(base.GetComponent<UIAnimation>().ScaleIn(0.2f));
-		foreach (Button button2 in this.ButtonList)
+		foreach (Button button in this.ButtonList)
 		{
-			button2.enabled = true;
+			button.enabled = true;
 		}
 		if (Timer.Instance.GetDay > MatchBegginDay)
 		{

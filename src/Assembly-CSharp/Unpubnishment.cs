@@ -132,23 +132,23 @@ public class Unpubnishment : MonoBehaviour
             Timer.Instance.ActionPointComsume(ActionList.Count * EachProgramActionConsum);
             Timer.Instance.ActionPointComsumeLong(delegate
             {
-                int codec = 0;
-                int desc = 0;
+                int codeCount = 0;
+                int designCount = 0;
                 foreach (ProgramAction p in ActionList)
                 {
                     if (p.Equals(ProgramAction.编程))
                     {
-                        codec++;
+                        codeCount++;
                     }
                     else
                     {
-                        desc++;
+                        designCount++;
                     }
                 }
 
-                Player.Instance.playerPropertise.HappinessLoseInfix(desc * EachDesignHappinessLose + codec * EachCodeHappinessLose);
-                Player.Instance.playerPropertise.HealthLose(desc * EachDesignHealthLose + codec * EachCodeHealthLose);
-                Player.Instance.playerPropertise.GainCodeSkillAndTalk(codec*5);
+                Player.Instance.playerPropertise.HappinessLoseInfix(designCount * EachDesignHappinessLose + codeCount * EachCodeHappinessLose);
+                Player.Instance.playerPropertise.HealthLose(designCount * EachDesignHealthLose + codeCount * EachCodeHealthLose);
+                Player.Instance.playerPropertise.GainCodeSkillAndTalk(codeCount*5);
                 Cover.gameObject.SetActive(false);
                 InteractiveManager.Instance.DoProgramAction(project, ActionList);
                 SetThis(project);

@@ -177,26 +177,26 @@ public class SubjectManager : MonoBehaviour
                         LongTermDependProperty.Add(value);
                         break;
                     case "Main":
-                        PropertiseAndValue value1 = new PropertiseAndValue();
-                        value1.propertyName = (角色属性名)Enum.Parse(typeof(角色属性名), denpend.SelectSingleNode("descendant::角色属性名").InnerText);
-                        value1.rewardType = RewardType.Once;
-                        value1.value = CaculateValue(int.Parse(CurrentSubjectDifficulty)) * 75;
-                        if (value1.propertyName.Equals(角色属性名.编程))
+                        PropertiseAndValue mainValue = new PropertiseAndValue();
+                        mainValue.propertyName = (角色属性名)Enum.Parse(typeof(角色属性名), denpend.SelectSingleNode("descendant::角色属性名").InnerText);
+                        mainValue.rewardType = RewardType.Once;
+                        mainValue.value = CaculateValue(int.Parse(CurrentSubjectDifficulty)) * 75;
+                        if (mainValue.propertyName.Equals(角色属性名.编程))
                         {
-                            value1.value = int.Parse(CurrentSubjectDifficulty) * 100;
+                            mainValue.value = int.Parse(CurrentSubjectDifficulty) * 100;
                         }
-                        LongTermDependProperty.Add(value1);
+                        LongTermDependProperty.Add(mainValue);
                         break;
                     case "Subsidiary":
-                        PropertiseAndValue value2 = new PropertiseAndValue();
-                        value2.propertyName = (角色属性名)Enum.Parse(typeof(角色属性名), denpend.SelectSingleNode("descendant::角色属性名").InnerText);
-                        value2.rewardType = RewardType.Once;
-                        value2.value = CaculateValue(int.Parse(CurrentSubjectDifficulty)) * 25;
-                        if (value2.propertyName.Equals(角色属性名.编程))
+                        PropertiseAndValue subsidiaryValue = new PropertiseAndValue();
+                        subsidiaryValue.propertyName = (角色属性名)Enum.Parse(typeof(角色属性名), denpend.SelectSingleNode("descendant::角色属性名").InnerText);
+                        subsidiaryValue.rewardType = RewardType.Once;
+                        subsidiaryValue.value = CaculateValue(int.Parse(CurrentSubjectDifficulty)) * 25;
+                        if (subsidiaryValue.propertyName.Equals(角色属性名.编程))
                         {
-                            value2.value = int.Parse(CurrentSubjectDifficulty) * 100;
+                            subsidiaryValue.value = int.Parse(CurrentSubjectDifficulty) * 100;
                         }
-                        LongTermDependProperty.Add(value2);
+                        LongTermDependProperty.Add(subsidiaryValue);
                         break;
                 }
 
@@ -307,27 +307,27 @@ public class SubjectManager : MonoBehaviour
                             LongTermDependProperty.Add(value);
                             break;
                         case "Main":
-                            PropertiseAndValue value1 = new PropertiseAndValue();
-                            value1.propertyName = (角色属性名)Enum.Parse(typeof(角色属性名), denpend.SelectSingleNode("descendant::角色属性名").InnerText);
-                            value1.rewardType = RewardType.Once;
-                            value1.value = CaculateValue(int.Parse(CurrentSubjectDifficulty)) * 75;
-                            if (value1.propertyName.Equals(角色属性名.编程))
+                            PropertiseAndValue mainValue = new PropertiseAndValue();
+                            mainValue.propertyName = (角色属性名)Enum.Parse(typeof(角色属性名), denpend.SelectSingleNode("descendant::角色属性名").InnerText);
+                            mainValue.rewardType = RewardType.Once;
+                            mainValue.value = CaculateValue(int.Parse(CurrentSubjectDifficulty)) * 75;
+                            if (mainValue.propertyName.Equals(角色属性名.编程))
                             {
-                                value1.value = (int.Parse(CurrentSubjectDifficulty) - 1) * 75;
+                                mainValue.value = (int.Parse(CurrentSubjectDifficulty) - 1) * 75;
                             }
-                            LongTermDependProperty.Add(value1);
+                            LongTermDependProperty.Add(mainValue);
                             break;
                         case "Subsidiary":
-                            PropertiseAndValue value2 = new PropertiseAndValue();
-                            value2.propertyName = (角色属性名)Enum.Parse(typeof(角色属性名), denpend.SelectSingleNode("descendant::角色属性名").InnerText);
-                            value2.rewardType = RewardType.Once;
-                            value2.value = CaculateValue(int.Parse(CurrentSubjectDifficulty)) * 25;
-                            if (value2.propertyName.Equals(角色属性名.编程))
+                            PropertiseAndValue subsidiaryValue = new PropertiseAndValue();
+                            subsidiaryValue.propertyName = (角色属性名)Enum.Parse(typeof(角色属性名), denpend.SelectSingleNode("descendant::角色属性名").InnerText);
+                            subsidiaryValue.rewardType = RewardType.Once;
+                            subsidiaryValue.value = CaculateValue(int.Parse(CurrentSubjectDifficulty)) * 25;
+                            if (subsidiaryValue.propertyName.Equals(角色属性名.编程))
                             {
-                                value2.value = (int.Parse(CurrentSubjectDifficulty) - 1) * 75;
+                                subsidiaryValue.value = (int.Parse(CurrentSubjectDifficulty) - 1) * 75;
                             }
 
-                            LongTermDependProperty.Add(value2);
+                            LongTermDependProperty.Add(subsidiaryValue);
                             break;
                     }
 
@@ -491,12 +491,12 @@ public class SubjectManager : MonoBehaviour
     }
     public Course GetCourseByName(string CourseName)
     {
-        foreach (Course course1 in AllCourseList)
+        foreach (Course course in AllCourseList)
         {
-            if (course1.GetSubjectName == CourseName)
+            if (course.GetSubjectName == CourseName)
             {
 
-                return course1;
+                return course;
             }
 
         }
@@ -506,9 +506,9 @@ public class SubjectManager : MonoBehaviour
 
     public bool IsContainsPassCourse(string CourseName)
     {
-        foreach (Course course1 in PassCourseList)
+        foreach (Course course in PassCourseList)
         {
-            if (course1.GetSubjectName == CourseName)
+            if (course.GetSubjectName == CourseName)
             {
                 return true;
             }
@@ -617,10 +617,10 @@ public class SubjectManager : MonoBehaviour
         }
 
         int currentScore = SubjectCount > 0 ? AllSubjectScore / SubjectCount : 0;
-        ExamResult NewExamResutl = new ExamResult(currentScore, GameManager.Instance.CurrentSchoolYear);
-        NewExamResutl.DetermineScholarship();
-        LastExamResult = NewExamResutl;
-        ExamResultList.Add(NewExamResutl);
+        ExamResult NewExamResult = new ExamResult(currentScore, GameManager.Instance.CurrentSchoolYear);
+        NewExamResult.DetermineScholarship();
+        LastExamResult = NewExamResult;
+        ExamResultList.Add(NewExamResult);
     }
 
 

@@ -52,12 +52,12 @@ public class CharacterWeChatMessageCommand
     protected XmlNode GetWeChatMessage(DialogueType dialogueType)
     {
         List<string> received = InteractiveManager.Instance.ReceivedMessagesFirstSentence;
-        List<WechatMessageAndType> ables = MessageList.FindAll(m => m.dialogueType == dialogueType && !received.Contains(m.FirstSentece));
-        if (ables.Count == 0)
+        List<WechatMessageAndType> candidates = MessageList.FindAll(m => m.dialogueType == dialogueType && !received.Contains(m.FirstSentece));
+        if (candidates.Count == 0)
         {
             return null;
         }
-        WechatMessageAndType message = ables[Random.Range(0, ables.Count)];
+        WechatMessageAndType message = candidates[Random.Range(0, candidates.Count)];
         if (message.IsOnlySendOnce)
         {
             received.Add(message.FirstSentece);

@@ -116,36 +116,36 @@ public class InteractiveManager : MonoBehaviour
 
                     if (RayCaster.CheckAllCollider().Count != 0)
                     {
-                        foreach (Transform i in RayCaster.CheckAllCollider())
+                        foreach (Transform hit in RayCaster.CheckAllCollider())
                         {
-                            if (i.GetComponent<NpcLabel>() != null)
+                            if (hit.GetComponent<NpcLabel>() != null)
                             {
-                                if (i.GetComponent<NpcLabel>().GetIsActive)
+                                if (hit.GetComponent<NpcLabel>().GetIsActive)
                                 {
                                     Player.Instance.Stop();
-                                    i.GetComponent<NpcLabel>().IsClick();
+                                    hit.GetComponent<NpcLabel>().IsClick();
                                     timeLimit = 1f;
                                 }
                             }
-                            if (i.GetComponent<MyTable>() != null)
+                            if (hit.GetComponent<MyTable>() != null)
                             {
-                                if (i.GetComponent<MyTable>().GetIsActive == true)
+                                if (hit.GetComponent<MyTable>().GetIsActive == true)
                                 {
                                     Player.Instance.Stop();
-                                    i.GetComponent<MyTable>().OpenMyTable();
+                                    hit.GetComponent<MyTable>().OpenMyTable();
                                 }
                             }
-                            if (i.GetComponent<MyBed>() != null)
+                            if (hit.GetComponent<MyBed>() != null)
                             {
-                                if (i.GetComponent<MyBed>().GetIsActive == true)
+                                if (hit.GetComponent<MyBed>().GetIsActive == true)
                                 {
                                     Player.Instance.Stop();
-                                    i.GetComponent<MyBed>().OpenMyTable();
+                                    hit.GetComponent<MyBed>().OpenMyTable();
                                 }
                             }
-                            if (i.GetComponent<StudentUnion>() != null)
+                            if (hit.GetComponent<StudentUnion>() != null)
                             {
-                                if (i.GetComponent<StudentUnion>().GetIsActive == true)
+                                if (hit.GetComponent<StudentUnion>().GetIsActive == true)
                                 {
                                     Player.Instance.Stop();
                                     OpenStudentUnionPanel();
@@ -1110,11 +1110,11 @@ public class InteractiveManager : MonoBehaviour
 
     public BookLevel FindBooks()
     {
-        float result = FindGoodBookRate / 100f;
+        float goodBookChance = FindGoodBookRate / 100f;
         float roll = UnityEngine.Random.value;
-        if (result > roll)
+        if (goodBookChance > roll)
         {
-            if (result / 3f > roll)
+            if (goodBookChance / 3f > roll)
             {
                 return BookLevel.很好;
             }
@@ -1227,9 +1227,9 @@ public class InteractiveManager : MonoBehaviour
 
         for (int i = 0; i < 4; i++)
         {
-            int temp = choose[UnityEngine.Random.Range(0, choose.Count)];
-            choose.Remove(temp);
-            DisplayVideo displayVideo = new DisplayVideo(VideoList[temp]);
+            int videoIndex = choose[UnityEngine.Random.Range(0, choose.Count)];
+            choose.Remove(videoIndex);
+            DisplayVideo displayVideo = new DisplayVideo(VideoList[videoIndex]);
 
             displayVideoList.Add(displayVideo);
         }

@@ -18,10 +18,10 @@ public class MyTable : MonoBehaviour
         InteractiveManager.Instance.OpenMyTablePanel();
     }
 
-    private void LabelActive(bool trueOrFalse)
+    private void LabelActive(bool active)
     {
-        TalkingIcon.gameObject.SetActive(trueOrFalse);
-        IsActive = trueOrFalse;
+        TalkingIcon.gameObject.SetActive(active);
+        IsActive = active;
     }
 
     private void OnTriggerEnter2D(Collider2D collision)
