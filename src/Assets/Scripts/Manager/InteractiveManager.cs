@@ -471,7 +471,7 @@ public class InteractiveManager : MonoBehaviour
 
         if (GameManager.Instance.CurrentSchoolYear != SchoolYear.第四学年)
         {
-            if (Timer.Instance.GetDay + 1 >= 10)
+            if (Timer.Instance.GetDay + 1 >= GameManager.SemesterDayLong)
             {
                 go.GetComponent<BlackCover>().Title.text = "考试日";
             }
@@ -482,7 +482,7 @@ public class InteractiveManager : MonoBehaviour
         }
         else
         {
-            if (Timer.Instance.GetDay + 1 >= 10)
+            if (Timer.Instance.GetDay + 1 >= GameManager.SemesterDayLong)
             {
                 go.GetComponent<BlackCover>().Title.text = "答辩日";
             }
@@ -495,7 +495,7 @@ public class InteractiveManager : MonoBehaviour
 
         if (GameManager.Instance.CurrentSchoolYear != SchoolYear.第四学年)
         {
-            if (Timer.Instance.GetDay + 1 >= 10)
+            if (Timer.Instance.GetDay + 1 >= GameManager.SemesterDayLong)
             {
                 yield return StartCoroutine(WaitForClick());
                 OpenExamPanel();
@@ -518,7 +518,7 @@ public class InteractiveManager : MonoBehaviour
         }
         else
         {
-            if (Timer.Instance.GetDay + 1 >= 10)
+            if (Timer.Instance.GetDay + 1 >= GameManager.SemesterDayLong)
             {
                 OpenThesisDefensePanel();
                 yield return StartCoroutine(WaitForClick());
