@@ -116,36 +116,36 @@ public class InteractiveManager : MonoBehaviour
 
                     if (RayCaster.CheckAllCollider().Count != 0)
                     {
-                        foreach (Transform i in RayCaster.CheckAllCollider())
+                        foreach (Transform hit in RayCaster.CheckAllCollider())
                         {
-                            if (i.GetComponent<NpcLabel>() != null)
+                            if (hit.GetComponent<NpcLabel>() != null)
                             {
-                                if (i.GetComponent<NpcLabel>().GetIsActive)
+                                if (hit.GetComponent<NpcLabel>().GetIsActive)
                                 {
                                     Player.Instance.Stop();
-                                    i.GetComponent<NpcLabel>().IsClick();
+                                    hit.GetComponent<NpcLabel>().IsClick();
                                     timeLimit = 1f;
                                 }
                             }
-                            if (i.GetComponent<MyTable>() != null)
+                            if (hit.GetComponent<MyTable>() != null)
                             {
-                                if (i.GetComponent<MyTable>().GetIsActive == true)
+                                if (hit.GetComponent<MyTable>().GetIsActive == true)
                                 {
                                     Player.Instance.Stop();
-                                    i.GetComponent<MyTable>().OpenMyTable();
+                                    hit.GetComponent<MyTable>().OpenMyTable();
                                 }
                             }
-                            if (i.GetComponent<MyBed>() != null)
+                            if (hit.GetComponent<MyBed>() != null)
                             {
-                                if (i.GetComponent<MyBed>().GetIsActive == true)
+                                if (hit.GetComponent<MyBed>().GetIsActive == true)
                                 {
                                     Player.Instance.Stop();
-                                    i.GetComponent<MyBed>().OpenMyTable();
+                                    hit.GetComponent<MyBed>().OpenMyTable();
                                 }
                             }
-                            if (i.GetComponent<StudentUnion>() != null)
+                            if (hit.GetComponent<StudentUnion>() != null)
                             {
-                                if (i.GetComponent<StudentUnion>().GetIsActive == true)
+                                if (hit.GetComponent<StudentUnion>().GetIsActive == true)
                                 {
                                     Player.Instance.Stop();
                                     OpenStudentUnionPanel();
@@ -471,7 +471,7 @@ public class InteractiveManager : MonoBehaviour
 
         if (GameManager.Instance.CurrentSchoolYear != SchoolYear.第四学年)
         {
-            if (Timer.Instance.GetDay + 1 >= 10)
+            if (Timer.Instance.GetDay + 1 >= GameManager.SemesterDayLong)
             {
                 go.GetComponent<BlackCover>().Title.text = "考试日";
             }
@@ -482,7 +482,7 @@ public class InteractiveManager : MonoBehaviour
         }
         else
         {
-            if (Timer.Instance.GetDay + 1 >= 10)
+            if (Timer.Instance.GetDay + 1 >= GameManager.SemesterDayLong)
             {
                 go.GetComponent<BlackCover>().Title.text = "答辩日";
             }
@@ -495,7 +495,7 @@ public class InteractiveManager : MonoBehaviour
 
         if (GameManager.Instance.CurrentSchoolYear != SchoolYear.第四学年)
         {
-            if (Timer.Instance.GetDay + 1 >= 10)
+            if (Timer.Instance.GetDay + 1 >= GameManager.SemesterDayLong)
             {
                 yield return StartCoroutine(WaitForClick());
                 OpenExamPanel();
@@ -518,7 +518,7 @@ public class InteractiveManager : MonoBehaviour
         }
         else
         {
-            if (Timer.Instance.GetDay + 1 >= 10)
+            if (Timer.Instance.GetDay + 1 >= GameManager.SemesterDayLong)
             {
                 OpenThesisDefensePanel();
                 yield return StartCoroutine(WaitForClick());
@@ -688,8 +688,7 @@ public class InteractiveManager : MonoBehaviour
         {
             if (characterWeChatMessageCommand.character == cha)
             {
-                WeChatMessage ResultMessage = new WeChatMessage(characterWeChatMessageCommand.GetComfessionMessage());
-                return ResultMessage;
+                return new WeChatMessage(characterWeChatMessageCommand.GetComfessionMessage());
             }
         }
         Debug.LogError("SomethingWrong");
@@ -709,8 +708,7 @@ public class InteractiveManager : MonoBehaviour
     //加载查找消息的XML文件节点
     XmlNode LoadCharacterWeChatMessageCommandNode(string characterName)
     {
-        XmlDocument xmlDoc = new XmlDocument();
-        xmlDoc = LoadXml("WeChatDialogueSetting");
+        XmlDocument xmlDoc = LoadXml("WeChatDialogueSetting");
         XmlNode xmlNode = LoadMainCharacterNode(xmlDoc);
         XmlNodeList dialogueList = xmlNode.SelectNodes("descendant::Dialogues");
         foreach (XmlNode node in dialogueList)
@@ -879,8 +877,7 @@ public class InteractiveManager : MonoBehaviour
     void LoadCommodity()
     {
         //加载xml文件
-        XmlDocument xmlDoc = new XmlDocument();
-        xmlDoc = LoadXml("CommoditySettting");
+        XmlDocument xmlDoc = LoadXml("CommoditySettting");
         XmlNode xmlNode = LoadMainCharacterNode(xmlDoc);
 
         XmlNodeList commoditiseList = xmlNode.SelectNodes("descendant::Commoditise");
@@ -1113,11 +1110,11 @@ public class InteractiveManager : MonoBehaviour
 
     public BookLevel FindBooks()
     {
-        float result = FindGoodBookRate / 100f;
+        float goodBookChance = FindGoodBookRate / 100f;
         float roll = UnityEngine.Random.value;
-        if (result > roll)
+        if (goodBookChance > roll)
         {
-            if (result / 3f > roll)
+            if (goodBookChance / 3f > roll)
             {
                 return BookLevel.很好;
             }
@@ -1183,8 +1180,7 @@ public class InteractiveManager : MonoBehaviour
 
     public void LoadVideoInfo()
     {
-        XmlDocument xmlDoc = new XmlDocument();
-        xmlDoc = LoadXml("BiliBliVideos");
+        XmlDocument xmlDoc = LoadXml("BiliBliVideos");
 
         XmlNodeList videoList = xmlDoc.SelectNodes("descendant::Video");
         foreach (XmlNode node in videoList)
@@ -1231,9 +1227,9 @@ public class InteractiveManager : MonoBehaviour
 
         for (int i = 0; i < 4; i++)
         {
-            int temp = choose[UnityEngine.Random.Range(0, choose.Count)];
-            choose.Remove(temp);
-            DisplayVideo displayVideo = new DisplayVideo(VideoList[temp]);
+            int videoIndex = choose[UnityEngine.Random.Range(0, choose.Count)];
+            choose.Remove(videoIndex);
+            DisplayVideo displayVideo = new DisplayVideo(VideoList[videoIndex]);
 
             displayVideoList.Add(displayVideo);
         }
@@ -1254,8 +1250,7 @@ public class InteractiveManager : MonoBehaviour
 
     public XmlNode LoadSendDataMessage(string Type)
     {
-        XmlDocument xmlDoc = new XmlDocument();
-        xmlDoc = LoadXml("TaldariaDataHandle");
+        XmlDocument xmlDoc = LoadXml("TaldariaDataHandle");
         XmlNodeList DialogueList = xmlDoc.SelectNodes("//Dialogue");
         if (Type == "每日")
         {
@@ -1526,8 +1521,7 @@ public class InteractiveManager : MonoBehaviour
 
     void LoadCosmetic()
     {
-        XmlDocument xmlDoc = new XmlDocument();
-        xmlDoc = LoadXml("CosmeticSetting");
+        XmlDocument xmlDoc = LoadXml("CosmeticSetting");
         XmlNodeList CosmeticList = xmlDoc.SelectNodes("descendant::Cosmetic");
         foreach (XmlNode node in CosmeticList)
         {
