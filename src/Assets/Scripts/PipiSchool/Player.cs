@@ -397,12 +397,12 @@ public class Player : MonoBehaviour
             if (10 - Timer.Instance.GetDay > 3)
             {
                 string[] SayArray = { "新的一天。。。加油。", "时间好快啊，又是一天开始了。", "我昨天有进步吗，今天不能那么散漫了。" };
-                string[] Pipi需要回避 = { "一日之计在于晨，开始学习吧。", "人生苦短，不能睡懒觉啊。", "啊，感觉起床铃听腻了。。。下次换一首吧" };
-                string[] SayArrayForTaldaria = { "新的一天，等会去学生会办公室看看有啥新的工作吧。", "今天天气真好~等会画个美美的妆出门吧。", "是不是要抓紧复习了。。。可不能挂科啊。" };
+                string[] SayArrayForTaldaria = { "一日之计在于晨，开始学习吧。", "人生苦短，不能睡懒觉啊。", "啊，感觉起床铃听腻了。。。下次换一首吧" };
+                string[] SayArrayForFeifei = { "新的一天，等会去学生会办公室看看有啥新的工作吧。", "今天天气真好~等会画个美美的妆出门吧。", "是不是要抓紧复习了。。。可不能挂科啊。" };
 
                 string SayWord = SayArray[Random.Range(0, SayArray.Length)];
-                string Pipi回避 = Pipi需要回避[Random.Range(0, Pipi需要回避.Length)];
-                string Xiaohu行动回避 = SayArrayForTaldaria[Random.Range(0, SayArrayForTaldaria.Length)];
+                string SayWordForTaldaria = SayArrayForTaldaria[Random.Range(0, SayArrayForTaldaria.Length)];
+                string SayWordForFeifei = SayArrayForFeifei[Random.Range(0, SayArrayForFeifei.Length)];
 
                 if (GameManager.Instance.WhosWorld.Equals(MainCharacterName.Pipi))
                 {
@@ -410,22 +410,22 @@ public class Player : MonoBehaviour
                 }
                 else if (GameManager.Instance.WhosWorld.Equals(MainCharacterName.Taldaria))
                 {
-                    DialogueManager.Instance.SayMyWordAndShowGain(Pipi回避);
+                    DialogueManager.Instance.SayMyWordAndShowGain(SayWordForTaldaria);
                 }
                 else if (GameManager.Instance.WhosWorld.Equals(MainCharacterName.Feifei))
                 {
-                    DialogueManager.Instance.SayMyWordAndShowGain(Xiaohu行动回避);
+                    DialogueManager.Instance.SayMyWordAndShowGain(SayWordForFeifei);
                 }
             }
             else
             {
                 string[] SayArray = { "快要考试了啊，赶紧看看还有什么课程没完成的。", "临近考试了，这个学期也快结束了吗。", "再坚持几天就放假了，加油加油~~" };
-                string[] Pipi需要回避 = { "再有几天就考试了，终于可以回家了。", "对了，得赶紧买一下回家的机票才行，过几天就涨价了。", "期末了，感觉学校的气氛都不一样了。大家都在紧张的复习啊。" };
-                string[] SayArrayForTaldaria = { "啊啊啊。。。快考试了。平时都在做学生工作，都没怎么复习嘛！！", "期末了，如果这时候我有个学霸男朋友该多好啊。", "快考试了啊，感觉早点起床学习吧。" };
+                string[] SayArrayForTaldaria = { "再有几天就考试了，终于可以回家了。", "对了，得赶紧买一下回家的机票才行，过几天就涨价了。", "期末了，感觉学校的气氛都不一样了。大家都在紧张的复习啊。" };
+                string[] SayArrayForFeifei = { "啊啊啊。。。快考试了。平时都在做学生工作，都没怎么复习嘛！！", "期末了，如果这时候我有个学霸男朋友该多好啊。", "快考试了啊，感觉早点起床学习吧。" };
 
                 string SayWord = SayArray[Random.Range(0, SayArray.Length)];
-                string Pipi回避 = Pipi需要回避[Random.Range(0, Pipi需要回避.Length)];
-                string Xiaohu行动回避 = SayArrayForTaldaria[Random.Range(0, SayArrayForTaldaria.Length)];
+                string SayWordForTaldaria = SayArrayForTaldaria[Random.Range(0, SayArrayForTaldaria.Length)];
+                string SayWordForFeifei = SayArrayForFeifei[Random.Range(0, SayArrayForFeifei.Length)];
 
                 if (GameManager.Instance.WhosWorld.Equals(MainCharacterName.Pipi))
                 {
@@ -433,11 +433,11 @@ public class Player : MonoBehaviour
                 }
                 else if (GameManager.Instance.WhosWorld.Equals(MainCharacterName.Taldaria))
                 {
-                    DialogueManager.Instance.SayMyWordAndShowGain(Pipi回避);
+                    DialogueManager.Instance.SayMyWordAndShowGain(SayWordForTaldaria);
                 }
                 else if (GameManager.Instance.WhosWorld.Equals(MainCharacterName.Feifei))
                 {
-                    DialogueManager.Instance.SayMyWordAndShowGain(Xiaohu行动回避);
+                    DialogueManager.Instance.SayMyWordAndShowGain(SayWordForFeifei);
                 }
             }
         }
@@ -446,12 +446,12 @@ public class Player : MonoBehaviour
             if (10 - Timer.Instance.GetDay > 3)
             {
                 string[] SayArray = { "一天天这样过去，大学生活也快结束了呢。", "睡得越来越晚了，写论文压力好大。", "好想再睡会，但是毕业论文要紧啊。" };
-                string[] Pipi需要回避 = { "大四了啊，得准备简历了。要做的事还有好多呢，加油。", "以后要做点什么工作呢，唉，如果能一直读书就好了。", "早点起床做毕业设计了，再赖床可不行。" };
-                string[] SayArrayForTaldaria = { "一下子就大四了，快毕业了，有点伤感呢。。", "不知道以后毕业了要干些什么，下次请教一下学长吧。" };
+                string[] SayArrayForTaldaria = { "大四了啊，得准备简历了。要做的事还有好多呢，加油。", "以后要做点什么工作呢，唉，如果能一直读书就好了。", "早点起床做毕业设计了，再赖床可不行。" };
+                string[] SayArrayForFeifei = { "一下子就大四了，快毕业了，有点伤感呢。。", "不知道以后毕业了要干些什么，下次请教一下学长吧。" };
 
                 string SayWord = SayArray[Random.Range(0, SayArray.Length)];
-                string Pipi回避 = Pipi需要回避[Random.Range(0, Pipi需要回避.Length)];
-                string Xiaohu行动回避 = SayArrayForTaldaria[Random.Range(0, SayArrayForTaldaria.Length)];
+                string SayWordForTaldaria = SayArrayForTaldaria[Random.Range(0, SayArrayForTaldaria.Length)];
+                string SayWordForFeifei = SayArrayForFeifei[Random.Range(0, SayArrayForFeifei.Length)];
 
                 if (GameManager.Instance.WhosWorld.Equals(MainCharacterName.Pipi))
                 {
@@ -459,20 +459,20 @@ public class Player : MonoBehaviour
                 }
                 else if (GameManager.Instance.WhosWorld.Equals(MainCharacterName.Taldaria))
                 {
-                    DialogueManager.Instance.SayMyWordAndShowGain(Pipi回避);
+                    DialogueManager.Instance.SayMyWordAndShowGain(SayWordForTaldaria);
                 }
                 else if (GameManager.Instance.WhosWorld.Equals(MainCharacterName.Feifei))
                 {
-                    DialogueManager.Instance.SayMyWordAndShowGain(Xiaohu行动回避);
+                    DialogueManager.Instance.SayMyWordAndShowGain(SayWordForFeifei);
                 }
             }
             else
             {
                 string[] SayArray = { "答辩日越来越近了，好紧张啊。。。", "只剩几天。。。就要答辩了！！！坚持住啊。", "快要论文答辩了，赶紧检查一下论文还有没有什么纰漏。" };
-                string[] Pipi需要回避 = { "过几天就答辩了，感觉起床。赶紧检查一下毕设还有没有什么纰漏。" };
+                string[] SayArrayForTaldaria = { "过几天就答辩了，感觉起床。赶紧检查一下毕设还有没有什么纰漏。" };
 
                 string SayWord = SayArray[Random.Range(0, SayArray.Length)];
-                string Pipi回避 = Pipi需要回避[Random.Range(0, Pipi需要回避.Length)];
+                string SayWordForTaldaria = SayArrayForTaldaria[Random.Range(0, SayArrayForTaldaria.Length)];
 
                 if (GameManager.Instance.WhosWorld.Equals(MainCharacterName.Pipi))
                 {
@@ -480,7 +480,7 @@ public class Player : MonoBehaviour
                 }
                 else if (GameManager.Instance.WhosWorld.Equals(MainCharacterName.Taldaria))
                 {
-                    DialogueManager.Instance.SayMyWordAndShowGain(Pipi回避);
+                    DialogueManager.Instance.SayMyWordAndShowGain(SayWordForTaldaria);
                 }
                 else if (GameManager.Instance.WhosWorld.Equals(MainCharacterName.Feifei))
                 {
