@@ -319,39 +319,39 @@ public class DialogueManager : MonoBehaviour
     }
 
 
-    public void SayNobodyWord(string NodoyName, string WordContent)
+    public void SayNobodyWord(string NobodyName, string WordContent)
     {
-        StartCoroutine(DoSayNobodyWord(NodoyName, WordContent));
+        StartCoroutine(DoSayNobodyWord(NobodyName, WordContent));
     }
 
-    private IEnumerator DoSayNobodyWord(string NodoyName, string WordContent)
+    private IEnumerator DoSayNobodyWord(string NobodyName, string WordContent)
     {
         CharacterWord cw = Instantiate(characterWordPrefabs, MessagePanel);
-        yield return StartCoroutine(cw.DoNobodyContent(NodoyName, WordContent));
+        yield return StartCoroutine(cw.DoNobodyContent(NobodyName, WordContent));
         Destroy(cw.gameObject);
     }
 
-    public void SayNobodyWordAndShowGain(string NodoyName, string WordContent)
+    public void SayNobodyWordAndShowGain(string NobodyName, string WordContent)
     {
-        StartCoroutine(DoSayNobodyWordAndShowGain(NodoyName, WordContent));
+        StartCoroutine(DoSayNobodyWordAndShowGain(NobodyName, WordContent));
     }
 
-    private IEnumerator DoSayNobodyWordAndShowGain(string NodoyName, string WordContent)
+    private IEnumerator DoSayNobodyWordAndShowGain(string NobodyName, string WordContent)
     {
         CharacterWord cw = Instantiate(characterWordPrefabs, MessagePanel);
-        yield return StartCoroutine(cw.DoNobodyContentAndShowGain(NodoyName, WordContent));
+        yield return StartCoroutine(cw.DoNobodyContentAndShowGain(NobodyName, WordContent));
         Destroy(cw.gameObject);
     }
 
-    public void SayWordAndEventOccur(string NodoyName, string WordContent, string EventContent)
+    public void SayWordAndEventOccur(string NobodyName, string WordContent, string EventContent)
     {
-        StartCoroutine(DoSayWordAndEventOccur(NodoyName, WordContent, EventContent));
+        StartCoroutine(DoSayWordAndEventOccur(NobodyName, WordContent, EventContent));
     }
 
-    IEnumerator DoSayWordAndEventOccur(string NodoyName, string WordContent, string EventContent)
+    IEnumerator DoSayWordAndEventOccur(string NobodyName, string WordContent, string EventContent)
     {
         CharacterWord cw = Instantiate(characterWordPrefabs, MessagePanel);
-        yield return StartCoroutine(cw.DoNobodyContent(NodoyName, WordContent));
+        yield return StartCoroutine(cw.DoNobodyContent(NobodyName, WordContent));
         Destroy(cw.gameObject);
         yield return StartCoroutine(MessageManager.Instance.ShowEventPanelCoroutine(EventContent));
         if (CharacterManager.Instance.BecomeFriendStack.Count != 0)
