@@ -112,13 +112,13 @@ public class ZCodeProject
             switch (this.type)
             {
                 case ZCodeProjectType.应用:
-                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayWisdom * 0.002f) * this.designPoint * 0.05f * (1f + Player.Instance.playerPropertise.GetDisplayCodeSkill / 1000f));
+                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayWisdom * 0.002f) * this.designPoint * Decrement * (1f + Player.Instance.playerPropertise.GetDisplayCodeSkill / 1000f));
                 case ZCodeProjectType.插件:
-                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayWisdom * 0.005f) * this.designPoint * 0.05f * (1f + Player.Instance.playerPropertise.GetDisplayCodeSkill / 1000f));
+                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayWisdom * 0.005f) * this.designPoint * Decrement * (1f + Player.Instance.playerPropertise.GetDisplayCodeSkill / 1000f));
                 case ZCodeProjectType.游戏:
-                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayWisdom * 0.0008f) * this.designPoint * 0.05f * (1f + Player.Instance.playerPropertise.GetDisplayCodeSkill / 1000f));
+                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayWisdom * 0.0008f) * this.designPoint * Decrement * (1f + Player.Instance.playerPropertise.GetDisplayCodeSkill / 1000f));
                 case ZCodeProjectType.脚本:
-                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayWisdom * 0.01f) * this.designPoint * 0.05f * (1f + Player.Instance.playerPropertise.GetDisplayCodeSkill / 1000f));
+                    return (int)((1f + Player.Instance.playerPropertise.GetDisplayWisdom * 0.01f) * this.designPoint * Decrement * (1f + Player.Instance.playerPropertise.GetDisplayCodeSkill / 1000f));
                 default:
                     return 0;
             }
