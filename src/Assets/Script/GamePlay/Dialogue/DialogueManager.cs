@@ -104,8 +104,7 @@ public class DialogueManager : MonoBehaviour
 
     public string FindItemInteractiveText(string ItemName)
     {
-        XmlDocument doc = new XmlDocument();
-        doc = InteractiveManager.Instance.LoadXml("ItemDialogue");
+        XmlDocument doc = InteractiveManager.Instance.LoadXml("ItemDialogue");
         XmlNode ChildNode = doc.SelectSingleNode("//" + ItemName);
         return ChildNode.InnerText;
     }
