@@ -60,17 +60,17 @@ public class CurrentArrangeThesisAction :CurrentArrangeSubjects
         StudyBurden = Mathf.Max(ThesisActionList.Count - 1, 0) * 3;
         burdenStat = ThesisActionList.Count <= 2 ? BurdenStat.轻松 : ThesisActionList.Count <= 4 ? BurdenStat.中等 : BurdenStat.很重;
         StudyBurdenText.text = "学习负担：" + burdenStat.ToString();
-        ActionPointConsum.text = "行动力消耗：" + (ThesisActionList.Count * 20).ToString();
+        ActionPointConsum.text = "行动力消耗：" + (ThesisActionList.Count * EachSubjectActionPointComsum).ToString();
         DebuffText.text = "心情-" + StudyBurden.ToString() + "健康-" + (StudyBurden / 2).ToString();
     }
 
 
     public override void StudyBeggin()
     {
-        if (ThesisActionList.Count > 0 && Timer.Instance.IsActionPointEnough(ThesisActionList.Count * 20) && !CheckHadStudy())
+        if (ThesisActionList.Count > 0 && Timer.Instance.IsActionPointEnough(ThesisActionList.Count * EachSubjectActionPointComsum) && !CheckHadStudy())
         {
             GlobalMemery.OneDayMemeryStr.Add("今日已学习");
-            Timer.Instance.ActionPointComsume(ThesisActionList.Count * 20);
+            Timer.Instance.ActionPointComsume(ThesisActionList.Count * EachSubjectActionPointComsum);
             Timer.Instance.ActionPointComsumeLong(() =>
             {
                 InteractiveManager.Instance.CloseThesisPanel();
