@@ -232,10 +232,10 @@ public class Subject
     public string ExamExpect()
     {
 
-        float half1 = (float)System.Math.Round(ValueBetween(0, 90, (MasteryLevel - 5) * 0.9f), 1);
-        float half2 = (float)System.Math.Round(ValueBetween(0, 90, (MasteryLevel + 5) * 0.9f), 1);
+        float lowest = (float)System.Math.Round(ValueBetween(0, 90, (MasteryLevel - 5) * 0.9f), 1);
+        float highest = (float)System.Math.Round(ValueBetween(0, 90, (MasteryLevel + 5) * 0.9f), 1);
 
-        return half1.ToString() + "~" + half2.ToString();
+        return lowest.ToString() + "~" + highest.ToString();
 
 
     }
@@ -285,10 +285,10 @@ public class Subject
                 level = "优";
                 break;
         }
-        float half1 = (float)System.Math.Round(ValueBetween(0, 100, MasteryLevel * 0.9f + SignInTimes * 3 - 5), 1);
-        float half2 = (float)System.Math.Round(ValueBetween(0, 100, MasteryLevel * 0.9f + SignInTimes * 3 + 5), 1);
+        float lowest = (float)System.Math.Round(ValueBetween(0, 100, MasteryLevel * 0.9f + SignInTimes * 3 - 5), 1);
+        float highest = (float)System.Math.Round(ValueBetween(0, 100, MasteryLevel * 0.9f + SignInTimes * 3 + 5), 1);
 
-        return half1.ToString() + "~" + half2.ToString();
+        return lowest.ToString() + "~" + highest.ToString();
     }
 
     #endregion

@@ -32,9 +32,9 @@ public class Zcode : MonoBehaviour
         ProjectContent.ClearItem();
         foreach (ZCodeProject project in InteractiveManager.Instance.ProjectList)
         {
-            SingleProject tem = Instantiate(SingleProjectPrefabs);
-            tem.SetSingleProject(project, () => ShowProject(project));
-            ProjectContent.AddItem(tem.transform);
+            SingleProject singleProject = Instantiate(SingleProjectPrefabs);
+            singleProject.SetSingleProject(project, () => ShowProject(project));
+            ProjectContent.AddItem(singleProject.transform);
         }
     }
 

@@ -116,18 +116,18 @@ public class CurrentArrangeSubjects : MonoBehaviour
 
         foreach (Subject item in ArrangeSubjectList)
         {
-            foreach (PropertiseAndValue item2 in item.GetEachStudyPropertise())
+            foreach (PropertiseAndValue studyGain in item.GetEachStudyPropertise())
             {
-                switch (item2.propertyName)
+                switch (studyGain.propertyName)
                 {
                     case 角色属性名.想象力:
-                        想象力.value += item2.value;
+                        想象力.value += studyGain.value;
                         break;
                     case 角色属性名.智商:
-                        智力.value += item2.value;
+                        智力.value += studyGain.value;
                         break;
                     case 角色属性名.记忆力:
-                        记忆力.value += item2.value;
+                        记忆力.value += studyGain.value;
                         break;
                 }
             }
@@ -204,18 +204,18 @@ public class CurrentArrangeSubjects : MonoBehaviour
 
         foreach (Subject item in ArrangeSubjectList)
         {
-            foreach (PropertiseAndValue item2 in item.GetEachStudyPropertise())
+            foreach (PropertiseAndValue studyGain in item.GetEachStudyPropertise())
             {
-                switch (item2.propertyName)
+                switch (studyGain.propertyName)
                 {
                     case 角色属性名.想象力:
-                        想象力.value += item2.value;
+                        想象力.value += studyGain.value;
                         break;
                     case 角色属性名.智商:
-                        智力.value += item2.value;
+                        智力.value += studyGain.value;
                         break;
                     case 角色属性名.记忆力:
-                        记忆力.value += item2.value;
+                        记忆力.value += studyGain.value;
                         break;
                 }
             }

@@ -26,14 +26,14 @@ public class MyBooks : MonoBehaviour
 
     void AddArrangeSubject(Subject subject)
     {
-        ArrangeSubject tem = Instantiate(ArrangeSubjectPrefabs);
-        tem.SetSubject(subject);
-        tem.ArrangeThisSubjectButton.onClick.AddListener(() =>
+        ArrangeSubject arrangeSubject = Instantiate(ArrangeSubjectPrefabs);
+        arrangeSubject.SetSubject(subject);
+        arrangeSubject.ArrangeThisSubjectButton.onClick.AddListener(() =>
         {
-            currentArrangeSubjects.AddArrangeSubject(tem);
+            currentArrangeSubjects.AddArrangeSubject(arrangeSubject);
         });
-        Content.AddItem(tem.transform);
-        ArrangeSubjectList.Add(tem);
+        Content.AddItem(arrangeSubject.transform);
+        ArrangeSubjectList.Add(arrangeSubject);
     }
 
     public void RemoveSubjectStudy(Subject subject)

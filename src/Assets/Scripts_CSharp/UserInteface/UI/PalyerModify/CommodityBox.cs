@@ -37,9 +37,9 @@ public class CommodityBox : MonoBehaviour
         {
             if (each.catogery != catogery)
             {
-                GameObject Tittle = Instantiate(CatogeryTitlePrefabs);
-                Tittle.GetComponentInChildren<Text>().text = Num.ToString() + "、" + catogery.ToString();
-                CommoditiseBar.AddItem(Tittle.transform);
+                GameObject title = Instantiate(CatogeryTitlePrefabs);
+                title.GetComponentInChildren<Text>().text = Num.ToString() + "、" + catogery.ToString();
+                CommoditiseBar.AddItem(title.transform);
                 CommoditiseBar.AddItem(commodityContent.transform);
 
                 commodityContent = Instantiate(commodityContentPrefabs);
@@ -52,9 +52,9 @@ public class CommodityBox : MonoBehaviour
                 commodityContent.AddCommodity(each);
             }
         }
-        GameObject Tittle2 = Instantiate(CatogeryTitlePrefabs);
-        Tittle2.GetComponentInChildren<Text>().text = Num.ToString() + "、" + catogery.ToString();
-        CommoditiseBar.AddItem(Tittle2.transform);
+        GameObject lastTitle = Instantiate(CatogeryTitlePrefabs);
+        lastTitle.GetComponentInChildren<Text>().text = Num.ToString() + "、" + catogery.ToString();
+        CommoditiseBar.AddItem(lastTitle.transform);
         CommoditiseBar.AddItem(commodityContent.transform);
 
         AjustCOntentHeight();
