@@ -419,10 +419,10 @@ public class DialogueManager : MonoBehaviour
 
     public void SayFinishThesis(string burdenStat)
     {
-        StartCoroutine(DoSayFinishThesie(burdenStat));
+        StartCoroutine(DoSayFinishThesis(burdenStat));
     }
 
-    IEnumerator DoSayFinishThesie(string burdenStat)
+    IEnumerator DoSayFinishThesis(string burdenStat)
     {
         string content = GlobalXmlHandle.GetContent(doc, "学习完成", burdenStat);
         yield return StartCoroutine(SayMyWordCoroutine(content));

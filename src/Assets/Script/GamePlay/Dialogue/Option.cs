@@ -50,7 +50,7 @@ public class Option : MonoBehaviour
                 ActiveOption(true);
                 break;
             case OptionConditionType.OnePropertise:
-                if (CheckPropertiy(info.PropertiseOne, info.propertiseOneMinValue))
+                if (CheckProperty(info.PropertiseOne, info.propertiseOneMinValue))
                 {
                     ActiveOption(true);
                 }
@@ -60,7 +60,7 @@ public class Option : MonoBehaviour
                 }
                 break;
             case OptionConditionType.TwoPropertise:
-                if (CheckPropertiy(info.PropertiseOne, info.propertiseOneMinValue) && CheckPropertiy(info.PropertiseTwo, info.propertiseTwoMinValue))
+                if (CheckProperty(info.PropertiseOne, info.propertiseOneMinValue) && CheckProperty(info.PropertiseTwo, info.propertiseTwoMinValue))
                 {
                     ActiveOption(true);
                 }
@@ -85,7 +85,7 @@ public class Option : MonoBehaviour
                 ActiveOption(true);
                 break;
             case OptionConditionType.OnePropertise:
-                if (CheckPropertiy(info.PropertiseOne, info.propertiseOneMinValue))
+                if (CheckProperty(info.PropertiseOne, info.propertiseOneMinValue))
                 {
                     ActiveOption(true);
                 }
@@ -96,7 +96,7 @@ public class Option : MonoBehaviour
                 break;
             case OptionConditionType.TwoPropertise:
 
-                if (CheckPropertiy(info.PropertiseOne, info.propertiseOneMinValue) && CheckPropertiy(info.PropertiseTwo, info.propertiseTwoMinValue))
+                if (CheckProperty(info.PropertiseOne, info.propertiseOneMinValue) && CheckProperty(info.PropertiseTwo, info.propertiseTwoMinValue))
                 {
                     ActiveOption(true);
                 }
@@ -172,7 +172,7 @@ public class Option : MonoBehaviour
         }
     }
 
-    private bool CheckPropertiy(PlayerPropertiseName ppn, int MinValue)
+    private bool CheckProperty(PlayerPropertiseName ppn, int MinValue)
     {
         switch (ppn)
         {

@@ -57,10 +57,10 @@ public class CommodityBox : MonoBehaviour
         CommoditiseBar.AddItem(lastTitle.transform);
         CommoditiseBar.AddItem(commodityContent.transform);
 
-        AjustCOntentHeight();
+        AdjustContentHeight();
     }
 
-    void AjustCOntentHeight()
+    void AdjustContentHeight()
     {
         CommoditiseBar.AjustHeight();
     }
