@@ -56,8 +56,6 @@ public class LoadGame : MonoBehaviour
     public GameObject KuaibaoVideoPlayer;
     public GameObject bg;
 
-    private static Action<string> rq;
-
     void Start()
     {
         StartCoroutine(askingpermissionRoutine());
