@@ -76,11 +76,11 @@ public class ThesisDefense : MonoBehaviour
         , "哪种线性表需要分配较大空间，插入和删除不需要移动元素？￥静态链表：true；单链表：false；线性链表：false" , "串S='software',则它的子串数目是多少个？￥37：true；8：false；36：false", "在一个无向图中，所有顶点的度数之和等于所有边数的多少倍？￥1倍：false；2倍：true；4倍：false"
     };
 
-    private string[] RightAnscerArray = new string[] {
+    private string[] RightAnswerArray = new string[] {
         "戴眼镜的教授点了点头。", "教授轻轻点点头，表示赞同。", "教授欣慰地说：“不错。”"
     };
 
-    private string[] WrongAnscerArray = new string[] {
+    private string[] WrongAnswerArray = new string[] {
         "教授叹了口气，微微摇头。", "教授看着你，露出难以置信的表情。", "“错啦错啦。”戴眼镜教授直摇头。"
     };
 
@@ -240,7 +240,7 @@ public class ThesisDefense : MonoBehaviour
         QuestTimesHadAsk++;
         if (RightOrFalse)
         {
-            string RightSay = RightAnscerArray[Random.Range(0, RightAnscerArray.Length)];
+            string RightSay = RightAnswerArray[Random.Range(0, RightAnswerArray.Length)];
             GlobalMemery.ThesisDenfenseRightTimes++;
             yield return StartCoroutine(DoSentense(RightSay));
             yield return StartCoroutine(WaitForClick());
@@ -255,7 +255,7 @@ public class ThesisDefense : MonoBehaviour
         }
         else
         {
-            string WrongSay = WrongAnscerArray[Random.Range(0, WrongAnscerArray.Length)];
+            string WrongSay = WrongAnswerArray[Random.Range(0, WrongAnswerArray.Length)];
 
             yield return StartCoroutine(DoSentense(WrongSay));
             yield return StartCoroutine(WaitForClick());

@@ -8,10 +8,10 @@ public class ThisSemesterSubject : MonoBehaviour
     public Text SubjectDificuty;
     public Text SubjectCredit;
 
-    public void SetSemesterSubject(int handle, int difficuty, int credit)
+    public void SetSemesterSubject(int handle, int difficulty, int credit)
     {
         SubjectHandle.text = handle + "%";
-        SubjectDificuty.text = "难度:" + (difficuty + 1);
+        SubjectDificuty.text = "难度:" + (difficulty + 1);
         SubjectCredit.text = "学分:" + credit;
     }
 }

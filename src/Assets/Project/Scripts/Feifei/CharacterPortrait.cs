@@ -8,7 +8,7 @@ public class CharacterPortrait : MonoBehaviour
     private Image Portrait;
     [SerializeField]
     private float topAccelaration;
-    private float currentAcceleartion;
+    private float currentAcceleration;
     private bool isToRight;
 
     public void SetCharacterPortrait(string characterName, System.Action action)
@@ -27,7 +27,7 @@ public class CharacterPortrait : MonoBehaviour
     void OnEnable()
     {
         position = transform.GetChild(0).position;
-        currentAcceleartion = topAccelaration;
+        currentAcceleration = topAccelaration;
         isToRight = true;
     }
 
@@ -40,23 +40,23 @@ public class CharacterPortrait : MonoBehaviour
     {
         if (!isToRight)
         {
-            currentAcceleartion -= 3f * Time.deltaTime;
+            currentAcceleration -= 3f * Time.deltaTime;
         }
         else
         {
-            currentAcceleartion += 3f * Time.deltaTime;
+            currentAcceleration += 3f * Time.deltaTime;
         }
 
-        if (currentAcceleartion >= topAccelaration)
+        if (currentAcceleration >= topAccelaration)
         {
             isToRight = false;
         }
-        else if (currentAcceleartion <= -topAccelaration)
+        else if (currentAcceleration <= -topAccelaration)
         {
             isToRight = true;
         }
         
-        transform.Rotate(0, 0, currentAcceleartion);
+        transform.Rotate(0, 0, currentAcceleration);
         transform.GetChild(0).position = position;
         transform.GetChild(0).rotation = Quaternion.identity;
     }

@@ -3,21 +3,21 @@ using UnityEngine;
 public class DialogueArea : MonoBehaviour
 {
     public CharacterPortrait characterPortraitPrefabs;
-    private bool isAllreadyHaveWork = false;
+    private bool isAlreadyHaveWork = false;
     public OfficeDialogueBox DialogueBox;
 
     public void SetDialougeArea()
     {
         ClearArea();
-        isAllreadyHaveWork = false;
+        isAlreadyHaveWork = false;
         var displayDialogueInfos = GameManager.Instance.officeManager.studentInformation.TodayDialogueList;
         foreach (DisplayDialogueInfo displayDialogueInfo in displayDialogueInfos)
         {
             if(displayDialogueInfo.type == OfficeDialogueType.紧急事件)
             {
-                if (!isAllreadyHaveWork)
+                if (!isAlreadyHaveWork)
                 {
-                    isAllreadyHaveWork = true;
+                    isAlreadyHaveWork = true;
                     var tem = Instantiate(characterPortraitPrefabs, transform);
                     DisplayDialogueInfo temInfo = displayDialogueInfo;
                     tem.SetCharacterPortrait(temInfo.charaterName, () =>

@@ -14,7 +14,7 @@ public class MyCosmetic : MonoBehaviour
     public Button btn;
     public Sprite Choose;
     public Sprite Cancel;
-    bool IsChosed;
+    bool IsChosen;
     CosmeticClass thisCosmetic;
     public void SetMyCosmetic(CosmeticClass cosmeticClass)
     {
@@ -28,7 +28,7 @@ public class MyCosmetic : MonoBehaviour
         ActionConsum.text = "行动力:" + cosmeticClass.ActionCosum;
         btn.image.sprite = Choose;
         btn.GetComponentInChildren<Text>().text = "选择";
-        IsChosed = false;
+        IsChosen = false;
     }
 
     public void DontHaveThis()
@@ -39,19 +39,19 @@ public class MyCosmetic : MonoBehaviour
 
     public void SelectThisCosmetic()
     {
-        if (IsChosed)
+        if (IsChosen)
         {
             btn.image.sprite = Choose;
             btn.GetComponentInChildren<Text>().text = "选择";
             cosmeticPanel.RemoveCosmetic(thisCosmetic);
-            IsChosed = false;
+            IsChosen = false;
         }
         else
         {
             btn.image.sprite = Cancel;
             btn.GetComponentInChildren<Text>().text = "放回";
             cosmeticPanel.AddCosmetic(thisCosmetic);
-            IsChosed = true;
+            IsChosen = true;
         }
     }
 }
