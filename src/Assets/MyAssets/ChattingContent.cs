@@ -129,15 +129,15 @@ public class ChattingContent : MonoBehaviour
     }
     public IEnumerator DoPlayerSentence(string sentence)
     {
-        WeChatSingelMessage tem = Instantiate(PlayerMessagePrefabs, Content);
-        tem.SetThis(sentence, "我");
+        WeChatSingelMessage message = Instantiate(PlayerMessagePrefabs, Content);
+        message.SetThis(sentence, "我");
         CheckContentHeight();
         yield return new WaitForSeconds(DialogueInterval);
     }
     private void DoPlayerSentenceImmediate(string sentence)
     {
-        WeChatSingelMessage tem = Instantiate(PlayerMessagePrefabs, Content);
-        tem.SetThis(sentence, "我");
+        WeChatSingelMessage message = Instantiate(PlayerMessagePrefabs, Content);
+        message.SetThis(sentence, "我");
 
     }
     private void CheckContentHeight()

@@ -54,12 +54,12 @@ public class OfficeManager
 
         foreach (XmlNode item in xmlNodeList)
         {
-            XmlElement elmt = (XmlElement)item;
+            XmlElement element = (XmlElement)item;
 
             //获取属性的值
 
             //获取名字
-            string name = elmt.GetAttribute("Name");
+            string name = element.GetAttribute("Name");
 
             //获取部门
             StudentUnionDepartment studentUnionDepartment = (StudentUnionDepartment)Enum.Parse(typeof(StudentUnionDepartment), item.SelectSingleNode("descendant::StudentUnionDepartment").InnerText);
@@ -196,8 +196,8 @@ public class OfficeManager
 
         if (RandomTaskList.Count > 0)
         {
-            DisplayTask displayTask1 = new DisplayTask(RandomTaskList[UnityEngine.Random.Range(0, RandomTaskList.Count)]);
-            studentInformation.AddTodayTask(displayTask1);
+            DisplayTask randomTask = new DisplayTask(RandomTaskList[UnityEngine.Random.Range(0, RandomTaskList.Count)]);
+            studentInformation.AddTodayTask(randomTask);
         }
 
         foreach (DisplayTask item in studentInformation.TodayTaskList)
@@ -222,8 +222,8 @@ public class OfficeManager
 
             if (task.GetTaskName == WorkName)
             {
-                DisplayTask displayTask1 = new DisplayTask(task);
-                studentInformation.AddTodayTask(displayTask1);
+                DisplayTask displayTask = new DisplayTask(task);
+                studentInformation.AddTodayTask(displayTask);
                 break;
             }
         }

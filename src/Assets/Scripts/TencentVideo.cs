@@ -18,9 +18,9 @@ public class TencentVideo : MonoBehaviour
                 Timer.Instance.ActionPointComsume(30);
                 GlobalMemery.OneDayMemeryStr.Add("看剧了");
                 string[] events = new string[] { "NoEvent", "NoEvent", "NoEvent", "NoEvent", "Event" };
-                string[] mystr = new string[] { "噗哈哈哈。。。不行，笑得我肚子都痛了。", "这部综艺真的是我的快乐源泉呢。", "哈哈哈。太搞笑了吧。为什么这些人那么有才啊~" };
+                string[] words = new string[] { "噗哈哈哈。。。不行，笑得我肚子都痛了。", "这部综艺真的是我的快乐源泉呢。", "哈哈哈。太搞笑了吧。为什么这些人那么有才啊~" };
                 string eventName = events[UnityEngine.Random.Range(0, events.Length)];
-                string WordStr = mystr[UnityEngine.Random.Range(0, mystr.Length)];
+                string WordStr = words[UnityEngine.Random.Range(0, words.Length)];
 
                 switch (eventName)
                 {
@@ -63,9 +63,9 @@ public class TencentVideo : MonoBehaviour
                 Timer.Instance.ActionPointComsume(50);
                 GlobalMemery.OneDayMemeryStr.Add("看剧了");
                 string[] events = new string[] { "NoEvent", "NoEvent", "NoEvent", "NoEvent", "Event" };
-                string[] mystr = new string[] { "啊~~~女主和男一的爱情好令人感动哦。。。快哭了都。", "男一好帅~~~！！真是戳到我的小心心了~", "呜呜呜。。。这些人为什么要这样对女主嘛。。。一群大坏蛋！！！" };
+                string[] words = new string[] { "啊~~~女主和男一的爱情好令人感动哦。。。快哭了都。", "男一好帅~~~！！真是戳到我的小心心了~", "呜呜呜。。。这些人为什么要这样对女主嘛。。。一群大坏蛋！！！" };
                 string eventName = events[UnityEngine.Random.Range(0, events.Length)];
-                string WordStr = mystr[UnityEngine.Random.Range(0, mystr.Length)];
+                string WordStr = words[UnityEngine.Random.Range(0, words.Length)];
                 switch (eventName)
                 {
                     case "NoEvent":

@@ -208,25 +208,25 @@ public class ThesisDefense : MonoBehaviour
 
         string[] str = Regex.Split(OptionStr, "￥");
         Debug.Log("str" + str[0]);
-        string[] Anscers = Regex.Split(str[1], "；");
-        Debug.Log("Anscers" + Anscers.Length);
+        string[] answers = Regex.Split(str[1], "；");
+        Debug.Log("Anscers" + answers.Length);
         List<ThesisDefenseOption> OptionList = new List<ThesisDefenseOption>();
-        for (int i = 0; i < Anscers.Length; i++)
+        for (int i = 0; i < answers.Length; i++)
         {
-            string[] temStr = Regex.Split(Anscers[i], "：");
-            ThesisDefenseOption temTDOption = new ThesisDefenseOption();
-            temTDOption.IsTheRightChoose = bool.Parse(temStr[1]);
-            temTDOption.OptionName = temStr[0];
+            string[] temStr = Regex.Split(answers[i], "：");
+            ThesisDefenseOption option = new ThesisDefenseOption();
+            option.IsTheRightChoose = bool.Parse(temStr[1]);
+            option.OptionName = temStr[0];
 
-            OptionList.Add(temTDOption);
+            OptionList.Add(option);
         }
 
         Debug.Log("OptionListCount" + OptionList.Count);
 
         yield return StartCoroutine(DoSentense("“" + str[0] + "”"));
         yield return StartCoroutine(DoSentense("你想了想，然后回答。"));
-        var temTDO = Instantiate(thesisDefenseOptions, Content);
-        temTDO.ShowOption(OptionList, this);
+        var optionsPanel = Instantiate(thesisDefenseOptions, Content);
+        optionsPanel.ShowOption(OptionList, this);
     }
 
     //選項被點

@@ -5,18 +5,18 @@ using UnityEngine.UI;
 public class ThesisDefenseOptions : MonoBehaviour
 {
     private ThesisDefense thesisDefense;
-    private int i;
+    private int optionIndex;
 
     public List<Button> ButtonList = new List<Button>();
     public void ShowOption(List<ThesisDefenseOption> Options, ThesisDefense thesisDefense)
     {
         this.thesisDefense = thesisDefense;
-        i = 0;
+        optionIndex = 0;
         foreach (var item in ButtonList)
         {
-            item.GetComponentInChildren<Text>().text = (OptionLetters)i + "、" + Options[i].OptionName;
+            item.GetComponentInChildren<Text>().text = (OptionLetters)optionIndex + "、" + Options[optionIndex].OptionName;
             item.onClick.RemoveAllListeners();
-            if (Options[i].IsTheRightChoose)
+            if (Options[optionIndex].IsTheRightChoose)
             {
                 item.onClick.AddListener(() => { SetOptionInteractableFalse(); ClickOption(true); });
             }
@@ -24,7 +24,7 @@ public class ThesisDefenseOptions : MonoBehaviour
             {
                 item.onClick.AddListener(() => { SetOptionInteractableFalse(); ClickOption(false); });
             }
-            i++;
+            optionIndex++;
         }
     }
 

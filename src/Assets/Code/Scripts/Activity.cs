@@ -8,22 +8,22 @@ public class Activity
 
     public void TalkingWithNormalNpc(OptionInfo info)
     {
-        Character c = DialogueManager.Instance.CurrentSpeakCharacter;
-        if (c != null)
+        Character character = DialogueManager.Instance.CurrentSpeakCharacter;
+        if (character != null)
         {
-            c.relationshipAndFavorite.FavoriteDegreeIncrease(4);
+            character.relationshipAndFavorite.FavoriteDegreeIncrease(4);
             DialogueManager.Instance.DoCharacterSayAndShowGainAndShowBecomeFriend(
-                c.myXmlhadle.GetTalkingText(c.relationshipAndFavorite.GetRelationship.ToString()));
+                character.myXmlhadle.GetTalkingText(character.relationshipAndFavorite.GetRelationship.ToString()));
         }
     }
 
     public void CommonGreeting(string OptionName)
     {
-        Character c = DialogueManager.Instance.CurrentSpeakCharacter;
-        if (c != null)
+        Character character = DialogueManager.Instance.CurrentSpeakCharacter;
+        if (character != null)
         {
-            string talkingText = c.myXmlhadle.FindGreetingText(c.relationshipAndFavorite.GetRelationship.ToString());
-            DialogueManager.Instance.DoDialogue(c, talkingText);
+            string talkingText = character.myXmlhadle.FindGreetingText(character.relationshipAndFavorite.GetRelationship.ToString());
+            DialogueManager.Instance.DoDialogue(character, talkingText);
         }
     }
 

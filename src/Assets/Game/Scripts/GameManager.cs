@@ -463,11 +463,11 @@ public class GameManager : MonoBehaviour
     }
     public void NextSchoolYear()
     {
-        int indexForLastYear = (int)CurrentSchoolYear;
-        Debug.Log("currentSchoolYear" + indexForLastYear);
-        if (indexForLastYear < 8)
+        int currentYearIndex = (int)CurrentSchoolYear;
+        Debug.Log("currentSchoolYear" + currentYearIndex);
+        if (currentYearIndex < 8)
         {
-            CurrentSchoolYear = (SchoolYear)(indexForLastYear + 1);
+            CurrentSchoolYear = (SchoolYear)(currentYearIndex + 1);
             Timer.Instance.SchoolYearBeggin();
             InteractiveManager.Instance.NewYearBeggin();
             SchoolYearBegginEvent();
@@ -589,12 +589,12 @@ public class GameManager : MonoBehaviour
     {
         if (PlayerPrefs.HasKey("有存档3.0"))
         {
-            int i = PlayerPrefs.GetInt("有存档3.0");
-            if (i == 0)
+            int saveState = PlayerPrefs.GetInt("有存档3.0");
+            if (saveState == 0)
             {
                 StartCoroutine(DoGameBeggin());
             }
-            else if (i == 1)
+            else if (saveState == 1)
             {
                 LoadAllDate();
             }
@@ -705,9 +705,9 @@ public class GameManager : MonoBehaviour
 
         //设置游戏状态数据
         data.BuffList = new List<Buff>();
-        foreach (var i in GlobalMemery.HealthBuffDic)
+        foreach (var healthBuff in GlobalMemery.HealthBuffDic)
         {
-            Buff b = new Buff() { BuffName = i.Key, BuffRemain = i.Value };
+            Buff b = new Buff() { BuffName = healthBuff.Key, BuffRemain = healthBuff.Value };
             data.BuffList.Add(b);
         }
         data.CurrentYear = CurrentSchoolYear;
@@ -745,9 +745,9 @@ public class GameManager : MonoBehaviour
             using FileStream file = File.Open(Application.persistentDataPath + "/gamesave.save", FileMode.Open);
             GameManagerSaver data = (GameManagerSaver)bf.Deserialize(file);
             file.Close();
-            foreach (var i in data.BuffList)
+            foreach (var buff in data.BuffList)
             {
-                GlobalMemery.HealthBuffDic.Add(i.BuffName, i.BuffRemain);
+                GlobalMemery.HealthBuffDic.Add(buff.BuffName, buff.BuffRemain);
             }
             CurrentSchoolYear = data.CurrentYear;
             Timer.Instance.SetDay = data.Day;

@@ -42,8 +42,8 @@ public class ExamResultPanel : MonoBehaviour
     private void AdjustHeight()
     {
         float Height = 0;
-        int Rank = (transform.childCount - 1) / 3;
-        Height = (Rank + 1) * gridLayoutGroup.cellSize.y + gridLayoutGroup.padding.top * 2 + gridLayoutGroup.spacing.y * Rank;
+        int lastRow = (transform.childCount - 1) / 3;
+        Height = (lastRow + 1) * gridLayoutGroup.cellSize.y + gridLayoutGroup.padding.top * 2 + gridLayoutGroup.spacing.y * lastRow;
         GetComponent<RectTransform>().sizeDelta = new Vector2(GetComponent<RectTransform>().sizeDelta.x, Height);
     }
 }

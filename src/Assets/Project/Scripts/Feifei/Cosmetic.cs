@@ -45,8 +45,8 @@ public class Cosmetic : MonoBehaviour
     
     public void InstantiateCosmetic(CosmeticClass cosmeticClass)
     {
-        var tem = Instantiate(SingleCosmeticPrefabs, Content);
-        tem.SetCosmetic(cosmeticClass);
+        var singleCosmetic = Instantiate(SingleCosmeticPrefabs, Content);
+        singleCosmetic.SetCosmetic(cosmeticClass);
     }
 
     public void RemoveCosmetic(CosmeticClass cosmeticClass)

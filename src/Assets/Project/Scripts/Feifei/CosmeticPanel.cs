@@ -77,8 +77,8 @@ public class CosmeticPanel : MonoBehaviour
 
     public void AddCosmetic(CosmeticClass cosmetic)
     {
-        var tem = Instantiate(SingleCosmeticPrefabs, 已选择.Content);
-        tem.SetCosmetic(cosmetic);
+        var singleCosmetic = Instantiate(SingleCosmeticPrefabs, 已选择.Content);
+        singleCosmetic.SetCosmetic(cosmetic);
         selectCosmeticDisplay.UpdateDisplay();
         SaySomething(cosmetic.WhenSelectWords);
     }
@@ -118,8 +118,8 @@ public class CosmeticPanel : MonoBehaviour
                     Player.Instance.playerPropertise.HappinessRecover(int.Parse(selectCosmeticDisplay.HappinessGain.text));
                     Player.Instance.playerPropertise.GainCharmAndTalk(int.Parse(selectCosmeticDisplay.CharmGain.text));
                     string[] words = new string[] { "嗯~！今天我也是美美哒！", "终于可以开开心心出门了~！" , "化妆就是这样子呢，麻烦并快乐着~" };
-                    var tem = words[UnityEngine.Random.Range(0, words.Length)];
-                    DialogueManager.Instance.SayMyWordAndShowGain(tem);
+                    var word = words[UnityEngine.Random.Range(0, words.Length)];
+                    DialogueManager.Instance.SayMyWordAndShowGain(word);
                 }, "化妆中");
             }
         }

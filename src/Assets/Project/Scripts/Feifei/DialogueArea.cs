@@ -18,23 +18,23 @@ public class DialogueArea : MonoBehaviour
                 if (!isAlreadyHaveWork)
                 {
                     isAlreadyHaveWork = true;
-                    var tem = Instantiate(characterPortraitPrefabs, transform);
+                    var portrait = Instantiate(characterPortraitPrefabs, transform);
                     DisplayDialogueInfo temInfo = displayDialogueInfo;
-                    tem.SetCharacterPortrait(temInfo.charaterName, () =>
+                    portrait.SetCharacterPortrait(temInfo.charaterName, () =>
                     {
                         ClickCharacterPortrait(temInfo);
-                        Destroy(tem.gameObject);
+                        Destroy(portrait.gameObject);
                     });
                 }
             }
             else
             {
-                var tem = Instantiate(characterPortraitPrefabs, transform);
+                var portrait = Instantiate(characterPortraitPrefabs, transform);
                 DisplayDialogueInfo temInfo = displayDialogueInfo;
-                tem.SetCharacterPortrait(temInfo.charaterName, () =>
+                portrait.SetCharacterPortrait(temInfo.charaterName, () =>
                 {
                     ClickCharacterPortrait(temInfo);
-                    Destroy(tem.gameObject);
+                    Destroy(portrait.gameObject);
                 });
             }
         }

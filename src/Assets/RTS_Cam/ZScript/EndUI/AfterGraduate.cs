@@ -37,22 +37,22 @@ public class AfterGraduate : MonoBehaviour {
     public void End(EndName endName) 
     {
         Debug.Log(endName.ToString());
-        Endding temEnding = AchivementSystem.Instance.GetEndding(endName.ToString());
+        Endding ending = AchivementSystem.Instance.GetEndding(endName.ToString());
         EnddingTitle.text = endName.ToString() + "结局";
-        temEnding.IsEnddingAchived = true;
-        EnddingImg.sprite = Resources.Load<Sprite>("Enviroment/Others/EnddingPic/" + temEnding.EnddingName);
+        ending.IsEnddingAchived = true;
+        EnddingImg.sprite = Resources.Load<Sprite>("Enviroment/Others/EnddingPic/" + ending.EnddingName);
         AchivementSystem.Instance.SaveDate();
-        string temStr = string.Empty;
+        string endingContent = string.Empty;
         Debug.Log("CharacterManager.Instance.CurrentLover" + CharacterManager.Instance.CurrentLover);
         if (CharacterManager.Instance.IsSingle)
         {
-            temStr = temEnding.SingleEnddingContent;
+            endingContent = ending.SingleEnddingContent;
         }
         else
         {
-            temStr = temEnding.GirlFriendEnddingContent;
+            endingContent = ending.GirlFriendEnddingContent;
         }
-        StartCoroutine(DoEndStr(temStr));
+        StartCoroutine(DoEndStr(endingContent));
     }
 
     IEnumerator DoEndStr(string endStr)

@@ -49,13 +49,13 @@ public class ArrangeSubject : MonoBehaviour {
     {
         int i = 0;
         string temStr = string.Empty;
-        foreach (PropertiseAndValue d in DenpentPropertiseList) {
+        foreach (PropertiseAndValue propertise in DenpentPropertiseList) {
             i++;
             if (i == DenpentPropertiseList.Count) {
-                temStr += d.propertyName.ToString() + ":" + d.value.ToString();
+                temStr += propertise.propertyName.ToString() + ":" + propertise.value.ToString();
             }
             else {
-                temStr += d.propertyName.ToString() + ":" + d.value.ToString()+'\n';
+                temStr += propertise.propertyName.ToString() + ":" + propertise.value.ToString()+'\n';
             }            
         }
         return temStr;
@@ -66,14 +66,14 @@ public class ArrangeSubject : MonoBehaviour {
     /// <param name="DenpentPropertiseList"></param>
     void ShowSubjectDepentPropertise(List<PropertiseAndValue> DenpentPropertiseList) {
         int i = 0;
-        foreach (GameObject d in DenpendPropertiseBox) {
-            d.SetActive(false);
+        foreach (GameObject box in DenpendPropertiseBox) {
+            box.SetActive(false);
         }
-        foreach (PropertiseAndValue d in DenpentPropertiseList)
+        foreach (PropertiseAndValue propertise in DenpentPropertiseList)
         {
             
             DenpendPropertiseBox[i].SetActive(true);
-            DenpendPropertiseBox[i].GetComponentInChildren<Text>().text =  d.propertyName.ToString() + ":" + d.value.ToString();
+            DenpendPropertiseBox[i].GetComponentInChildren<Text>().text =  propertise.propertyName.ToString() + ":" + propertise.value.ToString();
             i++;
         }
 
@@ -86,14 +86,14 @@ public class ArrangeSubject : MonoBehaviour {
     string GetSubjectRewardStr(List<PropertiseAndValue> FinishPropertiseReward) {
         int i = 0;
         string temStr = string.Empty;
-        foreach (PropertiseAndValue d in FinishPropertiseReward)
+        foreach (PropertiseAndValue propertise in FinishPropertiseReward)
         {
             i++;
             if (i == FinishPropertiseReward.Count) {
-                temStr += d.propertyName.ToString() + ":" + d.value.ToString();
+                temStr += propertise.propertyName.ToString() + ":" + propertise.value.ToString();
             }
             else {
-                temStr += d.propertyName.ToString() + ":" + d.value.ToString() + "  ";
+                temStr += propertise.propertyName.ToString() + ":" + propertise.value.ToString() + "  ";
             }         
         }
         return temStr;

@@ -10,11 +10,11 @@ public class BlackBroad : MonoBehaviour {
         
         switch (blackBroadType) {
             case BlackBroadType.Academy:
-                foreach (Academy d in SubjectManager.Instance.AcademyList) {
-                    if (d.AcademyName == this.BuildingName) {
-                        if (d.IsTodayHaveLesson)
+                foreach (Academy academy in SubjectManager.Instance.AcademyList) {
+                    if (academy.AcademyName == this.BuildingName) {
+                        if (academy.IsTodayHaveLesson)
                         {
-                            GetComponent<TextMesh>().text =  "今日课程："+'\n'+ '\n' + d.TodayLesson.LessonName;
+                            GetComponent<TextMesh>().text =  "今日课程："+'\n'+ '\n' + academy.TodayLesson.LessonName;
                         }
                         else
                         {
