@@ -66,7 +66,7 @@ public class StudentInfoPanel : MonoBehaviour
 
         Contribution.text = "贡献值：" + GameManager.Instance.officeManager.studentInformation.Contribution.ToString()+"(每日+"+ GameManager.Instance.officeManager.studentInformation.PeopleRelationship.ToString() + ")";
         Peopleship.text = "人脉：" + GameManager.Instance.officeManager.studentInformation.PeopleRelationship.ToString() + "(每日增加贡献值)";
-        if ((int)GameManager.Instance.officeManager.studentInformation.UnionClass < 5)
+        if ((int)GameManager.Instance.officeManager.studentInformation.UnionClass < (int)StudentUnionClass.会长)
         {
             NextClass.text = "2、下一级别:" + ((StudentUnionClass)((int)GameManager.Instance.officeManager.studentInformation.UnionClass + 1)).ToString() +
                 "，需要贡献值" + GameManager.Instance.officeManager.studentInformation.GetNextClassContribution().ToString();
