@@ -47,8 +47,7 @@ public class OfficeManager
     private void LoadStudentUnionTask()
     {
 
-        XmlDocument xmlDoc = new XmlDocument();
-        xmlDoc = InteractiveManager.Instance.LoadXml("StudentUnionTaskSetting");
+        XmlDocument xmlDoc = InteractiveManager.Instance.LoadXml("StudentUnionTaskSetting");
 
         XmlNodeList xmlNodeList = xmlDoc.SelectNodes("descendant::Task");
 
