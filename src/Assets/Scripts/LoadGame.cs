@@ -191,12 +191,12 @@ public class LoadGame : MonoBehaviour
     void SetButtons() {
         if (PlayerPrefs.HasKey("有存档3.0"))
         {
-            int Get=PlayerPrefs.GetInt("有存档3.0");
-            if(Get==0)
+            int saveState=PlayerPrefs.GetInt("有存档3.0");
+            if(saveState==0)
             {
                 ContinueGameButton.gameObject.SetActive(false);
             }
-            else if(Get==1)
+            else if(saveState==1)
             {
                 ContinueGameButton.gameObject.SetActive(true);
             }
@@ -314,17 +314,17 @@ public class LoadGame : MonoBehaviour
             PlayerPrefs.SetInt("完成一局游戏", 0);
         }
         else {
-            int Get = PlayerPrefs.GetInt("完成一局游戏");
+            int finishedOneGame = PlayerPrefs.GetInt("完成一局游戏");
 
-            if (Get == 1) {
+            if (finishedOneGame == 1) {
                 if (!PlayerPrefs.HasKey("PipiCharacterLevel")) {
                     PlayerPrefs.SetInt("PipiCharacterLevel", 2);
                     PlayerPrefs.Save();
                 }
                 else {
-                    int temp = PlayerPrefs.GetInt("PipiCharacterLevel");
-                    if (temp < 10) {
-                        PlayerPrefs.SetInt("PipiCharacterLevel", temp + 1);
+                    int pipiLevel = PlayerPrefs.GetInt("PipiCharacterLevel");
+                    if (pipiLevel < 10) {
+                        PlayerPrefs.SetInt("PipiCharacterLevel", pipiLevel + 1);
 
                         StartCoroutine(CharacterUpGradePanel.ScaleIn(0.5f));
                     }

@@ -11,17 +11,17 @@ public class SelectCosmeticDisplay : MonoBehaviour
 
     public void UpdateDisplay()
     {
-        SingleCosmetic[] cos = cosmetic.GetComponentsInChildren<SingleCosmetic>();
+        SingleCosmetic[] selectedCosmetics = cosmetic.GetComponentsInChildren<SingleCosmetic>();
 
         int actionPointConsume = 0;
         int charmGain = 0;
         int happinessGain = 0;
 
-        for (int i = 0; i < cos.Length; i++)
+        for (int i = 0; i < selectedCosmetics.Length; i++)
         {
             happinessGain++;
-            charmGain += (cos[i].ThisCosmetic.Effect);
-            actionPointConsume += (cos[i].ThisCosmetic.ActionCosum);
+            charmGain += (selectedCosmetics[i].ThisCosmetic.Effect);
+            actionPointConsume += (selectedCosmetics[i].ThisCosmetic.ActionCosum);
         }
         CharmGain.text = charmGain.ToString();
         HappinessGain.text = happinessGain.ToString();

@@ -32,9 +32,9 @@ public class TransferMoneyMessage : MonoBehaviour
         }
 
         money.text = "已收钱" + value;
-        var high = transferMoneyBackgroud.GetComponent<RectTransform>().sizeDelta.y;
+        var height = transferMoneyBackgroud.GetComponent<RectTransform>().sizeDelta.y;
 
         go.GetComponent<RectTransform>().sizeDelta = new Vector2(go.GetComponent<RectTransform>().sizeDelta.x,
-            high + Top + Bottom);
+            height + Top + Bottom);
     }
 }

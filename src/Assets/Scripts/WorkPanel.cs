@@ -112,9 +112,9 @@ public class WorkPanel : MonoBehaviour
             GameManager.Instance.officeManager.studentInformation.TodayTaskList.Remove(task);
            
             Timer.Instance.ActionPointComsume(task.task.GetActionConsum);
-            int healthComsume = task.task.GetActionConsum / 25;
-            Player.Instance.playerPropertise.HealthLoseAndNoDisplay(healthComsume);
-            Player.Instance.playerPropertise.HappinessLoseInfixAndNoDisplay(2 * healthComsume);
+            int healthConsume = task.task.GetActionConsum / 25;
+            Player.Instance.playerPropertise.HealthLoseAndNoDisplay(healthConsume);
+            Player.Instance.playerPropertise.HappinessLoseInfixAndNoDisplay(2 * healthConsume);
             Timer.Instance.ActionPointComsumeLong(() =>
             {
                 CloseTableAndPaper();

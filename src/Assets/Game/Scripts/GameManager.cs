@@ -381,8 +381,8 @@ public class GameManager : MonoBehaviour
     {
         float n = 0.7f;
         float t = 10;
-        float ShenXing = Player.Instance.playerPropertise.GetDisplayCharm;
-        return (float)Math.Round(Math.Pow(ShenXing, n) / t, 2);
+        float charm = Player.Instance.playerPropertise.GetDisplayCharm;
+        return (float)Math.Round(Math.Pow(charm, n) / t, 2);
     }
 
     public string GetTaskEffectStr(string Effect, 角色属性名 InfluencePropertise)
