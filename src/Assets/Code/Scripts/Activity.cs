@@ -41,7 +41,7 @@ public class Activity
     public void 开黑双排(OptionInfo info)
     {
         Character character = DialogueManager.Instance.CurrentSpeakCharacter;
-        Timer.Instance.ActionPointComsumeLong(new Action(() =>
+        Timer.Instance.ActionPointComsumeLong(() =>
         {
             bool result = false;
             InteractiveManager.Instance.WinPiontGain(60, ref result);
@@ -56,7 +56,7 @@ public class Activity
             {
                 DialogueManager.Instance.SayWordAndEventOccur(character, "不错不错，咱两开黑的战绩一直很稳定。", "你和阿宅配合不错，获得了很多胜利。");
             }
-        }), "开黑中");
+        }, "开黑中");
     }
 
     //排位（双排）
@@ -158,7 +158,7 @@ public class Activity
     public void 讨论游戏(OptionInfo info)
     {
         Character character = DialogueManager.Instance.CurrentSpeakCharacter;
-        Timer.Instance.ActionPointComsumeLong(new Action(() =>
+        Timer.Instance.ActionPointComsumeLong(() =>
         {
             InteractiveManager.Instance.WinRateIncrease(3);
             if (character.relationshipAndFavorite.GetFavoriteDegree <= 50)
@@ -166,7 +166,7 @@ public class Activity
                 character.relationshipAndFavorite.FavoriteDegreeIncrease(10);
             }
             DialogueManager.Instance.SayWordAndEventOccur(character, "你应该这样出装，然后按照这个套路打。。。。。。", "你获得了阿宅的指导，感觉自己的游戏理解更上一层楼。");
-        }), "讨论游戏");
+        }, "讨论游戏");
     }
     #endregion
 
@@ -175,7 +175,7 @@ public class Activity
     {
         Character character = DialogueManager.Instance.CurrentSpeakCharacter;
 
-        Timer.Instance.ActionPointComsumeLong(new Action(() =>
+        Timer.Instance.ActionPointComsumeLong(() =>
         {
             Player.Instance.playerPropertise.GainCharmAndTalk(3);
             if (character.relationshipAndFavorite.GetFavoriteDegree <= 50)
@@ -183,7 +183,7 @@ public class Activity
                 character.relationshipAndFavorite.FavoriteDegreeIncrease(10);
             }
             DialogueManager.Instance.SayWordAndEventOccur(character, "男生应该都学一点摄影，要不然怎么把他的女朋友拍成为照片里最美的风景呢。。。；然而我就算学会了摄影也找不到女朋友。。。", "你向小伟学了几手拍人的诀窍，感觉自己挺有长进。");
-        }), "聊摄影");
+        }, "聊摄影");
     }
     #endregion
 
@@ -203,7 +203,7 @@ public class Activity
 
     public void 聊书的话题(OptionInfo info)
     {
-        Timer.Instance.ActionPointComsumeLong(new Action(() =>
+        Timer.Instance.ActionPointComsumeLong(() =>
         {
             Character character = DialogueManager.Instance.CurrentSpeakCharacter;
             character.relationshipAndFavorite.FavoriteDegreeIncrease(10);
@@ -211,7 +211,7 @@ public class Activity
             string saytext = text[UnityEngine.Random.Range(0, text.Length)];
             Player.Instance.playerPropertise.HappinessRecover(5);
             DialogueManager.Instance.DoCharacterSayAndShowGainAndShowBecomeFriend(saytext);
-        }), "聊读书");
+        }, "聊读书");
     }
     #endregion
 
@@ -318,7 +318,7 @@ public class Activity
         Character character = DialogueManager.Instance.CurrentSpeakCharacter;
         if (Player.Instance.playerPropertise.GetHealth >= 85)
         {
-            Timer.Instance.ActionPointComsumeLong(new Action(() =>
+            Timer.Instance.ActionPointComsumeLong(() =>
             {
                 character.relationshipAndFavorite.FavoriteDegreeIncrease(10);
 
@@ -326,7 +326,7 @@ public class Activity
                 string saytext = text[UnityEngine.Random.Range(0, text.Length)];
                 Player.Instance.playerPropertise.HealthRecover(3);
                 DialogueManager.Instance.DoCharacterSayAndShowGainAndShowBecomeFriend(saytext);
-            }), "挥棒中");
+            }, "挥棒中");
         }
         else
         {
@@ -383,7 +383,7 @@ public class Activity
         float value = UnityEngine.Random.value;
         if (value < (InteractiveManager.Instance.Get篮球赛胜率 / 100f))
         {
-            Timer.Instance.ActionPointComsumeLong(new Action(() =>
+            Timer.Instance.ActionPointComsumeLong(() =>
             {
                 character.relationshipAndFavorite.FavoriteDegreeIncrease(10);
                 string[] text = { "二比三，好吧，今天算你运气好。；愿赌服输，一百块你拿着。", "嘿，小子今天球运不错啊，乱投都能进。算你赢了。", "无所谓，你赢就你赢吧。反正也就是把你之前输给我的钱还一点给你而已。" };
@@ -392,11 +392,11 @@ public class Activity
                 Player.Instance.playerPropertise.HealthRecover(3);
                 Player.Instance.GainMoneyAndSay(100);
                 DialogueManager.Instance.SayWordAndEventOccur(character, saytext, "你篮球Solo赢了大哥，大哥愿赌服输，给了你一百块钱。");
-            }), "打篮球");
+            }, "打篮球");
         }
         else
         {
-            Timer.Instance.ActionPointComsumeLong(new Action(() =>
+            Timer.Instance.ActionPointComsumeLong(() =>
             {
                 if (Player.Instance.GetMoney >= 100)
                 {
@@ -425,7 +425,7 @@ public class Activity
                     Player.Instance.playerPropertise.HealthRecover(3);
                     DialogueManager.Instance.SayWordAndEventOccur(character, "小子，你输啦，钱呢。；啥？身上没钱？没钱你还来，浪费我时间！", "你篮球赛输了，但是你身上没钱，大哥很不开心。");
                 }
-            }), "打篮球");
+            }, "打篮球");
         }
     }
     #endregion
@@ -436,14 +436,14 @@ public class Activity
         Character character = DialogueManager.Instance.CurrentSpeakCharacter;
         if (character.relationshipAndFavorite.GetFavoriteDegree >= 25)
         {
-            Timer.Instance.ActionPointComsumeLong(new Action(() =>
+            Timer.Instance.ActionPointComsumeLong(() =>
             {
                 character.relationshipAndFavorite.FavoriteDegreeIncrease(10);
                 string[] text = { "呼呼~学长怎么那么慢啊，已经落后我两圈了。", "跑步后真是令人神清气爽呢，学长也这样觉得吗。", "今天跑得真畅快，下次还约哦。" };
                 string saytext = text[UnityEngine.Random.Range(0, text.Length)];
                 Player.Instance.playerPropertise.HealthRecover(7);
                 DialogueManager.Instance.SayWordAndEventOccur(character, saytext, "你和冰冰一起绕湖跑步，度过了一段充实的时光。");
-            }), "锻炼中");
+            }, "锻炼中");
         }
         else
         {
