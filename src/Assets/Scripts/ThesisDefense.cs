@@ -206,24 +206,24 @@ public class ThesisDefense : MonoBehaviour
             }
         }
 
-        string[] str = Regex.Split(OptionStr, "￥");
-        Debug.Log("str" + str[0]);
-        string[] answers = Regex.Split(str[1], "；");
+        string[] questionParts = Regex.Split(OptionStr, "￥");
+        Debug.Log("str" + questionParts[0]);
+        string[] answers = Regex.Split(questionParts[1], "；");
         Debug.Log("Anscers" + answers.Length);
         List<ThesisDefenseOption> OptionList = new List<ThesisDefenseOption>();
         for (int i = 0; i < answers.Length; i++)
         {
-            string[] temStr = Regex.Split(answers[i], "：");
+            string[] answerParts = Regex.Split(answers[i], "：");
             ThesisDefenseOption option = new ThesisDefenseOption();
-            option.IsTheRightChoose = bool.Parse(temStr[1]);
-            option.OptionName = temStr[0];
+            option.IsTheRightChoose = bool.Parse(answerParts[1]);
+            option.OptionName = answerParts[0];
 
             OptionList.Add(option);
         }
 
         Debug.Log("OptionListCount" + OptionList.Count);
 
-        yield return StartCoroutine(DoSentense("“" + str[0] + "”"));
+        yield return StartCoroutine(DoSentense("“" + questionParts[0] + "”"));
         yield return StartCoroutine(DoSentense("你想了想，然后回答。"));
         var optionsPanel = Instantiate(thesisDefenseOptions, Content);
         optionsPanel.ShowOption(OptionList, this);
