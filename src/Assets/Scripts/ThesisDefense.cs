@@ -76,11 +76,11 @@ public class ThesisDefense : MonoBehaviour
         , "哪种线性表需要分配较大空间，插入和删除不需要移动元素？￥静态链表：true；单链表：false；线性链表：false" , "串S='software',则它的子串数目是多少个？￥37：true；8：false；36：false", "在一个无向图中，所有顶点的度数之和等于所有边数的多少倍？￥1倍：false；2倍：true；4倍：false"
     };
 
-    private string[] RightAnscerArray = new string[] {
+    private string[] RightAnswerArray = new string[] {
         "戴眼镜的教授点了点头。", "教授轻轻点点头，表示赞同。", "教授欣慰地说：“不错。”"
     };
 
-    private string[] WrongAnscerArray = new string[] {
+    private string[] WrongAnswerArray = new string[] {
         "教授叹了口气，微微摇头。", "教授看着你，露出难以置信的表情。", "“错啦错啦。”戴眼镜教授直摇头。"
     };
 
@@ -206,27 +206,27 @@ public class ThesisDefense : MonoBehaviour
             }
         }
 
-        string[] str = Regex.Split(OptionStr, "￥");
-        Debug.Log("str" + str[0]);
-        string[] Anscers = Regex.Split(str[1], "；");
-        Debug.Log("Anscers" + Anscers.Length);
+        string[] questionParts = Regex.Split(OptionStr, "￥");
+        Debug.Log("str" + questionParts[0]);
+        string[] answers = Regex.Split(questionParts[1], "；");
+        Debug.Log("Anscers" + answers.Length);
         List<ThesisDefenseOption> OptionList = new List<ThesisDefenseOption>();
-        for (int i = 0; i < Anscers.Length; i++)
+        for (int i = 0; i < answers.Length; i++)
         {
-            string[] temStr = Regex.Split(Anscers[i], "：");
-            ThesisDefenseOption temTDOption = new ThesisDefenseOption();
-            temTDOption.IsTheRightChoose = bool.Parse(temStr[1]);
-            temTDOption.OptionName = temStr[0];
+            string[] answerParts = Regex.Split(answers[i], "：");
+            ThesisDefenseOption option = new ThesisDefenseOption();
+            option.IsTheRightChoose = bool.Parse(answerParts[1]);
+            option.OptionName = answerParts[0];
 
-            OptionList.Add(temTDOption);
+            OptionList.Add(option);
         }
 
         Debug.Log("OptionListCount" + OptionList.Count);
 
-        yield return StartCoroutine(DoSentense("“" + str[0] + "”"));
+        yield return StartCoroutine(DoSentense("“" + questionParts[0] + "”"));
         yield return StartCoroutine(DoSentense("你想了想，然后回答。"));
-        var temTDO = Instantiate(thesisDefenseOptions, Content);
-        temTDO.ShowOption(OptionList, this);
+        var optionsPanel = Instantiate(thesisDefenseOptions, Content);
+        optionsPanel.ShowOption(OptionList, this);
     }
 
     //選項被點
@@ -240,7 +240,7 @@ public class ThesisDefense : MonoBehaviour
         QuestTimesHadAsk++;
         if (RightOrFalse)
         {
-            string RightSay = RightAnscerArray[Random.Range(0, RightAnscerArray.Length)];
+            string RightSay = RightAnswerArray[Random.Range(0, RightAnswerArray.Length)];
             GlobalMemery.ThesisDenfenseRightTimes++;
             yield return StartCoroutine(DoSentense(RightSay));
             yield return StartCoroutine(WaitForClick());
@@ -255,7 +255,7 @@ public class ThesisDefense : MonoBehaviour
         }
         else
         {
-            string WrongSay = WrongAnscerArray[Random.Range(0, WrongAnscerArray.Length)];
+            string WrongSay = WrongAnswerArray[Random.Range(0, WrongAnswerArray.Length)];
 
             yield return StartCoroutine(DoSentense(WrongSay));
             yield return StartCoroutine(WaitForClick());

@@ -3,38 +3,38 @@ using UnityEngine;
 public class DialogueArea : MonoBehaviour
 {
     public CharacterPortrait characterPortraitPrefabs;
-    private bool isAllreadyHaveWork = false;
+    private bool isAlreadyHaveWork = false;
     public OfficeDialogueBox DialogueBox;
 
     public void SetDialougeArea()
     {
         ClearArea();
-        isAllreadyHaveWork = false;
+        isAlreadyHaveWork = false;
         var displayDialogueInfos = GameManager.Instance.officeManager.studentInformation.TodayDialogueList;
         foreach (DisplayDialogueInfo displayDialogueInfo in displayDialogueInfos)
         {
             if(displayDialogueInfo.type == OfficeDialogueType.紧急事件)
             {
-                if (!isAllreadyHaveWork)
+                if (!isAlreadyHaveWork)
                 {
-                    isAllreadyHaveWork = true;
-                    var tem = Instantiate(characterPortraitPrefabs, transform);
+                    isAlreadyHaveWork = true;
+                    var portrait = Instantiate(characterPortraitPrefabs, transform);
                     DisplayDialogueInfo temInfo = displayDialogueInfo;
-                    tem.SetCharacterPortrait(temInfo.charaterName, () =>
+                    portrait.SetCharacterPortrait(temInfo.charaterName, () =>
                     {
                         ClickCharacterPortrait(temInfo);
-                        Destroy(tem.gameObject);
+                        Destroy(portrait.gameObject);
                     });
                 }
             }
             else
             {
-                var tem = Instantiate(characterPortraitPrefabs, transform);
+                var portrait = Instantiate(characterPortraitPrefabs, transform);
                 DisplayDialogueInfo temInfo = displayDialogueInfo;
-                tem.SetCharacterPortrait(temInfo.charaterName, () =>
+                portrait.SetCharacterPortrait(temInfo.charaterName, () =>
                 {
                     ClickCharacterPortrait(temInfo);
-                    Destroy(tem.gameObject);
+                    Destroy(portrait.gameObject);
                 });
             }
         }
