@@ -156,12 +156,22 @@ public class CurrentArrangeSubjects : MonoBehaviour
     protected virtual void CaculateStudyBurden()
     {
         StudyBurden = Mathf.Max(ArrangeSubjectList.Count - 1, 0) * 3;
-        if (ArrangeSubjectList.Count<= 2)
+        SetBurdenStat(ArrangeSubjectList.Count);
+        ActionPointConsum.text = "行动力消耗：" + (ArrangeSubjectList.Count * EachSubjectActionPointComsum).ToString();
+        DebuffText.text = "心情-" + StudyBurden.ToString()  + "健康-" + (StudyBurden / 2).ToString();
+    }
+
+    /// <summary>
+    /// 按安排的数量定负担
+    /// </summary>
+    protected void SetBurdenStat(int arrangedCount)
+    {
+        if (arrangedCount <= 2)
         {
             StudyBurdenText.text = "学习负担：轻松";
             burdenStat = BurdenStat.轻松;
         }
-        else if (ArrangeSubjectList.Count <= 4)
+        else if (arrangedCount <= 4)
         {
             StudyBurdenText.text = "学习负担：中等";
             burdenStat = BurdenStat.中等;
@@ -171,9 +181,6 @@ public class CurrentArrangeSubjects : MonoBehaviour
             StudyBurdenText.text = "学习负担：很重";
             burdenStat = BurdenStat.很重;
         }
-
-        ActionPointConsum.text = "行动力消耗：" + (ArrangeSubjectList.Count * EachSubjectActionPointComsum).ToString();
-        DebuffText.text = "心情-" + StudyBurden.ToString()  + "健康-" + (StudyBurden / 2).ToString();
     }
     protected virtual void ComsumHappinessAndHeath()
     {

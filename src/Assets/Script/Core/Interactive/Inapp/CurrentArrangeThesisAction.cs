@@ -58,8 +58,7 @@ public class CurrentArrangeThesisAction :CurrentArrangeSubjects
     protected override void CaculateStudyBurden()
     {
         StudyBurden = Mathf.Max(ThesisActionList.Count - 1, 0) * 3;
-        burdenStat = ThesisActionList.Count <= 2 ? BurdenStat.轻松 : ThesisActionList.Count <= 4 ? BurdenStat.中等 : BurdenStat.很重;
-        StudyBurdenText.text = "学习负担：" + burdenStat.ToString();
+        SetBurdenStat(ThesisActionList.Count);
         ActionPointConsum.text = "行动力消耗：" + (ThesisActionList.Count * EachSubjectActionPointComsum).ToString();
         DebuffText.text = "心情-" + StudyBurden.ToString() + "健康-" + (StudyBurden / 2).ToString();
     }
